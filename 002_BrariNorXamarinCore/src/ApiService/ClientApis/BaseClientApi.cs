@@ -1,0 +1,265 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using System.Threading.Tasks;
+using BrariNor.Xamarin.Core.ApiService.ClientApis.Paylods;
+using BrariNor.Xamarin.Core.DependencyInjection;
+using BrariNor.Xamarin.Core.Helpers;
+using BrariNor.Xamarin.Core.Model;
+using Newtonsoft.Json;
+using System.Reflection;
+using System.Net;
+using ILogWriter = BrariNor.Xamarin.Core.Helpers.ILogWriter;
+
+namespace BrariNor.Xamarin.Core.ApiService.ClientApis
+{
+    /// <summary>
+    /// Base for the client API classes. Paths are appended to Constants.BASE_URL, and errors come
+    /// back as result objects instead of exceptions.
+    /// </summary>
+    public class BaseClientApi
+    {
+        #region + Fields +
+
+        /// <summary>
+        /// Static field: every instance shares one client, and each constructor call replaces it
+        /// for all instances.
+        /// </summary>
+        protected static HttpClient httpClient;
+
+        #endregion
+
+        #region + Constructor +
+
+        public BaseClientApi()
+        {
+            // A client resolved from the container takes precedence. new HttpClient() is used only
+            // when none is registered.
+            httpClient = IocHelper.Resolve<HttpClient>() ?? new HttpClient();
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Post Async Form Encoded
+        /// </summary>
+        /// <typeparam name="TResult"></typeparam>
+        /// <param name="request"></param>
+        /// <param name="url_end"></param>
+        /// <param name="headers"></param>
+        /// <returns></returns>
+        protected async Task<TResult> PostAsyncFormEncoded<TResult>(List<KeyValuePair<string, string>> request, string url_end, IDictionary<string, string> headers = null)
+        {
+            TResult result = default(TResult);
+            HttpResponseMessage response = null;
+            try
+            {
+                // Default headers belong to the shared client, so they are cleared before each
+                // request and reset from headers.
+                httpClient.DefaultRequestHeaders?.Clear();
+
+                if (headers != null && headers.Count > 0)
+                {
+                    foreach (var header in headers)
+                    {
+                        httpClient.DefaultRequestHeaders.Add(header.Key, header.Value);
+                    }
+                }
+
+                // The status code is not checked here. An error response body is deserialized just
+                // like a success body.
+                response = await httpClient.PostAsync(Constants.BASE_URL + url_end, new FormUrlEncodedContent(request));
+                var responseString = await response.Content.ReadAsStringAsync();
+
+                // An empty or whitespace body leaves the default value instead of asking Json.NET
+                // to parse it.
+                if (!string.IsNullOrWhiteSpace(responseString))
+                    result = JsonConvert.DeserializeObject<TResult>(responseString);
+
+            }
+            catch (HttpRequestException httpEx)
+            {
+                PlatformCore.LogWriter?.WriteError(httpEx, false, null, "PostAsyncFormEncoded");
+
+                // An error object is built only when TResult is exactly BaseResult. For any other
+                // type the method returns default(TResult).
+                if (typeof(TResult) == typeof(BaseResult))
+                {
+                    var returnVal = Activator.CreateInstance<TResult>();
+
+                    Type type = returnVal.GetType();
+                    PropertyInfo propertyInfo = type.GetProperty("Error");
+
+                    if (propertyInfo != null && propertyInfo.CanWrite)
+                    {
+                        // The real status code is used when a response arrived. With no response,
+                        // 500 is reported.
+                        if (response != null)
+                        {
+                            var _error = new BaseError()
+                            {
+                                HttpStatusCode = response.StatusCode,
+                                ErrorMessage = httpEx.Message
+                            };
+                            propertyInfo.SetValue(returnVal, _error);
+                        }
+                        else
+                        {
+                            var _error = new BaseError()
+                            {
+                                HttpStatusCode = HttpStatusCode.InternalServerError,
+                                ErrorMessage = httpEx.Message
+                            };
+                            propertyInfo.SetValue(returnVal, _error);
+                        }
+                    }
+
+                    result = returnVal;
+                }
+            }
+            catch (Exception ex)
+            {
+                PlatformCore.LogWriter?.WriteError(ex, false, null, "PostAsyncFormEncoded");
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Post Async
+        /// </summary>
+        /// <typeparam name="TRequest"></typeparam>
+        /// <typeparam name="TResult"></typeparam>
+        /// <param name="request"></param>
+        /// <param name="url_end"></param>
+        /// <param name="headers"></param>
+        /// <returns></returns>
+        protected async Task<TResult> PostAsync<TRequest, TResult> (TRequest request, string url_end, IDictionary<string, string> headers = null) where TResult : BaseModel
+        {
+            TResult result = default(TResult);
+            HttpResponseMessage response = null;
+            try
+            {
+                var content = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
+
+                httpClient.DefaultRequestHeaders?.Clear();
+
+                if (headers != null && headers.Count > 0)
+                {
+                    foreach (var header in headers)
+                    {
+                        httpClient.DefaultRequestHeaders.Add(header.Key, header.Value);
+                    }
+                }
+
+                string url = Constants.BASE_URL + url_end;
+                response = await httpClient.PostAsync(url, content);
+
+                // A non-success status throws HttpRequestException and lands in the handler below.
+                response.EnsureSuccessStatusCode();
+
+                var responseString = await response.Content.ReadAsStringAsync();
+
+                if (!string.IsNullOrWhiteSpace(responseString))
+                    result = JsonConvert.DeserializeObject<TResult>(responseString);
+            }
+            catch (HttpRequestException httpEx)
+            {
+                PlatformCore.LogWriter?.WriteError(httpEx, true, null, "PostAsync");
+                // The caller gets an instance with Success false and the exception message.
+                // HttpStatusCode is OK when no response was received, so OK does not by itself
+                // mean the request succeeded.
+                var mResult = Activator.CreateInstance<TResult>();
+                mResult.Success = false;
+                mResult.Message = httpEx.Message;
+                mResult.HttpStatusCode = response != null ? response.StatusCode : HttpStatusCode.OK;
+                return mResult;
+            }
+            catch (Exception ex)
+            {
+                PlatformCore.LogWriter?.WriteError(ex, false, null, "PostAsync");
+
+                // For exceptions other than HttpRequestException, only an exact BaseResult gets an
+                // Error filled in. Other types return default(TResult).
+                if (typeof(TResult) == typeof(BaseResult))
+                {
+                    var returnVal = Activator.CreateInstance<TResult>();
+
+                    Type type = returnVal.GetType();
+                    PropertyInfo propertyInfo = type.GetProperty("Error");
+                    if (propertyInfo != null && propertyInfo.CanWrite)
+                    {
+                        var _error = new BaseError()
+                        {
+                            HttpStatusCode = HttpStatusCode.InternalServerError,
+                            ErrorMessage = ex.Message
+                        };
+                        propertyInfo.SetValue(returnVal, _error);
+                    }
+                    result = returnVal;
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Get Async
+        /// </summary>
+        /// <typeparam name="TResult"></typeparam>
+        /// <param name="url_end"></param>
+        /// <param name="headers"></param>
+        /// <returns></returns>
+        protected async Task<TResult> GetAsync<TResult>(string url_end, IDictionary<string, string> headers = null) where TResult : BaseModel
+        {
+            TResult result = default(TResult);
+            HttpResponseMessage response = null;
+            try
+            {
+                httpClient.DefaultRequestHeaders?.Clear();
+
+                if (headers != null && headers.Count > 0)
+                {
+                    foreach (var header in headers)
+                    {
+                        httpClient.DefaultRequestHeaders.Add(header.Key, header.Value);
+                    }
+                }
+
+                response = await httpClient.GetAsync(Constants.BASE_URL + url_end);
+
+                // A non-success status throws before the body is read, so the IsSuccessStatusCode
+                // check below always passes.
+                response.EnsureSuccessStatusCode();
+
+                if (response.IsSuccessStatusCode)
+                {
+                    var responseString = await response.Content.ReadAsStringAsync();
+                    if (responseString != null)
+                        result = JsonConvert.DeserializeObject<TResult>(responseString);
+                }
+
+            }
+            catch (HttpRequestException httpEx)
+            {
+                PlatformCore.LogWriter?.WriteError(httpEx, false, null, "GetAsync");
+                // Same fallback as PostAsync: Success false, the message, and the response status,
+                // or OK when there was no response.
+                var baseResult = Activator.CreateInstance<TResult>();
+                baseResult.Success = false;
+                baseResult.Message = httpEx.Message;
+                baseResult.HttpStatusCode = response == null ? HttpStatusCode.OK : response.StatusCode;
+                return baseResult;
+            }
+            catch (Exception ex)
+            {
+                // Other failures are only logged, and the method returns default(TResult).
+                PlatformCore.LogWriter?.WriteError(ex, false, null, "GetAsync");
+            }
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace LorleVo.Converters
+{
+    public class InverseNullToBoolConverter
+    {
+    }
+}

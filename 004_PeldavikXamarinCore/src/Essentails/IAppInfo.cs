@@ -1,0 +1,21 @@
+using System;
+namespace Peldavik.Xamarin.Core.Essentails
+{
+    /// <summary>
+    /// App metadata and access to the app's settings screen.
+    /// </summary>
+    public interface IAppInfo
+    {
+        void ShowSettingsUI();
+
+        string PackageName { get; }
+
+        string Name { get; }
+
+        string VersionString { get; }
+
+        Version Version { get; }
+
+        string BuildString { get; }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Threading.Tasks;
+using Xamarin.Essentials;
+
+namespace Peldavik.Xamarin.Core.Essentails
+{
+    /// <summary>
+    /// Opens the platform mail composer.
+    /// </summary>
+    public interface IEmail
+    {
+        Task ComposeAsync();
+        /// <summary>
+        /// Recipients are passed as a params array.
+        /// </summary>
+        Task ComposeAsync(string subject, string body, params string[] to);
+        Task ComposeAsync(EmailMessage message);
+
+    }
+}

@@ -1,0 +1,15 @@
+using System.IO;
+using System.Threading.Tasks;
+
+namespace Peldavik.Xamarin.Core.Essentails
+{
+    /// <summary>
+    /// App package files and app-specific directories.
+    /// </summary>
+    public interface IFileSystem
+    {
+        Task<Stream> OpenAppPackageFileAsync(string filename);
+        string CacheDirectory { get; }
+        string AppDataDirectory { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Threading.Tasks;
+
+namespace Peldavik.Xamarin.Core.Essentails
+{
+    /// <summary>
+    /// Turns the camera flash on and off.
+    /// </summary>
+    public interface IFlashlight
+    {
+        Task TurnOnAsync();
+        Task TurnOffAsync();
+    }
+}

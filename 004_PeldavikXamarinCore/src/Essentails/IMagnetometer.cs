@@ -1,0 +1,14 @@
+using Xamarin.Essentials;
+
+namespace Peldavik.Xamarin.Core.Essentails
+{
+    /// <summary>
+    /// Magnetic field sensor wrapper.
+    /// </summary>
+    public interface IMagnetometer
+    {
+        void Start(SensorSpeed sensorSpeed);
+        void Stop();
+        bool IsMonitoring { get; }
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Essentials;
+
+namespace Peldavik.Xamarin.Core.Essentails
+{
+    /// <summary>
+    /// Device orientation sensor wrapper.
+    /// </summary>
+    public interface IOrientationSensor
+    {
+        void Start(SensorSpeed sensorSpeed);
+        void Stop();
+        bool IsMonitoring { get; }
+    }
+}

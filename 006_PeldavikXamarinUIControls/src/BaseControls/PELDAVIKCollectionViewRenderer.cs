@@ -1,0 +1,18 @@
+using Android.Content;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+
+namespace Peldavik.Xamarin.UIControls.BaseControls
+{
+    public class PELDAVIKCollectionViewRenderer : CollectionViewRenderer
+    {
+        /// <summary>
+        /// Has no body; calling it only references this renderer type.
+        /// </summary>
+        public static void Initialize() { }
+        public PELDAVIKCollectionViewRenderer(Context context) : base(context)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,385 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using Peldavik.Xamarin.UIControls.ContentViewBase;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
+{
+    public partial class PeldavikSimpleImageListView : BaseControlContentView
+    {
+        #region Properties
+
+        /// <summary>
+        /// The assembly name is escaped because it is placed in the query string of the placeholder
+        /// resource URI; its commas, spaces and equals signs would otherwise break the URI.
+        /// </summary>
+        private static readonly string AssemblyName = System.Uri.EscapeUriString(typeof(PeldavikSimpleImageListView).Assembly.FullName);
+
+        /// <summary>
+        /// This is static, so it is shared by every instance of the list and is separate from the
+        /// per-instance ControlType bindable property.
+        /// </summary>
+        public static PeldavikListViewTypeEnum listType { get; set; } = PeldavikListViewTypeEnum.CircleImageViewCell;
+        
+        /// <summary>
+        /// The default points at an embedded SVG in this assembly, so the placeholder works without
+        /// any platform resource; a caller may override it with any source string the image loader
+        /// accepts.
+        /// </summary>
+        public static readonly BindableProperty PlaceHolderImagePathProperty =
+            BindableProperty.Create(nameof(PlaceHolderImagePath), typeof(string), typeof(PeldavikSimpleImageListView),
+                $"resource://Peldavik.Xamarin.UIControls.Images.placeholder.svg?assembly={AssemblyName}");
+
+        //CornerImage Properties
+        public static readonly BindableProperty ControlItemCornerImageHeightProperty =
+            BindableProperty.Create(nameof(ControlItemCornerImageHeight), typeof(double), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageDefaultHeight);
+
+        public static readonly BindableProperty ControlItemCornerImageWidthProperty =
+            BindableProperty.Create(nameof(ControlItemCornerImageWidth), typeof(double), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageDefaultWidth);
+
+        public static readonly BindableProperty ControlItemIsCornerImageVisibleProperty =
+            BindableProperty.Create(nameof(ControlItemIsCornerImageVisible), typeof(bool), typeof(PeldavikSimpleImageListView), true);
+
+        public static readonly BindableProperty ControlItemCornerImageAspectProperty =
+            BindableProperty.Create(nameof(ControlItemCornerImageAspect), typeof(Aspect), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageDefaultAspect);
+
+        /// <summary>
+        /// Thickness is a struct, so a null default is replaced with default(Thickness), a zero
+        /// margin.
+        /// </summary>
+        public static readonly BindableProperty ControlItemCornerImageMarginProperty =
+            BindableProperty.Create(nameof(ControlItemCornerImageMargin), typeof(Thickness), typeof(PeldavikSimpleImageListView),
+                null, BindingMode.OneWay);
+
+        /// <summary>
+        /// The field name is spelled with a double r, but the property is registered as
+        /// ControlItemCornerImageBackgroundColor; code that refers to the field must use this
+        /// spelling.
+        /// </summary>
+        public static readonly BindableProperty ControlItemCornerImageBackgroundColorrProperty =
+            BindableProperty.Create(nameof(ControlItemCornerImageBackgroundColor), typeof(Color), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageBackgroundColor);
+
+        // Header Label Properties
+        public static readonly BindableProperty ControlItemHeaderLabelBackgroundColorProperty =
+            BindableProperty.Create(nameof(ControlItemHeaderLabelBackgroundColor), typeof(Color), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.BackgroundColor);
+
+        public static readonly BindableProperty ControlItemIsHeaderLabelVisibleProperty =
+            BindableProperty.Create(nameof(ControlItemIsHeaderLabelVisible), typeof(bool), typeof(PeldavikSimpleImageListView), true);
+
+        /// <summary>
+        /// No default is given, so the font family is null and the platform font is used.
+        /// </summary>
+        public static readonly BindableProperty ControlItemHeaderLabelFontFamilyProperty =
+            BindableProperty.Create(nameof(ControlItemHeaderLabelFontFamily), typeof(string), typeof(PeldavikSimpleImageListView));
+
+        public static readonly BindableProperty ControlItemHeaderLabelFontAttributesProperty =
+            BindableProperty.Create(nameof(ControlItemHeaderLabelFontAttributes), typeof(FontAttributes), typeof(PeldavikSimpleImageListView),
+                FontAttributes.Bold);
+
+        /// <summary>
+        /// Font sizes are ints here, although Label.FontSize is a double; a binding to it goes
+        /// through an implicit numeric conversion.
+        /// </summary>
+        public static readonly BindableProperty ControlItemHeaderLabelFontSizeProperty =
+            BindableProperty.Create(nameof(ControlItemHeaderLabelFontSize), typeof(int), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.HeaderFontSize);
+
+        public static readonly BindableProperty ControlItemHeaderLabelTextColorProperty =
+            BindableProperty.Create(nameof(ControlItemHeaderLabelTextColor), typeof(Color), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.HeaderTextColor);
+
+        public static readonly BindableProperty ControlItemHeaderLabelMaxLinesProperty =
+            BindableProperty.Create(nameof(ControlItemHeaderLabelMaxLines), typeof(int), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.HeaderMaxLines);
+
+        public static readonly BindableProperty ControlItemHeaderLabelLineBreakModeProperty =
+            BindableProperty.Create(nameof(ControlItemHeaderLabelLineBreakMode), typeof(LineBreakMode), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewLineBreakMode);
+
+        // Description Label Properties
+        public static readonly BindableProperty ControlItemDescriptionLabelBackgroundColorProperty =
+            BindableProperty.Create(nameof(ControlItemDescriptionLabelBackgroundColor), typeof(Color), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.BackgroundColor);
+
+        public static readonly BindableProperty ControlItemDescriptionLabelFontFamilyProperty =
+            BindableProperty.Create(nameof(ControlItemDescriptionLabelFontFamily), typeof(string), typeof(PeldavikSimpleImageListView));
+
+        public static readonly BindableProperty ControlItemIsDescriptionLabelVisibleProperty =
+            BindableProperty.Create(nameof(ControlItemIsDescriptionLabelVisible), typeof(bool), typeof(PeldavikSimpleImageListView), true);
+
+        public static readonly BindableProperty ControlItemDescriptionLabelFontAttributesProperty =
+            BindableProperty.Create(nameof(ControlItemDescriptionLabelFontAttributes), typeof(FontAttributes),
+                typeof(PeldavikSimpleImageListView), PELDAVIKListViewConstants.ListViewDescriptionFontAttribues);
+
+        public static readonly BindableProperty ControlItemDescriptionLabelFontSizeProperty =
+            BindableProperty.Create(nameof(ControlItemDescriptionLabelFontSize), typeof(int), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.DescriptionFontSize);
+
+        public static readonly BindableProperty ControlItemDescriptionLabelTextColorProperty =
+            BindableProperty.Create(nameof(ControlItemDescriptionLabelTextColor), typeof(Color), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.DescriptionTextColor);
+
+        public static readonly BindableProperty ControlItemDescriptionLabelMaxLinesProperty =
+            BindableProperty.Create(nameof(ControlItemDescriptionLabelMaxLines), typeof(int), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.DescriptionMaxLines);
+
+        public static readonly BindableProperty ControlItemDescriptionLabelLineBreakModeProperty =
+            BindableProperty.Create(nameof(ControlItemDescriptionLabelLineBreakMode), typeof(LineBreakMode), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewLineBreakMode);
+
+        //Frame Properties
+        public static readonly BindableProperty ControlItemIsFrameHasShadowProperty =
+            BindableProperty.Create(nameof(ControlItemIsFrameHasShadow), typeof(bool),
+                typeof(PeldavikSimpleImageListView), false);
+
+        public static readonly BindableProperty ControlItemCornerRadiusProperty =
+            BindableProperty.Create(nameof(ControlItemCornerRadius), typeof(int),
+                typeof(PeldavikSimpleImageListView), 0);
+
+        public static readonly BindableProperty ControlItemBorderColorProperty =
+            BindableProperty.Create(nameof(ControlItemBorderColor), typeof(Color), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.BackgroundColor);
+
+
+        // ListView Properties
+        public static readonly BindableProperty ControlTypeProperty =
+            BindableProperty.Create(nameof(ControlType), typeof(PeldavikListViewTypeEnum), typeof(PeldavikSimpleImageListView),
+                PeldavikListViewTypeEnum.CircleImageViewCell);
+
+        /// <summary>
+        /// The default comes from the shared constants, so rows may vary in height for the cell
+        /// layouts.
+        /// </summary>
+        public static readonly BindableProperty ControlHasUnevenRowsProperty =
+            BindableProperty.Create(nameof(ControlHasUnevenRows), typeof(bool), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.HasUnevenRowsDefault);
+
+        public static readonly BindableProperty ControlItemBackgroundColorProperty =
+            BindableProperty.Create(nameof(ControlItemBackgroundColor), typeof(Color), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageBackgroundColor);
+
+        /// <summary>
+        /// Null here resolves to a zero Thickness, so items have no margin unless one is set.
+        /// </summary>
+        public static readonly BindableProperty ControlItemMarginProperty =
+            BindableProperty.Create(nameof(ControlItemMargin), typeof(Thickness), typeof(PeldavikSimpleImageListView),
+                null);
+
+        /// <summary>
+        /// Null here resolves to a zero Thickness, so items have no padding unless one is set.
+        /// </summary>
+        public static readonly BindableProperty ControlItemPaddingProperty =
+            BindableProperty.Create(nameof(ControlItemPadding), typeof(Thickness), typeof(PeldavikSimpleImageListView),
+                null);
+
+        /// <summary>
+        /// The field name does not follow the PropertyName + "Property" pattern, but registration
+        /// uses nameof(ControlIsPullToRefreshEnabled), so bindings and XAML resolve by that name.
+        /// </summary>
+        public static readonly BindableProperty ListViewPullToRefreshEnabledProperty =
+            BindableProperty.Create(nameof(ControlIsPullToRefreshEnabled), typeof(bool), typeof(PeldavikSimpleImageListView),
+                true);
+
+        /// <summary>
+        /// Set this to false after a refresh finishes, or the spinner keeps showing.
+        /// </summary>
+        public static readonly BindableProperty ControlIsRefreshingProperty =
+            BindableProperty.Create(nameof(ControlIsRefreshing), typeof(bool), typeof(PeldavikSimpleImageListView), false);
+
+        /// <summary>
+        /// Registered under the name ControlRefreshCommand even though the field is named
+        /// ListRefreshCommandProperty; XAML lookup goes by the registered name.
+        /// </summary>
+        public static readonly BindableProperty ListRefreshCommandProperty =
+            BindableProperty.Create(nameof(ControlRefreshCommand), typeof(System.Windows.Input.ICommand), typeof(PeldavikSimpleImageListView),
+                null);
+
+        /// <summary>
+        /// ItemSourceChanged runs whenever the source is replaced, but not when items are added to
+        /// or removed from the same collection; a null source is allowed as the default.
+        /// </summary>
+        public static readonly BindableProperty ControlItemSourceProperty =
+            BindableProperty.Create(nameof(ControlItemSource), typeof(IEnumerable), typeof(PeldavikSimpleImageListView),
+                null, BindingMode.OneWay, null, ItemSourceChanged);
+        #endregion
+
+        #region ExpandableView Properties
+
+        public static readonly BindableProperty IsExpandableEndCornerImageVisibleProperty =
+            BindableProperty.Create(nameof(ExpandableIsEndCornerImageVisible), typeof(bool), typeof(PeldavikSimpleImageListView), true);
+
+        public static readonly BindableProperty ExpandableEndCornerImageBackgroundColorProperty =
+            BindableProperty.Create(nameof(ExpandableEndCornerImageBackgroundColor), typeof(Color), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageBackgroundColor);
+
+        /// <summary>
+        /// Grouping is off by default; the expandable layout needs it on and an item source of
+        /// groups.
+        /// </summary>
+        public static readonly BindableProperty ControlIsGroupingEnabledProperty =
+            BindableProperty.Create(nameof(ControlIsGroupingEnabled), typeof(bool), typeof(PeldavikSimpleImageListView), false);
+
+        public static readonly BindableProperty ExpandableIsCornerImageVisibleProperty =
+            BindableProperty.Create(nameof(ExpandableIsCornerImageVisible), typeof(bool), typeof(PeldavikSimpleImageListView), true);
+
+        public static readonly BindableProperty ExpandableCornerImageBackgroundColorProperty =
+            BindableProperty.Create(nameof(ExpandableCornerImageBackgroundColor), typeof(Color), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageBackgroundColor);
+
+        public static readonly BindableProperty ExpandableCornerImageAspectProperty =
+            BindableProperty.Create(nameof(ExpandableCornerImageAspect), typeof(Aspect), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageDefaultAspect);
+
+        public static readonly BindableProperty ExpandableEndCornerImageAspectProperty =
+            BindableProperty.Create(nameof(ExpandableEndCornerImageAspect), typeof(Aspect), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageDefaultAspect);
+
+        public static readonly BindableProperty ExpandableCornerImageHeightProperty =
+            BindableProperty.Create(nameof(ExpandableCornerImageHeight), typeof(double), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageDefaultHeight);
+
+        public static readonly BindableProperty ExpandableEndCornerImageHeightProperty =
+            BindableProperty.Create(nameof(ExpandableEndCornerImageHeight), typeof(double), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageDefaultHeight);
+
+        public static readonly BindableProperty ExpandableCornerImageWidthProperty =
+            BindableProperty.Create(nameof(ExpandableCornerImageWidth), typeof(double), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageDefaultWidth);
+        public static readonly BindableProperty ExpandableEndCornerImageWidthProperty =
+            BindableProperty.Create(nameof(ExpandableEndCornerImageWidth), typeof(double), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewCornerImageDefaultWidth);
+
+        public static readonly BindableProperty ExpandableIsHeaderLabelVisibleProperty =
+            BindableProperty.Create(nameof(ExpandableIsHeaderLabelVisible), typeof(bool), typeof(PeldavikSimpleImageListView), true);
+
+        public static readonly BindableProperty ExpandableHeaderLabelMaxLinesProperty =
+            BindableProperty.Create(nameof(ExpandableHeaderLabelMaxLines), typeof(int), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.HeaderMaxLines);
+
+        public static readonly BindableProperty ExpandableHeaderLabelLineBreakModeProperty =
+            BindableProperty.Create(nameof(ExpandableHeaderLabelLineBreakMode), typeof(LineBreakMode), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.ListViewLineBreakMode);
+
+        public static readonly BindableProperty ExpandableHeaderLabelTextColorProperty =
+            BindableProperty.Create(nameof(ExpandableHeaderLabelTextColor), typeof(Color), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.HeaderTextColor);
+
+        /// <summary>
+        /// Unlike the item header, this default is a fixed 20 rather than a shared constant.
+        /// </summary>
+        public static readonly BindableProperty ExpandableHeaderLabelFontSizeProperty =
+            BindableProperty.Create(nameof(ExpandableHeaderLabelFontSize), typeof(int), typeof(PeldavikSimpleImageListView), 20);
+
+        public static readonly BindableProperty ExpandableHeaderLabelFontAttributesProperty =
+            BindableProperty.Create(nameof(ExpandableHeaderLabelFontAttributes), typeof(FontAttributes), typeof(PeldavikSimpleImageListView),
+                FontAttributes.Bold);
+
+        public static readonly BindableProperty ExpandableHeaderLabelBackgroundColorProperty =
+            BindableProperty.Create(nameof(ExpandableHeaderLabelBackgroundColor), typeof(Color), typeof(PeldavikSimpleImageListView),
+                PELDAVIKListViewConstants.BackgroundColor);
+
+        public static readonly BindableProperty ExpandableHeaderLabelFontFamilyProperty =
+            BindableProperty.Create(nameof(ExpandableHeaderLabelFontFamily), typeof(string), typeof(PeldavikSimpleImageListView));
+
+        public static readonly BindableProperty ExpandableHeaderCellBackgroundColorProperty =
+            BindableProperty.Create(nameof(ExpandableHeaderCellBackgroundColor), typeof(Color), typeof(PeldavikSimpleImageListView), Color.White);
+
+        /// <summary>
+        /// As with the item margin, a null default means a zero Thickness.
+        /// </summary>
+        public static readonly BindableProperty ExpandableItemMarginProperty =
+            BindableProperty.Create(nameof(ExpandableItemMargin), typeof(Thickness), typeof(PeldavikSimpleImageListView),
+                null);
+
+        public static readonly BindableProperty ExpandableItemPaddingProperty =
+            BindableProperty.Create(nameof(ExpandableItemPadding), typeof(Thickness), typeof(PeldavikSimpleImageListView),
+                null);
+
+        /// <summary>
+        /// The row height applies when rows are not uneven.
+        /// </summary>
+        public static readonly BindableProperty ControlRowHeightProperty =
+            BindableProperty.Create(nameof(ControlRowHeight), typeof(int), typeof(PeldavikSimpleImageListView), 70);
+
+        public static readonly BindableProperty ExpandableIsFrameVisibleProperty =
+            BindableProperty.Create(nameof(ExpandableIsFrameVisible), typeof(bool), typeof(PeldavikSimpleImageListView), true);
+
+        public static readonly BindableProperty ExpandableIsFrameHasShadowProperty =
+            BindableProperty.Create(nameof(ExpandableIsFrameHasShadow), typeof(bool), typeof(PeldavikSimpleImageListView), false);
+
+        public static readonly BindableProperty ExpandableFrameCornerRadiusProperty =
+            BindableProperty.Create(nameof(ExpandableFrameCornerRadius), typeof(int), typeof(PeldavikSimpleImageListView), 0);
+
+        /// <summary>
+        /// The green default border stands apart from the other frame defaults, which use the
+        /// shared background color.
+        /// </summary>
+        public static readonly BindableProperty ExpandableFrameBorderColorProperty =
+            BindableProperty.Create(nameof(ExpandableFrameBorderColor), typeof(Color), typeof(PeldavikSimpleImageListView), Color.Green);
+        #endregion
+
+        /// <summary>
+        /// Swipe button widths are ints with a default of 100 for both buttons.
+        /// </summary>
+        public static readonly BindableProperty SwipePrimaryButtonWidthProperty =
+            BindableProperty.Create(nameof(SwipePrimaryButtonWidth), typeof(int), typeof(PeldavikSimpleImageListView), 100);
+
+        public static readonly BindableProperty SwipeSecondaryButtonWidthProperty =
+            BindableProperty.Create(nameof(SwipeSecondaryButtonWidth), typeof(int), typeof(PeldavikSimpleImageListView), 100);
+
+        public static readonly BindableProperty SwipePrimaryButtonBackgroundColorProperty =
+            BindableProperty.Create(nameof(SwipePrimaryButtonBackgroundColor), typeof(Color), typeof(PeldavikSimpleImageListView), Color.White);
+
+        public static readonly BindableProperty SwipeSecondaryButtonBackgroundColorProperty =
+            BindableProperty.Create(nameof(SwipeSecondaryButtonBackgroundColor), typeof(Color), typeof(PeldavikSimpleImageListView), Color.White);
+
+        public static readonly BindableProperty SwipePrimaryButtonTextColorProperty =
+            BindableProperty.Create(nameof(SwipePrimaryButtonTextColor), typeof(Color), typeof(PeldavikSimpleImageListView), Color.Red);
+
+        public static readonly BindableProperty SwipeSecondaryButtonTextColorProperty =
+            BindableProperty.Create(nameof(SwipeSecondaryButtonTextColor), typeof(Color), typeof(PeldavikSimpleImageListView), Color.Red);
+
+        /// <summary>
+        /// The swipe button captions are placeholder defaults that are meant to be overridden.
+        /// </summary>
+        public static readonly BindableProperty SwipePrimaryButtonTextProperty =
+            BindableProperty.Create(nameof(SwipePrimaryButtonText), typeof(string), typeof(PeldavikSimpleImageListView), "opt 1");
+
+        public static readonly BindableProperty SwipeSecondaryButtonTextProperty =
+            BindableProperty.Create(nameof(SwipeSecondaryButtonText), typeof(string), typeof(PeldavikSimpleImageListView), "opt 2");
+
+        public static readonly BindableProperty SwipeSecondaryButtonFontAttributesProperty =
+            BindableProperty.Create(nameof(SwipeSecondaryButtonFontAttributes), typeof(FontAttributes), typeof(PeldavikSimpleImageListView),
+                FontAttributes.Bold);
+
+        public static readonly BindableProperty SwipePrimaryButtonFontAttributesProperty =
+            BindableProperty.Create(nameof(SwipePrimaryButtonFontAttributes), typeof(FontAttributes), typeof(PeldavikSimpleImageListView),
+                FontAttributes.Bold);
+
+        public static readonly BindableProperty SwipePrimaryButtonClickedCommandProperty =
+            BindableProperty.Create(nameof(SwipePrimaryButtonClickedCommand), typeof(System.Windows.Input.ICommand), typeof(PeldavikSimpleImageListView),
+                null);
+
+        public static readonly BindableProperty SwipeSecondaryButtonClickedCommandProperty =
+            BindableProperty.Create(nameof(SwipeSecondaryButtonClickedCommand), typeof(System.Windows.Input.ICommand), typeof(PeldavikSimpleImageListView),
+                null);
+
+        /// <summary>
+        /// The item tap command is null by default, so taps do nothing until one is bound.
+        /// </summary>
+        public static readonly BindableProperty ControlItemTappedCommandProperty =
+            BindableProperty.Create(nameof(ControlItemTappedCommand), typeof(System.Windows.Input.ICommand), typeof(PeldavikSimpleImageListView),
+                null);
+
+        public static readonly BindableProperty ExpandableImageTappedCommandProperty =
+            BindableProperty.Create(nameof(ExpandableImageTappedCommand), typeof(System.Windows.Input.ICommand), typeof(PeldavikSimpleImageListView),
+                null);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Peldavik.Xamarin.UIControls
+{
+    /// <summary>
+    /// Adds no members of its own beyond implementing IUIControls.
+    /// </summary>
+    public class UIControlsImplementation : IUIControls
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Xamarin.Forms.DataGrid.Utils
+{
+    public enum SortingOrder
+    {
+        /// <summary>
+        /// None is zero, the order an unset field takes.
+        /// </summary>
+        None,
+        Ascendant,
+        Descendant
+    }
+}
