@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("FFImageLoading.Svg.Forms")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+abeab826b87040accc2519ae77d6b1008df80851")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+603408709dcdf6e49d53833985811ded253d4999")]
 [assembly: System.Reflection.AssemblyProductAttribute("FFImageLoading.Svg.Forms")]
 [assembly: System.Reflection.AssemblyTitleAttribute("FFImageLoading.Svg.Forms")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
