@@ -1,3 +1,5 @@
+using Peldavik.Xamarin.Interface.UIControls;
+
 namespace Peldavik.Xamarin.UIControls
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using Peldavik.Xamarin.UIControls.CustomControls;
 using System;
 using Xamarin.Forms;
 

@@ -9,7 +9,7 @@ namespace Peldavik.Xamarin.UIControls.Helpers
     /// </summary>
     public static class ColorHelper
     {
-        public static string GetHexString(Color color)
+        public static string GetHexString(this Color color)
         {
             const int rgbMaxValue = 255;
             const double roundFactor = 1.0;
