@@ -37,7 +37,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
             FontAttributes = fontAttributes;
             TabLabelView.FontAttributes = fontAttributes;
 
-            TabFrame.CornerRadius = cornerRadius;
+            TabFrame.CornerRadius = (float)cornerRadius.TopLeft;
 
             /* Horizontal Elements */
             TabImageSourceHorizontal.Source = TabIcon;
