@@ -1,4 +1,3 @@
-using Peldavik.Xamarin.UIControls.Effects;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;

@@ -24,6 +24,10 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
 
         #region Properties
 
+        public static readonly BindableProperty DefaultEntryImageSourceProperty = PELDAVIKEntryControl.DefaultEntryImageSourceProperty;
+        public static readonly BindableProperty DefaultEntryIsErrorProperty = PELDAVIKEntryControl.DefaultEntryIsErrorProperty;
+        public static readonly BindableProperty DefaultEntryImageTappedCommandProperty = PELDAVIKEntryControl.DefaultEntryImageTappedCommandProperty;
+
         public string DefaultEntryImageSource
         {
             get => (string)GetValue(DefaultEntryImageSourceProperty);

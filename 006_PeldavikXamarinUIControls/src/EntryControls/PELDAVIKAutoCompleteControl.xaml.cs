@@ -424,8 +424,8 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
                 // The clear image shares the entry's grid cell and overlays it. The margin adds
                 // the border width plus 10 on the image's side, so the icon sits inside the
                 // border.
-                ClearDataImage.HorizontalOptions = (ControlEntryImagePosition == ElementPositionEnum.Left) ? LayoutOptions.Start : LayoutOptions.End;
-                ClearDataImage.Margin = (ControlEntryImagePosition == ElementPositionEnum.Left) ? new Thickness(AutoCompleteEntry.BorderWidth + 10, 0, 5, 0) : new Thickness(5, 0, AutoCompleteEntry.BorderWidth + 10, 0);
+                ClearDataImage.HorizontalOptions = (ControlEntryImagePosition == ElementPositionEnum.Start) ? LayoutOptions.Start : LayoutOptions.End;
+                ClearDataImage.Margin = (ControlEntryImagePosition == ElementPositionEnum.Start) ? new Thickness(AutoCompleteEntry.BorderWidth + 10, 0, 5, 0) : new Thickness(5, 0, AutoCompleteEntry.BorderWidth + 10, 0);
             }
 
             if (propertyName == "AutoCompleteSuggestionsBackgroundColor")

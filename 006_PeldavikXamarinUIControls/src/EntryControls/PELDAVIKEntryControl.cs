@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
-using Peldavik.Xamarin.UIControls.Converters.EntryControl;
 using Peldavik.Xamarin.UIControls.Enums;
 using Peldavik.Xamarin.UIControls.Enums.NumericStepper;
 using Peldavik.Xamarin.UIControls.Interfaces.EntryControl;

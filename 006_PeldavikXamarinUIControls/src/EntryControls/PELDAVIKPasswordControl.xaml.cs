@@ -25,6 +25,19 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
         /// </summary>
         bool updateFontSize = true;
 
+        /// <summary>
+        /// Built once per type load from nameof parts, so the embedded resource path follows the
+        /// namespace names. The assembly is taken from PELDAVIKEntryControl, so ShowPass.svg must
+        /// be embedded in that control's assembly. Its full name holds spaces and commas, hence the
+        /// escaping before it goes into the query string.
+        /// </summary>
+        private static string defaultShowPasswordValue = $"resource://{nameof(Peldavik)}.{nameof(Xamarin)}.{nameof(UIControls)}.Images.ShowPass.svg?assembly={Uri.EscapeUriString(typeof(PELDAVIKEntryControl).Assembly.FullName)}";
+        /// <summary>
+        /// Same form as the show icon, pointing at HidePass.svg. Both are the defaults of the
+        /// bindable properties below.
+        /// </summary>
+        private static string defaultHidePasswordValue = $"resource://{nameof(Peldavik)}.{nameof(Xamarin)}.{nameof(UIControls)}.Images.HidePass.svg?assembly={Uri.EscapeUriString(typeof(PELDAVIKEntryControl).Assembly.FullName)}";
+
         #endregion
 
         #region Bindable Properties
@@ -32,7 +45,8 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
         /// <summary>
         /// The bindable password show text image source property.
         /// </summary>
-        public static readonly BindableProperty PasswordShowTextImageSourceProperty = BindableProperty.Create(nameof(PasswordShowTextImageSource), typeof(string), typeof(PELDAVIKPasswordControl), default(string));
+        public static readonly BindableProperty PasswordShowTextImageSourceProperty = BindableProperty.Create(nameof(PasswordShowTextImageSource), typeof(string), typeof(PELDAVIKPasswordControl),
+                        defaultValue: defaultShowPasswordValue, defaultBindingMode: BindingMode.TwoWay);
 
         /// <summary>
         /// Gets or sets the password image source show.
@@ -52,7 +66,8 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
         /// <summary>
         /// The bindable password hide text image source property.
         /// </summary>
-        public static readonly BindableProperty PasswordHideTextImageSourceProperty = BindableProperty.Create(nameof(PasswordHideTextImageSource), typeof(string), typeof(PELDAVIKPasswordControl), default(string));
+        public static readonly BindableProperty PasswordHideTextImageSourceProperty = BindableProperty.Create(nameof(PasswordHideTextImageSource), typeof(string), typeof(PELDAVIKPasswordControl),
+                        defaultValue: defaultHidePasswordValue, defaultBindingMode: BindingMode.TwoWay);
 
         /// <summary>
         /// Gets or sets the password image source hide.
@@ -72,7 +87,8 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
         /// <summary>
         /// The bindable password is error property.
         /// </summary>
-        public static readonly BindableProperty PasswordIsErrorProperty = BindableProperty.Create(nameof(PasswordIsError), typeof(bool), typeof(PELDAVIKPasswordControl), false);
+        public static readonly BindableProperty PasswordIsErrorProperty = BindableProperty.Create(nameof(PasswordIsError), typeof(bool), typeof(PELDAVIKPasswordControl),
+                        defaultValue: false, defaultBindingMode: BindingMode.TwoWay);
 
         /// <summary>
         /// Gets or sets the password is error.

@@ -528,7 +528,7 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
         {
             // In other modes typing does not search, but clearing the box still shows recent
             // entries.
-            if (this.SearchType == SearchType.Both || this.SearchType == SearchType.None || string.IsNullOrWhiteSpace(e.NewTextValue))
+            if (this.SearchType == SearchType.Both || this.SearchType == SearchType.OnTextChanged || string.IsNullOrWhiteSpace(e.NewTextValue))
             {
                 SetSuggestionsSource(sender, e.NewTextValue);
             }

@@ -6,7 +6,6 @@ using System.Linq;
 using Peldavik.Xamarin.UIControls.Enums.NumericStepper;
 using static Peldavik.Xamarin.UIControls.Enums.NumericStepper.StepButtonsAlignment;
 
-using Peldavik.Xamarin.UIControls.Enums.Entry;
 
 namespace Peldavik.Xamarin.UIControls.EntryControls
 {

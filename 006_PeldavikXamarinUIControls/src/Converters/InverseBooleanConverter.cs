@@ -1,0 +1,14 @@
+// Written from its callers: turns true into false and false into true, both ways.
+using System;
+using System.Globalization;
+using Xamarin.Forms;
+
+namespace Peldavik.Xamarin.UIControls.Converters
+{
+    public class InverseBooleanConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => !(value is bool b && b);
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => !(value is bool b && b);
+    }
+}
