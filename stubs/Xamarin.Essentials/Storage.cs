@@ -37,11 +37,13 @@ namespace Xamarin.Essentials
                     all[section] = values = new Dictionary<string, string>();
                 var result = change(values);
                 Directory.CreateDirectory(PhoneStandIn.Folder);
-                var temp = FilePath + ".tmp";
+                // Written beside and swapped in, so a reader never sees half a file.
+                var temp = FilePath + "." + Guid.NewGuid().ToString("N") + ".tmp";
                 File.WriteAllText(temp, JsonConvert.SerializeObject(all, Formatting.Indented));
                 if (File.Exists(FilePath))
-                    File.Delete(FilePath);
-                File.Move(temp, FilePath);
+                    File.Replace(temp, FilePath, null);
+                else
+                    File.Move(temp, FilePath);
                 return result;
             }
         }
