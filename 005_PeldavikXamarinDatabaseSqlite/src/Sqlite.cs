@@ -1,4 +1,5 @@
-using Peldavik.Xamarin.Core.DependencyInjection;
+using BrariNor.Xamarin.Core.DatabaseServices;
+using BrariNor.Xamarin.Core.DependencyInjection;
 
 namespace Peldavik.Xamarin.Database.Sqlite
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 
-namespace Peldavik.Xamarin.Core.DataPreferences
+namespace BrariNor.Xamarin.Core.DataPreferences
 {
     /// <summary>
     /// Plain and secure key-value settings. ValueChanged passes the changed key.

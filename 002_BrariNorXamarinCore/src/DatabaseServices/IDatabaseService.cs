@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using SQLite;
 
-namespace Peldavik.Xamarin.Core.DatabaseServices
+namespace BrariNor.Xamarin.Core.DatabaseServices
 {
     /// <summary>
     /// The current and previous database file names.

@@ -1,13 +1,13 @@
 #define SS_XAMARIN
 
-using Peldavik.Xamarin.Core.DependencyInjection;
+using BrariNor.Xamarin.Core.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     [ExcludeFromCodeCoverage]
     public class AccelerometerImplementation : IEssentialsImplementation, IAccelerometer

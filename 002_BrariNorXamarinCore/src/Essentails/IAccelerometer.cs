@@ -1,6 +1,6 @@
 using Xamarin.Essentials;
 
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// Platform sensor wrapper. Stop only matters while IsMonitoring is true.

@@ -1,5 +1,5 @@
 using System;
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// App metadata and access to the app's settings screen.

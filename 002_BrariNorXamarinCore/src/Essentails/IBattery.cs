@@ -1,7 +1,7 @@
 using System;
 using Xamarin.Essentials;
 
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// Battery and energy-saver state, plus change events.

@@ -1,6 +1,6 @@
 using Xamarin.Essentials;
 
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// Heading sensor. The second Start overload controls smoothing.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Xamarin.Essentials;
 
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// Network reachability, connection types and change notifications.

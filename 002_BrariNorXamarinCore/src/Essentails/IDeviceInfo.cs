@@ -1,7 +1,7 @@
 using Xamarin.Essentials;
 using System;
 
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// Read-only hardware and OS identification.

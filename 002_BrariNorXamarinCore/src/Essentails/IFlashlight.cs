@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// Turns the camera flash on and off.

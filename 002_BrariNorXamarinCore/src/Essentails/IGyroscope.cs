@@ -1,6 +1,6 @@
 using Xamarin.Essentials;
 
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// Rotation sensor wrapper with the same start and stop contract.

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// Opens URIs in other apps.

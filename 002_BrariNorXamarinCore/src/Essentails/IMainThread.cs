@@ -1,6 +1,6 @@
 using System;
 
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// Marshals work onto the UI thread.

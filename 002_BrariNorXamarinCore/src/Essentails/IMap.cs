@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 
 
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// Opens the platform map app.

@@ -1,4 +1,4 @@
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// Opens the dialer with the number filled in.

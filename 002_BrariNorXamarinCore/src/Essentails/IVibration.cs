@@ -1,6 +1,6 @@
 using System;
 
-namespace Peldavik.Xamarin.Core.Essentails
+namespace BrariNor.Xamarin.Core.Essentails
 {
     /// <summary>
     /// The Vibration Interface provides access to the device's Vibrator service.

@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
-namespace Peldavik.Xamarin.Core.Helpers
+namespace BrariNor.Xamarin.Core.Helpers
 {
     /// <summary>
     /// Interface of Log writer for diffrent plateforms which also wraps the log telemetry API
     /// This would be a wrapper to write logs in both XForms app/plugins and then send to the log telemetry service.
     /// 
     /// Only essential logs - error/exceptions/debug if absolutely needed go with these
-    /// using Peldavik.Xamarin.Core.Helpers;
+    /// using BrariNor.Xamarin.Core.Helpers;
     /// use service LogWriter.WriteError/WriteLog to write to the log telemetry.
     /// This would only be useful in Deployed app, in debug mode you can use: System.Console.WriteLine.
     /// </summary>

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
 using BrariNor.Xamarin.Core.Helpers.Interfaces;
 using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
@@ -25,5 +28,15 @@ namespace BrariNor.Xamarin.Core.Helpers
             }
         }
         #endregion Extension Methods
+
+        /// <summary>
+        /// The configuration value under key converted to T; default(T) for a null map or a missing key.
+        /// </summary>
+        public static T GetCPSValueByKey<T>(Dictionary<string, string> values, string key)
+        {
+            if (values == null || key == null || !values.TryGetValue(key, out var value) || value == null)
+                return default(T);
+            return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
+        }
     }
 }

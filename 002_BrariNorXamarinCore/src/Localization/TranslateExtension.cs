@@ -2,7 +2,6 @@ using BrariNor.Xamarin.Core.ApiService.ClientApis.RegistrationApi;
 using BrariNor.Xamarin.Core.DependencyInjection;
 using BrariNor.Xamarin.Core.Helpers.Interfaces;
 using BrariNor.Xamarin.Core.Model.Registration;
-using BrariNor.Xamarin.Core.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Resources;

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
-namespace Peldavik.Xamarin.Core.Navigation
+namespace BrariNor.Xamarin.Core.Navigation
 {
     /// <summary>
     /// Navigation implementation.

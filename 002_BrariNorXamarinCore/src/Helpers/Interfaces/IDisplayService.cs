@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
-namespace Peldavik.Xamarin.Core.Helpers.Interfaces
+namespace BrariNor.Xamarin.Core.Helpers.Interfaces
 {
     public interface IDisplayService
     {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
-namespace Peldavik.Xamarin.Core.Helpers.Interfaces
+namespace BrariNor.Xamarin.Core.Helpers.Interfaces
 {
     /// <summary>
     /// Wrapper to write logs in both XForms libary/plugin and then send to the log telemetry.

@@ -1,7 +1,7 @@
 using System.Net.Http;
 using System.Threading.Tasks;
 
-namespace Peldavik.Xamarin.Core.Helpers.Interfaces
+namespace BrariNor.Xamarin.Core.Helpers.Interfaces
 {
     public interface INativeHelpers
     {

@@ -110,7 +110,7 @@ namespace BrariNor.Xamarin.Core.ViewModel.Registration
         #endregion
 
         #region private properties
-        private readonly Page _navigationPage;
+        private readonly global::Xamarin.Forms.Page _navigationPage;
         private readonly IBYPlatformServices _platformServices;
         private readonly INetworkService _networkService;
         private readonly INativeHelpers _nativeHelpers;
@@ -118,7 +118,7 @@ namespace BrariNor.Xamarin.Core.ViewModel.Registration
         private readonly IDisplayService _displayService;
         #endregion
 
-        public RegistrationViewModel(Page navigationPage, IBYPlatformServices platformServices, INetworkService networkService, INativeHelpers nativeHelpers, INavigationService navigationService  , IDisplayService displayService)
+        public RegistrationViewModel(global::Xamarin.Forms.Page navigationPage, IBYPlatformServices platformServices, INetworkService networkService, INativeHelpers nativeHelpers, INavigationService navigationService  , IDisplayService displayService)
         {
             _navigationPage = navigationPage;
             // The year comes from the device clock when the view model is built.
@@ -228,13 +228,13 @@ namespace BrariNor.Xamarin.Core.ViewModel.Registration
                 switch (accepted)
                 {
                     case "Production":
-                        Helpers.Constants.BASE_URL = "https://api.registration.example/mobile/registration/v1/";
+                        Constants.BASE_URL = "https://api.registration.example/mobile/registration/v1/";
                         break;
                     case "Staging":
-                        Helpers.Constants.BASE_URL = "https://mobility-staging.registration.example/api/cps/";
+                        Constants.BASE_URL = "https://mobility-staging.registration.example/api/cps/";
                         break;
                     case "Development":
-                        Helpers.Constants.BASE_URL = "https://api-test.registration.example/mobile/registration/v1/";
+                        Constants.BASE_URL = "https://api-test.registration.example/mobile/registration/v1/";
                         break;
                     case "Other":
                         ShowPopUp();
@@ -259,7 +259,7 @@ namespace BrariNor.Xamarin.Core.ViewModel.Registration
             {
                 if (!string.IsNullOrEmpty(OtherEnvUrl))
                 {
-                    Helpers.Constants.BASE_URL = OtherEnvUrl;
+                    Constants.BASE_URL = OtherEnvUrl;
                     OtherEnvUrl = string.Empty;
                     ShowOtherPopUp = false;
                     CustomerKey = string.Empty;

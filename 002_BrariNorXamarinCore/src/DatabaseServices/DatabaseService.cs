@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
-using Peldavik.Xamarin.Core.DataPreferences;
+using BrariNor.Xamarin.Core.DataPreferences;
 using SQLite;
 
-namespace Peldavik.Xamarin.Database.Sqlite
+namespace BrariNor.Xamarin.Core.DatabaseServices
 {
     /// <summary>
     /// Holds one lazily opened encrypted connection; every member goes through
@@ -118,11 +118,11 @@ namespace Peldavik.Xamarin.Database.Sqlite
             return await (await GetDatabaseConnection()).DeleteAllAsync<TRow>();
         }
 
-        public void DeleteUnEncryptedDb(string DbName)
+        public void DeleteUnEncryptedDb()
         {
             try
             {
-              // Targets the old unencrypted file, not DbName; the -shm and -wal companions are
+              // Targets the old unencrypted file; the -shm and -wal companions are
               // removed too, so no leftover data remains beside it.
               var  databasePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), DBConstants.OldDatabaseName);
                 var databasePathShm = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), $"{DBConstants.OldDatabaseName}-shm");
