@@ -5,9 +5,7 @@ using FFImageLoading.Svg.Forms;
 using Peldavik.Xamarin.UIControls.BaseControls;
 using Peldavik.Xamarin.UIControls.ContentViewBase;
 using PopupEnums = Peldavik.Xamarin.UIControls.Enums.PeldavikPopup;
-using Peldavik.Xamarin.UIControls.ExceptionHandling;
-using Peldavik.Xamarin.UIControls.ExtendedEntries;
-using Peldavik.Xamarin.UIControls.SubControls;
+using System.Runtime.CompilerServices;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -352,6 +350,226 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
             BindingMode.TwoWay);
         #endregion
 
+        #region Properties
+
+        public LayoutOptions ControlFooterButtonsVerticalOptions
+        {
+            get => (LayoutOptions)GetValue(ControlFooterButtonsVerticalOptionsProperty);
+            set => SetValue(ControlFooterButtonsVerticalOptionsProperty, value);
+        }
+
+        public LayoutOptions ControlFooterButtonsHorizontalOptions
+        {
+            get => (LayoutOptions)GetValue(ControlFooterButtonsHorizontalOptionsProperty);
+            set => SetValue(ControlFooterButtonsHorizontalOptionsProperty, value);
+        }
+
+        public Color ControlFooterButtonsTextColor
+        {
+            get => (Color)GetValue(ControlFooterButtonsTextColorProperty);
+            set => SetValue(ControlFooterButtonsTextColorProperty, value);
+        }
+
+        public int ControlFooterButtonsBorderWidth
+        {
+            get => (int)GetValue(ControlFooterButtonsBorderWidthProperty);
+            set => SetValue(ControlFooterButtonsBorderWidthProperty, value);
+        }
+
+        public Color ControlFooterButtonsBackgroundColor
+        {
+            get => (Color)GetValue(ControlFooterButtonsBackgroundColorProperty);
+            set => SetValue(ControlFooterButtonsBackgroundColorProperty, value);
+        }
+
+        public double ControlFooterButtonsHeight
+        {
+            get => (double)GetValue(ControlFooterButtonsHeightProperty);
+            set => SetValue(ControlFooterButtonsHeightProperty, value);
+        }
+
+        public double ControlFooterButtonsWidth
+        {
+            get => (double)GetValue(ControlFooterButtonsWidthProperty);
+            set => SetValue(ControlFooterButtonsWidthProperty, value);
+        }
+
+        public int ControlFooterButtonsCornerRadius
+        {
+            get => (int)GetValue(ControlFooterButtonsCornerRadiusProperty);
+            set => SetValue(ControlFooterButtonsCornerRadiusProperty, value);
+        }
+
+        public bool ControlCloseButtonIsEnabled
+        {
+            get => (bool)GetValue(ControlCloseButtonIsEnabledProperty);
+            set => SetValue(ControlCloseButtonIsEnabledProperty, value);
+        }
+
+        public PopupEnums.PopupAnimationDirection ControlAnimationDirection
+        {
+            get => (PopupEnums.PopupAnimationDirection)GetValue(ControlAnimationDirectionProperty);
+            set => SetValue(ControlAnimationDirectionProperty, value);
+        }
+
+        public bool ControlCloseWhenBackgroundClicked
+        {
+            get => (bool)GetValue(ControlCloseWhenBackgroundClickedProperty);
+            set => SetValue(ControlCloseWhenBackgroundClickedProperty, value);
+        }
+
+        public bool ControlIsVisible
+        {
+            get => (bool)GetValue(ControlIsVisibleProperty);
+            set => SetValue(ControlIsVisibleProperty, value);
+        }
+
+        public new Thickness Margin
+        {
+            get => (Thickness)GetValue(MarginProperty);
+            set => SetValue(MarginProperty, value);
+        }
+
+        public new Thickness Padding
+        {
+            get => (Thickness)GetValue(PaddingProperty);
+            set => SetValue(PaddingProperty, value);
+        }
+
+        public Color ControlBackgroundColor
+        {
+            get => (Color)GetValue(ControlBackgroundColorProperty);
+            set => SetValue(ControlBackgroundColorProperty, value);
+        }
+
+        public Color ControlPopupBackgroundColor
+        {
+            get => (Color)GetValue(ControlPopupBackgroundColorProperty);
+            set => SetValue(ControlPopupBackgroundColorProperty, value);
+        }
+
+        public double ControlCornerRadius
+        {
+            get => (double)GetValue(ControlCornerRadiusProperty);
+            set => SetValue(ControlCornerRadiusProperty, value);
+        }
+
+        public double ControlItemsSpacing
+        {
+            get => (double)GetValue(ControlItemsSpacingProperty);
+            set => SetValue(ControlItemsSpacingProperty, value);
+        }
+
+        public Thickness ControlHeaderPadding
+        {
+            get => (Thickness)GetValue(ControlHeaderPaddingProperty);
+            set => SetValue(ControlHeaderPaddingProperty, value);
+        }
+
+        public string ControlHeaderText
+        {
+            get => (string)GetValue(ControlHeaderTextProperty);
+            set => SetValue(ControlHeaderTextProperty, value);
+        }
+
+        public LayoutOptions ControlHeaderTextHorizontalOptions
+        {
+            get => (LayoutOptions)GetValue(ControlHeaderTextHorizontalOptionsProperty);
+            set => SetValue(ControlHeaderTextHorizontalOptionsProperty, value);
+        }
+
+        public double ControlHeaderTextFontSize
+        {
+            get => (double)GetValue(ControlHeaderTextFontSizeProperty);
+            set => SetValue(ControlHeaderTextFontSizeProperty, value);
+        }
+
+        public FontAttributes ControlHeaderTextFontAttributes
+        {
+            get => (FontAttributes)GetValue(ControlHeaderTextFontAttributesProperty);
+            set => SetValue(ControlHeaderTextFontAttributesProperty, value);
+        }
+
+        public string ControlHeaderTextFontFamily
+        {
+            get => (string)GetValue(ControlHeaderTextFontFamilyProperty);
+            set => SetValue(ControlHeaderTextFontFamilyProperty, value);
+        }
+
+        public Color ControlHeaderTextColor
+        {
+            get => (Color)GetValue(ControlHeaderTextColorProperty);
+            set => SetValue(ControlHeaderTextColorProperty, value);
+        }
+
+        public string ControlCloseIcon
+        {
+            get => (string)GetValue(ControlCloseIconProperty);
+            set => SetValue(ControlCloseIconProperty, value);
+        }
+
+        public double ControlCloseIconHeight
+        {
+            get => (double)GetValue(ControlCloseIconHeightProperty);
+            set => SetValue(ControlCloseIconHeightProperty, value);
+        }
+
+        public double ControlCloseIconWidth
+        {
+            get => (double)GetValue(ControlCloseIconWidthProperty);
+            set => SetValue(ControlCloseIconWidthProperty, value);
+        }
+
+        public View ControlContent
+        {
+            get => (View)GetValue(ControlContentProperty);
+            set => SetValue(ControlContentProperty, value);
+        }
+
+        public View ControlFooterContent
+        {
+            get => (View)GetValue(ControlFooterContentProperty);
+            set => SetValue(ControlFooterContentProperty, value);
+        }
+
+        public PopupEnums.PopupType ControlType
+        {
+            get => (PopupEnums.PopupType)GetValue(ControlTypeProperty);
+            set => SetValue(ControlTypeProperty, value);
+        }
+
+        public Thickness ControlCloseIconMargin
+        {
+            get => (Thickness)GetValue(ControlCloseIconMarginProperty);
+            set => SetValue(ControlCloseIconMarginProperty, value);
+        }
+
+        public Thickness ControlFooterPadding
+        {
+            get => (Thickness)GetValue(ControlFooterPaddingProperty);
+            set => SetValue(ControlFooterPaddingProperty, value);
+        }
+
+        public string ControlButtonOneText
+        {
+            get => (string)GetValue(ControlButtonOneTextProperty);
+            set => SetValue(ControlButtonOneTextProperty, value);
+        }
+
+        public string ControlButtonTwoText
+        {
+            get => (string)GetValue(ControlButtonTwoTextProperty);
+            set => SetValue(ControlButtonTwoTextProperty, value);
+        }
+
+        public ICommand ControlButtonClickedCommand
+        {
+            get => (ICommand)GetValue(ControlButtonClickedCommandProperty);
+            set => SetValue(ControlButtonClickedCommandProperty, value);
+        }
+
+        #endregion
+
         #region Constructor(s)
 
         public PeldavikPopup()
@@ -363,6 +581,76 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
             // so any BindingContext a caller sets afterwards replaces this and detaches those
             // bindings.
             BindingContext = this;
+        }
+
+        #endregion
+
+        #region Show and hide
+
+        /// <summary>
+        /// ControlIsVisible shows or hides the popup; ControlType picks the footer buttons.
+        /// </summary>
+        protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            base.OnPropertyChanged(propertyName);
+            if (propertyName == nameof(ControlIsVisible))
+            {
+                IsVisible = ControlIsVisible;
+                if (ControlIsVisible)
+                {
+                    AnimateIn();
+                }
+            }
+            else if (propertyName == nameof(ControlType))
+            {
+                btnOne.IsVisible = ControlType == PopupEnums.PopupType.SingleButton || ControlType == PopupEnums.PopupType.TwoButton;
+                btnTwo.IsVisible = ControlType == PopupEnums.PopupType.TwoButton;
+            }
+        }
+
+        /// <summary>
+        /// Slides the popup body in from the chosen side, or fades it in.
+        /// </summary>
+        private void AnimateIn()
+        {
+            switch (ControlAnimationDirection)
+            {
+                case PopupEnums.PopupAnimationDirection.Left:
+                    popupBody.TranslationX = -Width;
+                    break;
+                case PopupEnums.PopupAnimationDirection.Right:
+                    popupBody.TranslationX = Width;
+                    break;
+                case PopupEnums.PopupAnimationDirection.Top:
+                    popupBody.TranslationY = -Height;
+                    break;
+                case PopupEnums.PopupAnimationDirection.Bottom:
+                    popupBody.TranslationY = Height;
+                    break;
+                case PopupEnums.PopupAnimationDirection.Fade:
+                    popupBody.Opacity = 0;
+                    _ = popupBody.FadeTo(1);
+                    return;
+                default:
+                    return;
+            }
+            _ = popupBody.TranslateTo(0, 0);
+        }
+
+        private void OnBackgroundTapped(object sender, EventArgs e)
+        {
+            if (ControlCloseWhenBackgroundClicked)
+            {
+                ControlIsVisible = false;
+            }
+        }
+
+        private void OnCloseTapped(object sender, EventArgs e)
+        {
+            if (ControlCloseButtonIsEnabled)
+            {
+                ControlIsVisible = false;
+            }
         }
 
         #endregion

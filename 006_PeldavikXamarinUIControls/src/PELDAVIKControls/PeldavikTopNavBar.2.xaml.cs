@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using FFImageLoading.Svg.Forms;
 using Peldavik.Xamarin.UIControls.ContentViewBase;
 using Peldavik.Xamarin.UIControls.Enums.HamburgerMenuControl;
-using Peldavik.Xamarin.UIControls.ShapeRenderer.Utilities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 
 namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PeldavikTopNavBar : BaseControlContentView
     {
         #region Local Variables
@@ -118,7 +116,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
         public static readonly BindableProperty ControlSecondaryOptionsHeightProperty =
             BindableProperty.Create(nameof(ControlSecondaryOptionsHeight), typeof(int), typeof(PeldavikTopNavBar), 200);
         /// <summary>
-        /// This is bound to IconImageSource of the back button. With the default of null, the
+        /// This is bound to ImageSource of the back button. With the default of null, the
         /// button shows no icon.
         /// </summary>
         public static readonly BindableProperty ControlBackButtonIconSourceProperty =

@@ -1,7 +1,5 @@
 using Peldavik.Xamarin.UIControls.BaseControls;
-using Peldavik.Xamarin.UIControls.Classes;
 using Peldavik.Xamarin.UIControls.ContentViewBase;
-using Peldavik.Xamarin.UIControls.ControlResources;
 using Peldavik.Xamarin.UIControls.Enums.HamburgerMenuControl;
 using System;
 using System.Collections;
@@ -26,6 +24,14 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
         /// found above it.
         /// </summary>
         private Element ContainerParent;
+
+        /// <summary>
+        /// The overflow panel with the secondary items, made on first use; GetParent puts it on
+        /// the page's root layout.
+        /// </summary>
+        private ListView moreOptions;
+
+        private View MoreOptions => moreOptions ?? (moreOptions = CreateMoreOptions());
 
         #region [ Control Properties ]
 
@@ -245,6 +251,31 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
                 grdParent.RaiseChild(MoreOptions);
             }
 
+        }
+
+        private ListView CreateMoreOptions()
+        {
+            var list = new ListView
+            {
+                HorizontalOptions = LayoutOptions.End,
+                VerticalOptions = LayoutOptions.Start,
+                ItemTemplate = CreateSecondaryOptionTemplate()
+            };
+            list.SetBinding(ListView.ItemsSourceProperty, new Binding(nameof(ControlSecondaryToolBarItemsSource), source: this));
+            list.SetBinding(IsVisibleProperty, new Binding(nameof(ControlIsSecondaryOptionsVisible), source: this));
+            list.SetBinding(WidthRequestProperty, new Binding(nameof(ControlSecondaryOptionsWidth), source: this));
+            list.SetBinding(HeightRequestProperty, new Binding(nameof(ControlSecondaryOptionsHeight), source: this));
+            list.SetBinding(BackgroundColorProperty, new Binding(nameof(ControlSecondaryOptionsBackgroundColor), source: this));
+            list.ItemTapped += (s, e) => ControlSecondaryItemTappedCommand?.Execute(e.Item);
+            return list;
+        }
+
+        /// <summary>
+        /// Back button: runs ControlBackIconTappedCommand.
+        /// </summary>
+        private void BackBtn_OnClicked(object sender, EventArgs e)
+        {
+            ControlBackIconTappedCommand?.Execute(null);
         }
 
         /// <summary>

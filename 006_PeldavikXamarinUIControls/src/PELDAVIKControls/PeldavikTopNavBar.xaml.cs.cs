@@ -1,8 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Peldavik.Xamarin.UIControls.Common;
-using Peldavik.Xamarin.UIControls.PELDAVIKControls.Models;
-using Peldavik.Xamarin.UIControls.Common.Interfaces;
 using Peldavik.Xamarin.UIControls.ContentViewBase;
 using Peldavik.Xamarin.UIControls.Behavior;
 using Peldavik.Xamarin.UIControls.BaseControls;
@@ -10,7 +7,6 @@ using FFImageLoading.Forms;
 
 namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PeldavikTopNavBar : BaseControlContentView
     {
         #region BindableProperties
@@ -25,6 +21,15 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
         #endregion
 
         #endregion
+
+        /// <summary>
+        /// Shows the line under the bar.
+        /// </summary>
+        public bool SeparatorIsVisible
+        {
+            get => (bool)GetValue(SeparatorIsVisibleProperty);
+            set => SetValue(SeparatorIsVisibleProperty, value);
+        }
 
         #region SecondaryOptionTemplate
         /// <summary>

@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using Peldavik.Xamarin.UIControls.BaseControls;
 using Peldavik.Xamarin.UIControls.ContentViewBase;
 using Peldavik.Xamarin.UIControls.ContentViewBase.DataModels;
-using Peldavik.Xamarin.UIControls.I18n;
 using FFImageLoading.Forms;
 using FFImageLoading.Svg.Forms;
 

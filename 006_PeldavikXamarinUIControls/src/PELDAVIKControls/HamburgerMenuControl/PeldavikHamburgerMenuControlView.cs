@@ -274,5 +274,177 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
             typeof(PeldavikHamburgerMenuControlView),
             null,
             BindingMode.OneWay);
+
+        /// <summary>
+        /// The menu shows while it is presented.
+        /// </summary>
+        private static void OnPresentedValueChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            ((PeldavikHamburgerMenuControlView)bindable).IsVisible = (bool)newValue;
+        }
+
+        /// <summary>
+        /// Shows the drawer on the chosen side and hides the other.
+        /// </summary>
+        private static void OnHamburgerMenuAlignmentChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            var view = (PeldavikHamburgerMenuControlView)bindable;
+            view.leftHamburgerGrid.IsVisible = (HamburgerMenuAlignment)newValue == HamburgerMenuAlignment.Left;
+            view.rightHamburgerGrid.IsVisible = !view.leftHamburgerGrid.IsVisible;
+        }
+
+        #region Properties
+
+        public bool ControlIsPresented
+        {
+            get => (bool)GetValue(ControlIsPresentedProperty);
+            set => SetValue(ControlIsPresentedProperty, value);
+        }
+
+        public string ControlHeaderText
+        {
+            get => (string)GetValue(ControlHeaderTextProperty);
+            set => SetValue(ControlHeaderTextProperty, value);
+        }
+
+        public ICommand ItemTappedCommand
+        {
+            get => (ICommand)GetValue(ItemTappedCommandProperty);
+            set => SetValue(ItemTappedCommandProperty, value);
+        }
+
+        public Color ControlHeaderBackgroundColor
+        {
+            get => (Color)GetValue(HeaderBackgroundColorProperty);
+            set => SetValue(HeaderBackgroundColorProperty, value);
+        }
+
+        public Color ControlMenuBackgroundColor
+        {
+            get => (Color)GetValue(MenuBackgroundColorProperty);
+            set => SetValue(MenuBackgroundColorProperty, value);
+        }
+
+        public Color ControlMenuItemTextColor
+        {
+            get => (Color)GetValue(MenuTextColorProperty);
+            set => SetValue(MenuTextColorProperty, value);
+        }
+
+        public Color ControlHeaderTextColor
+        {
+            get => (Color)GetValue(HeaderTextColorProperty);
+            set => SetValue(HeaderTextColorProperty, value);
+        }
+
+        public Color ControlSeparatorColor
+        {
+            get => (Color)GetValue(ControlSeparatorColorProperty);
+            set => SetValue(ControlSeparatorColorProperty, value);
+        }
+
+        public IEnumerable<IHamburgerMenuItem> ControlMenuItemsSource
+        {
+            get => (IEnumerable<IHamburgerMenuItem>)GetValue(ControlMenuItemsSourceProperty);
+            set => SetValue(ControlMenuItemsSourceProperty, value);
+        }
+
+        public HamburgerMenuAlignment ControlPanelAlignment
+        {
+            get => (HamburgerMenuAlignment)GetValue(HamburgerMenuAlignmentProperty);
+            set => SetValue(HamburgerMenuAlignmentProperty, value);
+        }
+
+        public double ControlMenuItemFontSize
+        {
+            get => (double)GetValue(MenuItemFontSizeProperty);
+            set => SetValue(MenuItemFontSizeProperty, value);
+        }
+
+        public double ControlHeaderImageHeight
+        {
+            get => (double)GetValue(HeaderImageHeightProperty);
+            set => SetValue(HeaderImageHeightProperty, value);
+        }
+
+        public double ControlHeaderImageWidth
+        {
+            get => (double)GetValue(HeaderImageWidthProperty);
+            set => SetValue(HeaderImageWidthProperty, value);
+        }
+
+        public double ControlHeaderImageCornerRadius
+        {
+            get => (double)GetValue(HeaderImageCornerRadiusProperty);
+            set => SetValue(HeaderImageCornerRadiusProperty, value);
+        }
+
+        public double ControlHeaderFontSize
+        {
+            get => (double)GetValue(HeaderFontSizeProperty);
+            set => SetValue(HeaderFontSizeProperty, value);
+        }
+
+        public double ControlSeparatorHeight
+        {
+            get => (double)GetValue(ControlSeparatorHeightProperty);
+            set => SetValue(ControlSeparatorHeightProperty, value);
+        }
+
+        public string ControlHeaderIcon
+        {
+            get => (string)GetValue(IconProperty);
+            set => SetValue(IconProperty, value);
+        }
+
+        public Color ControlHeaderImageBorderColor
+        {
+            get => (Color)GetValue(HeaderImageBorderColorProperty);
+            set => SetValue(HeaderImageBorderColorProperty, value);
+        }
+
+        public double ControlMenuItemHeight
+        {
+            get => (double)GetValue(MenuViewCellHeightProperty);
+            set => SetValue(MenuViewCellHeightProperty, value);
+        }
+
+        public double ControlWidth
+        {
+            get => (double)GetValue(HamburgerPanelWidthProperty);
+            set => SetValue(HamburgerPanelWidthProperty, value);
+        }
+
+        public double ControlHeaderHeight
+        {
+            get => (double)GetValue(HamburgerHeaderHeightProperty);
+            set => SetValue(HamburgerHeaderHeightProperty, value);
+        }
+
+        public FontAttributes ControlHeaderFontAttribute
+        {
+            get => (FontAttributes)GetValue(HeaderFontAttributeProperty);
+            set => SetValue(HeaderFontAttributeProperty, value);
+        }
+
+        public FontAttributes ControlMenuItemFontAttribute
+        {
+            get => (FontAttributes)GetValue(MenuItemFontAttributeProperty);
+            set => SetValue(MenuItemFontAttributeProperty, value);
+        }
+
+        public string ControlHeaderFontFamily
+        {
+            get => (string)GetValue(HeaderFontFamilyProperty);
+            set => SetValue(HeaderFontFamilyProperty, value);
+        }
+
+        public string ControlMenuItemFontFamily
+        {
+            get => (string)GetValue(MenuItemFontFamilyProperty);
+            set => SetValue(MenuItemFontFamilyProperty, value);
+        }
+
+        #endregion
     }
 }

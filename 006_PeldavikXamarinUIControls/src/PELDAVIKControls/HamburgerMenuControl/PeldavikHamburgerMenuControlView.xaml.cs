@@ -3,7 +3,7 @@ using FFImageLoading.Svg.Forms;
 using Peldavik.Xamarin.UIControls.BaseControls;
 using Peldavik.Xamarin.UIControls.Behavior;
 using Peldavik.Xamarin.UIControls.ContentViewBase;
-using Peldavik.Xamarin.UIControls.Model.Property;
+using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
@@ -19,6 +19,59 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         public PeldavikHamburgerMenuControlView()
         {
             InitializeComponent();
+            IsVisible = ControlIsPresented;
+            OnHamburgerMenuAlignmentChanged(this, null, ControlPanelAlignment);
+        }
+
+        private PeldavikHamburgerMenuControlView ParentHamburgerView;
+        private Grid MainGrid;
+        private Grid leftHamburgerGrid;
+        private Grid leftHeaderGrid;
+        private Frame leftProfileImageFrame;
+        private SvgCachedImage leftImgSource;
+        private PELDAVIKLabel leftHeaderName;
+        private Grid leftMenuGrid;
+        private PELDAVIKListView leftMenuList;
+        private Grid rightHamburgerGrid;
+        private Grid rightHeaderGrid;
+        private Frame rightProfileImageFrame;
+        private SvgCachedImage rightImgSource;
+        private PELDAVIKLabel rightHeaderName;
+        private Grid rightMenuGrid;
+        private PELDAVIKListView RightMenuList;
+
+        /// <summary>
+        /// Overlay tap or swipe: closes the menu.
+        /// </summary>
+        private void CloseNavigation_Tapped(object sender, EventArgs e)
+        {
+            ControlIsPresented = false;
+        }
+
+        /// <summary>
+        /// Keeps the index of the tapped item; ItemTappedCommand runs through the list's behavior.
+        /// </summary>
+        private void ListView_ItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            SelectedItemIndexValue = e.ItemIndex;
+        }
+
+        /// <summary>
+        /// Builds the rows of the left menu list from CreateMenuItemTemplate.
+        /// </summary>
+        private class dc
+        {
+            internal object[] parentValues;
+            internal PeldavikHamburgerMenuControlView root;
+
+            internal object LoadDataTemplate() => root.CreateMenuItemTemplate().CreateContent();
+        }
+
+        /// <summary>
+        /// The same for the right menu list.
+        /// </summary>
+        private class dd : dc
+        {
         }
 
         /// <summary>

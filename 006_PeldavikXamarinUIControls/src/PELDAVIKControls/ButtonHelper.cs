@@ -1,0 +1,32 @@
+using Xamarin.Forms;
+
+namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
+{
+    /// <summary>
+    /// Icon size, stroke and fill colour for a button's icon, attached in XAML and read by the
+    /// platform's button renderer.
+    /// </summary>
+    public static class ButtonHelper
+    {
+        public static readonly BindableProperty IconHeightProperty =
+            BindableProperty.CreateAttached("IconHeight", typeof(int), typeof(ButtonHelper), 0);
+
+        public static readonly BindableProperty IconWidthProperty =
+            BindableProperty.CreateAttached("IconWidth", typeof(int), typeof(ButtonHelper), 0);
+
+        public static readonly BindableProperty StrokeThicknessProperty =
+            BindableProperty.CreateAttached("StrokeThickness", typeof(double), typeof(ButtonHelper), 0d);
+
+        public static readonly BindableProperty ImageFillColorProperty =
+            BindableProperty.CreateAttached("ImageFillColor", typeof(Color), typeof(ButtonHelper), Color.Default);
+
+        public static int GetIconHeight(BindableObject view) => (int)view.GetValue(IconHeightProperty);
+        public static void SetIconHeight(BindableObject view, int value) => view.SetValue(IconHeightProperty, value);
+        public static int GetIconWidth(BindableObject view) => (int)view.GetValue(IconWidthProperty);
+        public static void SetIconWidth(BindableObject view, int value) => view.SetValue(IconWidthProperty, value);
+        public static double GetStrokeThickness(BindableObject view) => (double)view.GetValue(StrokeThicknessProperty);
+        public static void SetStrokeThickness(BindableObject view, double value) => view.SetValue(StrokeThicknessProperty, value);
+        public static Color GetImageFillColor(BindableObject view) => (Color)view.GetValue(ImageFillColorProperty);
+        public static void SetImageFillColor(BindableObject view, Color value) => view.SetValue(ImageFillColorProperty, value);
+    }
+}
