@@ -10,7 +10,6 @@ using Image = Xamarin.Forms.Image;
 using Xamarin.Forms.Xaml;
 using Peldavik.Xamarin.Interface.UIControls;
 using Peldavik.Xamarin.UIControls.Models;
-using Peldavik.Xamarin.UIControls.Utils;
 using Xamarin.Essentials;
 using FFImageLoading.Svg.Forms;
 using Peldavik.Xamarin.UIControls.BaseControls;

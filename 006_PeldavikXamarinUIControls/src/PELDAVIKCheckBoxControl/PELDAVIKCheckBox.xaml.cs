@@ -341,7 +341,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKCheckBoxControl
                 {
                     // TwoWay, so a tap inside the item view writes back to CheckBoxItem.IsChecked,
                     // and changes to the model item redraw the view.
-                    _views[i].SetBinding(PELDAVIKCheckBoxPartialView.IsCheckedProperty, nameof(CheckBoxItem.IsChecked), BindingMode.TwoWay, source: ControlItemsSource[i]);
+                    _views[i].SetBinding(PELDAVIKCheckBoxPartialView.IsCheckedProperty, new Binding(nameof(CheckBoxItem.IsChecked), BindingMode.TwoWay, source: ControlItemsSource[i]));
                     checkBoxList.Children.Add(_views[i]);
                     RefreshChildUIForState();
                 }
@@ -417,7 +417,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKCheckBoxControl
             if (ControlSingleSelectionEnabled)
             {
                 string selectedItemText = sender as string;
-                ControlItemsSource.Select(c => { c.IsChecked = false; return c; });
+                ControlItemsSource.Select(c => { c.IsChecked = false; return c; }).ToList();
                 ControlItemsSource.FirstOrDefault(c => c.Text == selectedItemText).IsChecked = true;
             }
         }

@@ -1,6 +1,7 @@
 using Peldavik.Xamarin.UIControls.Enums.CardView;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using SwipeDirection = Xamarin.Forms.SwipeDirection;
 
 namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.CardView
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Peldavik.Xamarin.UIControls.ContentViewBase;
 using Peldavik.Xamarin.UIControls.Enums.RangeSlider;
-using Peldavik.Xamarin.UIControls.PELDAVIKControls.DraggableSliderControl;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -10,6 +10,27 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.RangeSliderControl
 {
     public partial class PeldavikRangeSlider: BaseControlContentView
     {
+        private PeldavikRangeSlider @this;
+        private AbsoluteLayout RangeSliderParent;
+        private BoxView SliderBackground;
+        private BoxView SliderSelectionBar;
+        private Frame SelectedDataDisplayBox;
+        private Label SelectedDataDisplayLabel;
+        private PeldavikDraggableSliderView FirstSliderNode;
+        private PeldavikDraggableSliderView SecondSliderNode;
+        private StackLayout HorizontalFirstNodeStack;
+        private StackLayout HorizontalSecondNodeStack;
+        private StackLayout VerticalFirstNodeStack;
+        private StackLayout VerticalSecondNodeStack;
+        private Label HorizontalFirstSliderLabel;
+        private Label HorizontalSecondSliderLabel;
+        private Label VerticalFirstSliderLabel;
+        private Label VerticalSecondSliderLabel;
+        private Frame HorizontalFirstNode;
+        private Frame HorizontalSecondNode;
+        private Frame VerticalFirstNode;
+        private Frame VerticalSecondNode;
+
         /// <summary>
         /// Builds the view tree in code; later children of RangeSliderParent draw above earlier
         /// ones, so handles stay on top.

@@ -8,6 +8,7 @@ using Peldavik.Xamarin.UIControls.Enums;
 using Peldavik.Xamarin.UIControls.Interfaces.TimelineControl;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using TimelineControlEnum = Peldavik.Xamarin.UIControls.Enums.TimelineControlEnum;
 
 namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.TimelineControlView
 {
