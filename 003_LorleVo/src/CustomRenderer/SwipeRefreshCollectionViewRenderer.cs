@@ -1,7 +1,6 @@
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics.Drawables;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;

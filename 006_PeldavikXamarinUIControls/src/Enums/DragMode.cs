@@ -6,6 +6,10 @@ namespace Peldavik.Xamarin.UIControls.Enums
     public enum DragMode
     {
         Touch,
-        LongPress
+        LongPress,
+        /// <summary>
+        /// The Android renderer's name for Touch: the drag starts on touch-down.
+        /// </summary>
+        Normal = Touch
     }
 }

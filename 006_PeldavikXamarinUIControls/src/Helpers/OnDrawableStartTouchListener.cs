@@ -1,5 +1,4 @@
 using Android.Content;
-using Android.Runtime;
 using Android.Text.Method;
 using Android.Util;
 using Android.Views;
