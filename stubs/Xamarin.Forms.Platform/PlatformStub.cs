@@ -165,8 +165,7 @@ namespace Xamarin.Forms.Platform.Stub
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) =>
             Http.GetStreamAsync(uri);
 
-        public IIsolatedStorageFile GetUserStoreForApplication() =>
-            throw new NotSupportedException("No isolated storage on the platform stand-in.");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new StubIsolatedStorage();
 
         public void OpenUriAction(Uri uri) => OpenedUris.Add(uri);
 
