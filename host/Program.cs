@@ -1,0 +1,57 @@
+using System;
+using System.Threading.Tasks;
+using BrariNor.Xamarin.Core;
+using BrariNor.Xamarin.Core.AppStart;
+using BrariNor.Xamarin.Core.View.Pages;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Stub;
+
+namespace BrariNor.Host
+{
+    /// <summary>
+    /// Starts the app as the phone's launcher would. Argument: the registration server's base URL.
+    /// Standard input stands for the touch screen (show, type NAME TEXT, tap NAME, choose TEXT, back, quit).
+    /// </summary>
+    public static class Program
+    {
+        public static async Task<int> Main(string[] args)
+        {
+            if (args.Length > 0)
+                Constants.BASE_URL = args[0].EndsWith("/") ? args[0] : args[0] + "/";
+
+            var app = Start();
+            Console.WriteLine(Screen.Print(app));
+
+            string line;
+            while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+            {
+                try
+                {
+                    var answer = await Screen.Run(app, line);
+                    await Task.Delay(200);
+                    Console.WriteLine(answer ?? Screen.Print(app));
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine("error: " + ex.Message);
+                }
+            }
+            return 0;
+        }
+
+        public static Application Start()
+        {
+            PlatformStub.Init();
+            PlatformCore.LogWriter = new ConsoleLogWriter();
+            Peldavik.Xamarin.Database.Sqlite.SQLite.Initialize();
+            PlatformCore.Initialize("BRARINOR_HOST");
+
+            var app = new ByApplication();
+            Application.Current = app;
+            app.MainPage = PlatformCore.Navigation;
+            var next = new ContentPage { Title = "Home", Content = new Label { Text = "Signed in" } };
+            PlatformCore.Navigation.PushAsync(new RegistrationPage(next)).Wait();
+            return app;
+        }
+    }
+}
