@@ -1,11 +1,11 @@
 namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
 {
     /// <summary>
-    /// SquareImageViewCell is zero, the default for an unset field.
+    /// SquareImageCell is zero, the default for an unset field.
     /// </summary>
     public enum PeldavikListViewTypeEnum
     {
-        SquareImageViewCell,
+        SquareImageCell,
         CircleImageViewCell,
         SwipeCircleImageCell
     }

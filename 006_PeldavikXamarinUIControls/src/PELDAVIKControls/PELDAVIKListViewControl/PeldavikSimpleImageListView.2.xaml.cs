@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PeldavikSimpleImageListView : ContentViewBase.BaseControlContentView
     {
         /// <summary>
@@ -32,7 +31,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
                 };
                 headerLayout.SetBinding(VisualElement.HeightRequestProperty, new Binding("ControlRowHeight", source: this));
                 headerLayout.SetBinding(View.MarginProperty, new Binding("ExpandableItemMargin", source: this));
-                headerLayout.SetBinding(Layout.PaddingProperty, new Binding("ExpandableItemPadding", source: this));
+                headerLayout.SetBinding(global::Xamarin.Forms.Layout.PaddingProperty, new Binding("ExpandableItemPadding", source: this));
                 headerLayout.SetBinding(VisualElement.BackgroundColorProperty, new Binding("ExpandableItemBackgroundColor", source: this));
 
                 var headerTap = new TapGestureRecognizer();

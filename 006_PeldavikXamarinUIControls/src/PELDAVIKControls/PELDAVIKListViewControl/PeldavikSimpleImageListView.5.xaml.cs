@@ -59,7 +59,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
 				frame_Border.SetBinding (VisualElement.HeightRequestProperty, new Binding ("ControlRowHeight", source: root.FindByName ("this")));
 				var grid_Wrap = new Grid { ColumnSpacing = 5 };
 				grid_Wrap.SetBinding (View.MarginProperty, new Binding ("ControlItemMargin", source: root.FindByName ("this")));
-				grid_Wrap.SetBinding (Layout.PaddingProperty, new Binding ("ControlItemPadding", source: root.FindByName ("this")));
+				grid_Wrap.SetBinding (global::Xamarin.Forms.Layout.PaddingProperty, new Binding ("ControlItemPadding", source: root.FindByName ("this")));
 				grid_Wrap.SetBinding (VisualElement.BackgroundColorProperty, new Binding ("ControlItemBackgroundColor", source: root.FindByName ("this")));
 				var rowdefinition_Control = new RowDefinition { Height = GridLength.Auto };
 				grid_Wrap.RowDefinitions.Add (rowdefinition_Control);

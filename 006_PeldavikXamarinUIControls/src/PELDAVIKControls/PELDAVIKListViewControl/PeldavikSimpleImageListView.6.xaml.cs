@@ -6,12 +6,10 @@ using System;
 using Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl.SwipeFeature;
 using Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl;
 using System.Diagnostics;
-using Peldavik.Xamarin.UIControls.ControlObjects;
 
 namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
 {
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PeldavikSimpleImageListView : BaseControlContentView
     {
 

@@ -1,4 +1,3 @@
-using Peldavik.Xamarin.UIControls.Animations;
 using Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl.SwipeFeature;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PeldavikSimpleImageListView : BaseControlContentView
 	{
 		/// <summary>

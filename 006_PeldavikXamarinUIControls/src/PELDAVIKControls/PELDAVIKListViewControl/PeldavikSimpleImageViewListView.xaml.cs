@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 using Peldavik.Xamarin.UIControls.ContentViewBase;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -381,5 +382,549 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
         public static readonly BindableProperty ExpandableImageTappedCommandProperty =
             BindableProperty.Create(nameof(ExpandableImageTappedCommand), typeof(System.Windows.Input.ICommand), typeof(PeldavikSimpleImageListView),
                 null);
+
+        #region Rows
+
+        /// <summary>
+        /// Background of the expandable group headers.
+        /// </summary>
+        public static readonly BindableProperty ExpandableItemBackgroundColorProperty =
+            BindableProperty.Create(nameof(ExpandableItemBackgroundColor), typeof(Color), typeof(PeldavikSimpleImageListView), Color.Transparent);
+
+        public Color ExpandableItemBackgroundColor
+        {
+            get => (Color)GetValue(ExpandableItemBackgroundColorProperty);
+            set => SetValue(ExpandableItemBackgroundColorProperty, value);
+        }
+
+        /// <summary>
+        /// The list of the XAML, under the name the row code uses.
+        /// </summary>
+        private PeldavikListView ListView => simpleListView;
+
+        /// <summary>
+        /// Hands a new items source to the list.
+        /// </summary>
+        private static void ItemSourceChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            ((PeldavikSimpleImageListView)bindable).simpleListView.ItemsSource = (IEnumerable)newValue;
+        }
+
+        protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            base.OnPropertyChanged(propertyName);
+            if (propertyName == nameof(ControlType) || propertyName == nameof(ControlIsGroupingEnabled))
+            {
+                ApplyControlType();
+            }
+        }
+
+        /// <summary>
+        /// Rows of the chosen cell type (the template selectors read listType); group headers
+        /// for the expandable list.
+        /// </summary>
+        private void ApplyControlType()
+        {
+            listType = ControlType;
+            var swipeCellLoader = new CellTemplateLoader { parentValues = new object[] { simpleListView, this }, root = this };
+            simpleListView.ItemTemplate = new ImageDataTemplateSelector
+            {
+                CircleImage = simpleListView.LoadDataTemplate == null ? null : new DataTemplate(simpleListView.LoadDataTemplate),
+                SquareImage = new DataTemplate(LoadDataTemplate),
+                SwipeCircleImage = new DataTemplate(swipeCellLoader.LoadDataTemplate)
+            };
+            simpleListView.GroupHeaderTemplate = new HeaderDataTemplateSelector
+            {
+                CircleHeader = CreateExpandableHeaderTemplate(),
+                SquareHeader = CreateExpandableHeaderTemplate()
+            };
+        }
+
+        private void OnItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            ControlItemTappedCommand?.Execute(e.Item);
+        }
+
+        /// <summary>
+        /// Builds the swipe rows (SideActionBarCell).
+        /// </summary>
+        private sealed partial class CellTemplateLoader
+        {
+            internal object[] parentValues;
+            internal PeldavikSimpleImageListView root;
+        }
+
+        /// <summary>
+        /// Builds the swipe options behind a swipe row.
+        /// </summary>
+        private sealed class ContextTemplateLoader
+        {
+            internal object[] parentValues;
+            internal PeldavikSimpleImageListView root;
+
+            internal object LoadDataTemplate() => root.CreateSwipeOptionsTemplate().CreateContent();
+        }
+
+        #endregion
+
+        #region Property wrappers
+
+        public string PlaceHolderImagePath
+        {
+            get => (string)GetValue(PlaceHolderImagePathProperty);
+            set => SetValue(PlaceHolderImagePathProperty, value);
+        }
+
+        public double ControlItemCornerImageHeight
+        {
+            get => (double)GetValue(ControlItemCornerImageHeightProperty);
+            set => SetValue(ControlItemCornerImageHeightProperty, value);
+        }
+
+        public double ControlItemCornerImageWidth
+        {
+            get => (double)GetValue(ControlItemCornerImageWidthProperty);
+            set => SetValue(ControlItemCornerImageWidthProperty, value);
+        }
+
+        public bool ControlItemIsCornerImageVisible
+        {
+            get => (bool)GetValue(ControlItemIsCornerImageVisibleProperty);
+            set => SetValue(ControlItemIsCornerImageVisibleProperty, value);
+        }
+
+        public Aspect ControlItemCornerImageAspect
+        {
+            get => (Aspect)GetValue(ControlItemCornerImageAspectProperty);
+            set => SetValue(ControlItemCornerImageAspectProperty, value);
+        }
+
+        public Thickness ControlItemCornerImageMargin
+        {
+            get => (Thickness)GetValue(ControlItemCornerImageMarginProperty);
+            set => SetValue(ControlItemCornerImageMarginProperty, value);
+        }
+
+        public Color ControlItemCornerImageBackgroundColor
+        {
+            get => (Color)GetValue(ControlItemCornerImageBackgroundColorrProperty);
+            set => SetValue(ControlItemCornerImageBackgroundColorrProperty, value);
+        }
+
+        public Color ControlItemHeaderLabelBackgroundColor
+        {
+            get => (Color)GetValue(ControlItemHeaderLabelBackgroundColorProperty);
+            set => SetValue(ControlItemHeaderLabelBackgroundColorProperty, value);
+        }
+
+        public bool ControlItemIsHeaderLabelVisible
+        {
+            get => (bool)GetValue(ControlItemIsHeaderLabelVisibleProperty);
+            set => SetValue(ControlItemIsHeaderLabelVisibleProperty, value);
+        }
+
+        public string ControlItemHeaderLabelFontFamily
+        {
+            get => (string)GetValue(ControlItemHeaderLabelFontFamilyProperty);
+            set => SetValue(ControlItemHeaderLabelFontFamilyProperty, value);
+        }
+
+        public FontAttributes ControlItemHeaderLabelFontAttributes
+        {
+            get => (FontAttributes)GetValue(ControlItemHeaderLabelFontAttributesProperty);
+            set => SetValue(ControlItemHeaderLabelFontAttributesProperty, value);
+        }
+
+        public int ControlItemHeaderLabelFontSize
+        {
+            get => (int)GetValue(ControlItemHeaderLabelFontSizeProperty);
+            set => SetValue(ControlItemHeaderLabelFontSizeProperty, value);
+        }
+
+        public Color ControlItemHeaderLabelTextColor
+        {
+            get => (Color)GetValue(ControlItemHeaderLabelTextColorProperty);
+            set => SetValue(ControlItemHeaderLabelTextColorProperty, value);
+        }
+
+        public int ControlItemHeaderLabelMaxLines
+        {
+            get => (int)GetValue(ControlItemHeaderLabelMaxLinesProperty);
+            set => SetValue(ControlItemHeaderLabelMaxLinesProperty, value);
+        }
+
+        public LineBreakMode ControlItemHeaderLabelLineBreakMode
+        {
+            get => (LineBreakMode)GetValue(ControlItemHeaderLabelLineBreakModeProperty);
+            set => SetValue(ControlItemHeaderLabelLineBreakModeProperty, value);
+        }
+
+        public Color ControlItemDescriptionLabelBackgroundColor
+        {
+            get => (Color)GetValue(ControlItemDescriptionLabelBackgroundColorProperty);
+            set => SetValue(ControlItemDescriptionLabelBackgroundColorProperty, value);
+        }
+
+        public string ControlItemDescriptionLabelFontFamily
+        {
+            get => (string)GetValue(ControlItemDescriptionLabelFontFamilyProperty);
+            set => SetValue(ControlItemDescriptionLabelFontFamilyProperty, value);
+        }
+
+        public bool ControlItemIsDescriptionLabelVisible
+        {
+            get => (bool)GetValue(ControlItemIsDescriptionLabelVisibleProperty);
+            set => SetValue(ControlItemIsDescriptionLabelVisibleProperty, value);
+        }
+
+        public FontAttributes ControlItemDescriptionLabelFontAttributes
+        {
+            get => (FontAttributes)GetValue(ControlItemDescriptionLabelFontAttributesProperty);
+            set => SetValue(ControlItemDescriptionLabelFontAttributesProperty, value);
+        }
+
+        public int ControlItemDescriptionLabelFontSize
+        {
+            get => (int)GetValue(ControlItemDescriptionLabelFontSizeProperty);
+            set => SetValue(ControlItemDescriptionLabelFontSizeProperty, value);
+        }
+
+        public Color ControlItemDescriptionLabelTextColor
+        {
+            get => (Color)GetValue(ControlItemDescriptionLabelTextColorProperty);
+            set => SetValue(ControlItemDescriptionLabelTextColorProperty, value);
+        }
+
+        public int ControlItemDescriptionLabelMaxLines
+        {
+            get => (int)GetValue(ControlItemDescriptionLabelMaxLinesProperty);
+            set => SetValue(ControlItemDescriptionLabelMaxLinesProperty, value);
+        }
+
+        public LineBreakMode ControlItemDescriptionLabelLineBreakMode
+        {
+            get => (LineBreakMode)GetValue(ControlItemDescriptionLabelLineBreakModeProperty);
+            set => SetValue(ControlItemDescriptionLabelLineBreakModeProperty, value);
+        }
+
+        public bool ControlItemIsFrameHasShadow
+        {
+            get => (bool)GetValue(ControlItemIsFrameHasShadowProperty);
+            set => SetValue(ControlItemIsFrameHasShadowProperty, value);
+        }
+
+        public int ControlItemCornerRadius
+        {
+            get => (int)GetValue(ControlItemCornerRadiusProperty);
+            set => SetValue(ControlItemCornerRadiusProperty, value);
+        }
+
+        public Color ControlItemBorderColor
+        {
+            get => (Color)GetValue(ControlItemBorderColorProperty);
+            set => SetValue(ControlItemBorderColorProperty, value);
+        }
+
+        public PeldavikListViewTypeEnum ControlType
+        {
+            get => (PeldavikListViewTypeEnum)GetValue(ControlTypeProperty);
+            set => SetValue(ControlTypeProperty, value);
+        }
+
+        public bool ControlHasUnevenRows
+        {
+            get => (bool)GetValue(ControlHasUnevenRowsProperty);
+            set => SetValue(ControlHasUnevenRowsProperty, value);
+        }
+
+        public Color ControlItemBackgroundColor
+        {
+            get => (Color)GetValue(ControlItemBackgroundColorProperty);
+            set => SetValue(ControlItemBackgroundColorProperty, value);
+        }
+
+        public Thickness ControlItemMargin
+        {
+            get => (Thickness)GetValue(ControlItemMarginProperty);
+            set => SetValue(ControlItemMarginProperty, value);
+        }
+
+        public Thickness ControlItemPadding
+        {
+            get => (Thickness)GetValue(ControlItemPaddingProperty);
+            set => SetValue(ControlItemPaddingProperty, value);
+        }
+
+        public bool ControlIsPullToRefreshEnabled
+        {
+            get => (bool)GetValue(ListViewPullToRefreshEnabledProperty);
+            set => SetValue(ListViewPullToRefreshEnabledProperty, value);
+        }
+
+        public bool ControlIsRefreshing
+        {
+            get => (bool)GetValue(ControlIsRefreshingProperty);
+            set => SetValue(ControlIsRefreshingProperty, value);
+        }
+
+        public System.Windows.Input.ICommand ControlRefreshCommand
+        {
+            get => (System.Windows.Input.ICommand)GetValue(ListRefreshCommandProperty);
+            set => SetValue(ListRefreshCommandProperty, value);
+        }
+
+        public IEnumerable ControlItemSource
+        {
+            get => (IEnumerable)GetValue(ControlItemSourceProperty);
+            set => SetValue(ControlItemSourceProperty, value);
+        }
+
+        public bool ExpandableIsEndCornerImageVisible
+        {
+            get => (bool)GetValue(IsExpandableEndCornerImageVisibleProperty);
+            set => SetValue(IsExpandableEndCornerImageVisibleProperty, value);
+        }
+
+        public Color ExpandableEndCornerImageBackgroundColor
+        {
+            get => (Color)GetValue(ExpandableEndCornerImageBackgroundColorProperty);
+            set => SetValue(ExpandableEndCornerImageBackgroundColorProperty, value);
+        }
+
+        public bool ControlIsGroupingEnabled
+        {
+            get => (bool)GetValue(ControlIsGroupingEnabledProperty);
+            set => SetValue(ControlIsGroupingEnabledProperty, value);
+        }
+
+        public bool ExpandableIsCornerImageVisible
+        {
+            get => (bool)GetValue(ExpandableIsCornerImageVisibleProperty);
+            set => SetValue(ExpandableIsCornerImageVisibleProperty, value);
+        }
+
+        public Color ExpandableCornerImageBackgroundColor
+        {
+            get => (Color)GetValue(ExpandableCornerImageBackgroundColorProperty);
+            set => SetValue(ExpandableCornerImageBackgroundColorProperty, value);
+        }
+
+        public Aspect ExpandableCornerImageAspect
+        {
+            get => (Aspect)GetValue(ExpandableCornerImageAspectProperty);
+            set => SetValue(ExpandableCornerImageAspectProperty, value);
+        }
+
+        public Aspect ExpandableEndCornerImageAspect
+        {
+            get => (Aspect)GetValue(ExpandableEndCornerImageAspectProperty);
+            set => SetValue(ExpandableEndCornerImageAspectProperty, value);
+        }
+
+        public double ExpandableCornerImageHeight
+        {
+            get => (double)GetValue(ExpandableCornerImageHeightProperty);
+            set => SetValue(ExpandableCornerImageHeightProperty, value);
+        }
+
+        public double ExpandableEndCornerImageHeight
+        {
+            get => (double)GetValue(ExpandableEndCornerImageHeightProperty);
+            set => SetValue(ExpandableEndCornerImageHeightProperty, value);
+        }
+
+        public double ExpandableCornerImageWidth
+        {
+            get => (double)GetValue(ExpandableCornerImageWidthProperty);
+            set => SetValue(ExpandableCornerImageWidthProperty, value);
+        }
+
+        public double ExpandableEndCornerImageWidth
+        {
+            get => (double)GetValue(ExpandableEndCornerImageWidthProperty);
+            set => SetValue(ExpandableEndCornerImageWidthProperty, value);
+        }
+
+        public bool ExpandableIsHeaderLabelVisible
+        {
+            get => (bool)GetValue(ExpandableIsHeaderLabelVisibleProperty);
+            set => SetValue(ExpandableIsHeaderLabelVisibleProperty, value);
+        }
+
+        public int ExpandableHeaderLabelMaxLines
+        {
+            get => (int)GetValue(ExpandableHeaderLabelMaxLinesProperty);
+            set => SetValue(ExpandableHeaderLabelMaxLinesProperty, value);
+        }
+
+        public LineBreakMode ExpandableHeaderLabelLineBreakMode
+        {
+            get => (LineBreakMode)GetValue(ExpandableHeaderLabelLineBreakModeProperty);
+            set => SetValue(ExpandableHeaderLabelLineBreakModeProperty, value);
+        }
+
+        public Color ExpandableHeaderLabelTextColor
+        {
+            get => (Color)GetValue(ExpandableHeaderLabelTextColorProperty);
+            set => SetValue(ExpandableHeaderLabelTextColorProperty, value);
+        }
+
+        public int ExpandableHeaderLabelFontSize
+        {
+            get => (int)GetValue(ExpandableHeaderLabelFontSizeProperty);
+            set => SetValue(ExpandableHeaderLabelFontSizeProperty, value);
+        }
+
+        public FontAttributes ExpandableHeaderLabelFontAttributes
+        {
+            get => (FontAttributes)GetValue(ExpandableHeaderLabelFontAttributesProperty);
+            set => SetValue(ExpandableHeaderLabelFontAttributesProperty, value);
+        }
+
+        public Color ExpandableHeaderLabelBackgroundColor
+        {
+            get => (Color)GetValue(ExpandableHeaderLabelBackgroundColorProperty);
+            set => SetValue(ExpandableHeaderLabelBackgroundColorProperty, value);
+        }
+
+        public string ExpandableHeaderLabelFontFamily
+        {
+            get => (string)GetValue(ExpandableHeaderLabelFontFamilyProperty);
+            set => SetValue(ExpandableHeaderLabelFontFamilyProperty, value);
+        }
+
+        public Color ExpandableHeaderCellBackgroundColor
+        {
+            get => (Color)GetValue(ExpandableHeaderCellBackgroundColorProperty);
+            set => SetValue(ExpandableHeaderCellBackgroundColorProperty, value);
+        }
+
+        public Thickness ExpandableItemMargin
+        {
+            get => (Thickness)GetValue(ExpandableItemMarginProperty);
+            set => SetValue(ExpandableItemMarginProperty, value);
+        }
+
+        public Thickness ExpandableItemPadding
+        {
+            get => (Thickness)GetValue(ExpandableItemPaddingProperty);
+            set => SetValue(ExpandableItemPaddingProperty, value);
+        }
+
+        public int ControlRowHeight
+        {
+            get => (int)GetValue(ControlRowHeightProperty);
+            set => SetValue(ControlRowHeightProperty, value);
+        }
+
+        public bool ExpandableIsFrameVisible
+        {
+            get => (bool)GetValue(ExpandableIsFrameVisibleProperty);
+            set => SetValue(ExpandableIsFrameVisibleProperty, value);
+        }
+
+        public bool ExpandableIsFrameHasShadow
+        {
+            get => (bool)GetValue(ExpandableIsFrameHasShadowProperty);
+            set => SetValue(ExpandableIsFrameHasShadowProperty, value);
+        }
+
+        public int ExpandableFrameCornerRadius
+        {
+            get => (int)GetValue(ExpandableFrameCornerRadiusProperty);
+            set => SetValue(ExpandableFrameCornerRadiusProperty, value);
+        }
+
+        public Color ExpandableFrameBorderColor
+        {
+            get => (Color)GetValue(ExpandableFrameBorderColorProperty);
+            set => SetValue(ExpandableFrameBorderColorProperty, value);
+        }
+
+        public int SwipePrimaryButtonWidth
+        {
+            get => (int)GetValue(SwipePrimaryButtonWidthProperty);
+            set => SetValue(SwipePrimaryButtonWidthProperty, value);
+        }
+
+        public int SwipeSecondaryButtonWidth
+        {
+            get => (int)GetValue(SwipeSecondaryButtonWidthProperty);
+            set => SetValue(SwipeSecondaryButtonWidthProperty, value);
+        }
+
+        public Color SwipePrimaryButtonBackgroundColor
+        {
+            get => (Color)GetValue(SwipePrimaryButtonBackgroundColorProperty);
+            set => SetValue(SwipePrimaryButtonBackgroundColorProperty, value);
+        }
+
+        public Color SwipeSecondaryButtonBackgroundColor
+        {
+            get => (Color)GetValue(SwipeSecondaryButtonBackgroundColorProperty);
+            set => SetValue(SwipeSecondaryButtonBackgroundColorProperty, value);
+        }
+
+        public Color SwipePrimaryButtonTextColor
+        {
+            get => (Color)GetValue(SwipePrimaryButtonTextColorProperty);
+            set => SetValue(SwipePrimaryButtonTextColorProperty, value);
+        }
+
+        public Color SwipeSecondaryButtonTextColor
+        {
+            get => (Color)GetValue(SwipeSecondaryButtonTextColorProperty);
+            set => SetValue(SwipeSecondaryButtonTextColorProperty, value);
+        }
+
+        public string SwipePrimaryButtonText
+        {
+            get => (string)GetValue(SwipePrimaryButtonTextProperty);
+            set => SetValue(SwipePrimaryButtonTextProperty, value);
+        }
+
+        public string SwipeSecondaryButtonText
+        {
+            get => (string)GetValue(SwipeSecondaryButtonTextProperty);
+            set => SetValue(SwipeSecondaryButtonTextProperty, value);
+        }
+
+        public FontAttributes SwipeSecondaryButtonFontAttributes
+        {
+            get => (FontAttributes)GetValue(SwipeSecondaryButtonFontAttributesProperty);
+            set => SetValue(SwipeSecondaryButtonFontAttributesProperty, value);
+        }
+
+        public FontAttributes SwipePrimaryButtonFontAttributes
+        {
+            get => (FontAttributes)GetValue(SwipePrimaryButtonFontAttributesProperty);
+            set => SetValue(SwipePrimaryButtonFontAttributesProperty, value);
+        }
+
+        public System.Windows.Input.ICommand SwipePrimaryButtonClickedCommand
+        {
+            get => (System.Windows.Input.ICommand)GetValue(SwipePrimaryButtonClickedCommandProperty);
+            set => SetValue(SwipePrimaryButtonClickedCommandProperty, value);
+        }
+
+        public System.Windows.Input.ICommand SwipeSecondaryButtonClickedCommand
+        {
+            get => (System.Windows.Input.ICommand)GetValue(SwipeSecondaryButtonClickedCommandProperty);
+            set => SetValue(SwipeSecondaryButtonClickedCommandProperty, value);
+        }
+
+        public System.Windows.Input.ICommand ControlItemTappedCommand
+        {
+            get => (System.Windows.Input.ICommand)GetValue(ControlItemTappedCommandProperty);
+            set => SetValue(ControlItemTappedCommandProperty, value);
+        }
+
+        public System.Windows.Input.ICommand ExpandableImageTappedCommand
+        {
+            get => (System.Windows.Input.ICommand)GetValue(ExpandableImageTappedCommandProperty);
+            set => SetValue(ExpandableImageTappedCommandProperty, value);
+        }
+
+        #endregion
     }
 }
