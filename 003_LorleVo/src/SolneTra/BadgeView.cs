@@ -140,7 +140,7 @@ namespace LorleVo.SolneTra
                 return;
             }
 
-            if (BadgeType == BadgeType.SVG)
+            if (BadgeType == BadgeType.Image)
             {
                 // A new child is created on every update, so no earlier settings carry over. Each
                 // setting below must be reapplied on every call.

@@ -7,6 +7,7 @@ using LorleVo.Theme;
 using LorleVo.Utils;
 using Xamarin.Forms;
 using DisplayOrientation = Xamarin.Essentials.DisplayOrientation;
+using TextType = LorleVo.Enums.TextType;
 
 namespace LorleVo.SolneTra
 {

@@ -12,7 +12,6 @@ using Xamarin.Forms.Xaml;
 #nullable disable
 namespace LorleVo.SolneTra
 {
-    [XamlFilePath("SolneTra/ButtonControl/FilledButtonComponent.xaml")]
     public partial class FilledButtonComponent : ButtonBaseComponent
     {
         public FilledButtonComponent()
@@ -182,7 +181,7 @@ namespace LorleVo.SolneTra
                 // Any other FillOptions value leaves HorizontalOptions unchanged.
                 HorizontalOptions = LayoutOptions.FillAndExpand;
             }
-            else if (controlFillOptions == FillOptions.DontFillParent)
+            else if (controlFillOptions == FillOptions.WrapContent)
             {
                 HorizontalOptions = LayoutOptions.CenterAndExpand;
             }

@@ -1,5 +1,6 @@
 using LorleVo.SolneTra.BaseSolneTra;
 using LorleVo.Enums;
+using LorleVo.SolneTra.ListViewControl;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;

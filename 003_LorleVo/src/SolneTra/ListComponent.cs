@@ -5,7 +5,6 @@ using System.Windows.Input;
 using LorleVo.BaseControls;
 using LorleVo.Enums;
 using LorleVo.Theme;
-using SkiaSharp;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -189,7 +189,7 @@ namespace LorleVo.SolneTra
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand;
             } 
-            else if (controlFillOptions == FillOptions.None)
+            else if (controlFillOptions == FillOptions.WrapContent)
             {
                 HorizontalOptions = LayoutOptions.CenterAndExpand;
             }

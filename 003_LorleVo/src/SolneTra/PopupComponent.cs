@@ -1,4 +1,3 @@
-using Microcharts.Forms;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

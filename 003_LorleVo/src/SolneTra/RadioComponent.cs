@@ -10,6 +10,7 @@ using LorleVo.Theme;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LorleVo.Utils;
+using TextType = LorleVo.Enums.TextType;
 
 namespace LorleVo.SolneTra
 {

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using LorleVo.Converters;
 using LorleVo.Enums;
 using LorleVo.Utils;
-using FFImageLoading.Forms;
 using SignaturePad.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

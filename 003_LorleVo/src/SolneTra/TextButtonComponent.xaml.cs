@@ -31,7 +31,7 @@ namespace LorleVo.SolneTra
             base.OnPropertyChanged(propertyName);
             switch (propertyName)
             {
-                case nameof(Renderer):
+                case "Renderer":
                     SetControlForText();
                     break;
                 case nameof(Text):

@@ -1,6 +1,5 @@
 namespace LorleVo.SolneTra.ListViewControl
 {
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("SolneTra/ListViewControl/MaterialCellContentView.xaml")]
     public partial class MaterialCellContentView : Xamarin.Forms.ContentView
     {
         #region Constructor

@@ -1,0 +1,9 @@
+namespace LorleVo
+{
+    /// <summary>
+    /// The library's entry point as CrossLorleVo hands it out.
+    /// </summary>
+    public interface ILorleVo
+    {
+    }
+}

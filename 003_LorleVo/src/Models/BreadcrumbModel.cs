@@ -1,0 +1,7 @@
+namespace LorleVo.Models
+{
+    public class BreadcrumbModel
+    {
+        public string Title { get; set; }
+    }
+}

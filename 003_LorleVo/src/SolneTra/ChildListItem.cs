@@ -1,0 +1,9 @@
+namespace LorleVo.SolneTra
+{
+    /// <summary>
+    /// A row of ChildGridLineListComponent.
+    /// </summary>
+    public class ChildListItem : ListItem
+    {
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using System.Linq;
+using LorleVo.BaseControls;
+using LorleVo.Enums;
+using LorleVo.SolneTra;
+using LorleVo.Theme;
+using Lottie.Forms;
+using Xamarin.Forms;
+using Xunit;
+using static LorleVo.Tests.Ui;
+
+namespace LorleVo.Tests
+{
+    [Collection("Forms")]
+    public class ButtonAndLabelTests
+    {
+        static Color Theme(RaltaVo key) => Color.FromHex(BaseControl.BaseTheme[key]);
+
+        [Fact]
+        public void FilledButton_TapDimsRestoresAndClicks_CardPlaysAnimation()
+        {
+            var clicks = 0;
+            var button = new FilledButtonComponent { IsAllCaps = true, Text = "save", IsCard = true };
+            button.ButtonClicked += (s, e) => clicks++;
+            var frame = Part<Frame>(button, "ButtonOutlineFrame");
+            var grid = Part<Grid>(button, "ParentGrid");
+            var animation = Part<AnimationView>(button, "animationView");
+
+            Assert.Equal("SAVE", Part<Label>(button, "CentralLabel").Text);
+            Assert.Equal(Theme(RaltaVo.PrimaryColorBrightness), Part<Label>(button, "CentralLabel").TextColor);
+
+            Tap(frame);
+            Assert.Equal(1, clicks);
+            Assert.Equal(0.7, frame.Opacity);
+            Assert.True(animation.IsVisible && animation.IsAnimating);
+            Assert.False(grid.IsVisible);
+            Assert.True(WaitFor(() => frame.Opacity == 1 && grid.IsVisible && !animation.IsVisible));
+            Assert.Equal(button.Color, frame.BackgroundColor);
+        }
+
+        [Fact]
+        public void Buttons_IconPositionFillOptionsColoursAndIds()
+        {
+            var outline = new OutlineButtonComponent { Text = "Go" };
+            var icon = Part<BelreTra>(outline, "LeadingImage");
+            Assert.Equal(Theme(RaltaVo.ButtonColor), Part<Label>(outline, "CentralLabel").TextColor);
+            outline.TextColor = Color.Red;
+            Assert.Equal(Color.Red, Part<Label>(outline, "CentralLabel").TextColor);
+
+            outline.IconPosition = Position.Trailing;
+            Assert.True(icon.IsVisible);
+            Assert.Equal(2, Grid.GetColumn(icon));
+            outline.IconPosition = Position.None;
+            Assert.False(icon.IsVisible);
+
+            outline.FillOptions = FillOptions.FillParent;
+            Assert.Equal(LayoutOptions.FillAndExpand, outline.HorizontalOptions);
+            outline.FillOptions = FillOptions.WrapContent;
+            Assert.Equal(LayoutOptions.CenterAndExpand, outline.HorizontalOptions);
+
+            var text = new TextButtonComponent { Text = "Skip", IconPosition = Position.Leading, AutomationId = "skip" };
+            var clicked = false;
+            text.ButtonClicked += (s, e) => clicked = true;
+            Assert.Equal("skip_btn_content_wrap_view", Part<Grid>(text, "ParentGrid").AutomationId);
+            Assert.Equal(0, Grid.GetColumn(Part<BelreTra>(text, "LeadingImage")));
+            Tap(Part<Grid>(text, "ParentGrid"));
+            Assert.True(clicked);
+        }
+
+        [Fact]
+        public void Label_ShowsTextWithOverflowAndAlignment()
+        {
+            var label = new LabelComponent { Text = "A long title", HorizontalTextAlignment = TextAlignment.Center, MaxLines = 1, OverflowOptions = TextOverflow.Ellipse };
+            var inner = Part<Label>(label, "CentralLabel");
+            Assert.Equal("A long title", inner.Text);
+            Assert.Equal(TextAlignment.Center, inner.HorizontalTextAlignment);
+            Assert.Equal(1, inner.MaxLines);
+            Assert.Equal(LineBreakMode.TailTruncation, inner.LineBreakMode);
+            label.OverflowOptions = TextOverflow.Clip;
+            Assert.Equal(LineBreakMode.NoWrap, inner.LineBreakMode);
+            label.SetAutomationId("cb", "terms");
+            Assert.Equal("terms_cb_text", inner.AutomationId);
+        }
+    }
+}
