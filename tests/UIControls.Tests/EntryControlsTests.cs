@@ -1,0 +1,265 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Peldavik.Xamarin.UIControls.BaseControls;
+using Peldavik.Xamarin.UIControls.EntryControls;
+using Peldavik.Xamarin.UIControls.Enums;
+using Peldavik.Xamarin.UIControls.Enums.NumericStepper;
+using Peldavik.Xamarin.UIControls.Interfaces.EntryControl;
+using Xamarin.Forms;
+using Xunit;
+
+namespace UIControls.Tests
+{
+    [Collection("Forms")]
+    public class EntryControlsTests
+    {
+        class Suggestion : ISuggestionsView
+        {
+            public string Id { get; set; }
+            public string Description { get; set; }
+        }
+
+        static readonly List<ISuggestionsView> Fruits = new List<ISuggestionsView>
+        {
+            new Suggestion { Id = "F1", Description = "Apple" },
+            new Suggestion { Id = "F2", Description = "Banana" },
+            new Suggestion { Id = "BAN9", Description = "Bandana" },
+        };
+
+        // What a renderer does when it attaches to a view: the view hears "Renderer" change.
+        static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(object), typeof(EntryControlsTests), null);
+
+        static T Part<T>(Element control, string name) where T : Element => control.FindByName<T>(name);
+
+        static void Tap(View view)
+        {
+            foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>())
+                tap.SendTapped(view);
+        }
+
+        // What a renderer does when the native view takes focus.
+        static void Focus(VisualElement view) =>
+            ((IVisualElementController)view).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+
+        static string Icon(Image image) => ((UriImageSource)image.Source).Uri.OriginalString;
+
+        // The page's AbsoluteLayout that the suggestion list floats in.
+        static AbsoluteLayout OnPage(View control)
+        {
+            var layout = new AbsoluteLayout { Children = { control } };
+            new ContentPage { Content = layout };
+            return layout;
+        }
+
+        static PELDAVIKListView Shown(AbsoluteLayout layout) => layout.Children.OfType<PELDAVIKListView>().SingleOrDefault();
+
+        static IEnumerable<string> Rows(ListView list) => list.ItemsSource.Cast<ISuggestionsView>().Select(s => s.Description);
+
+        static void WaitFor(Func<bool> condition)
+        {
+            for (var i = 0; i < 100 && !condition(); i++)
+                Thread.Sleep(10);
+        }
+
+        [Fact]
+        public void DefaultEntry_TextTwoWay_Labels_ImageTapCommand()
+        {
+            object changed = null;
+            var tapped = 0;
+            var control = new DefaultEntryControl
+            {
+                ControlHeaderText = "Name", ControlFooterText = "Your full name", ControlErrorText = "Required",
+                ControlEntryTextChangedCommand = new Command(e => changed = e),
+                DefaultEntryImageTappedCommand = new Command(() => tapped++),
+            };
+            var entry = Part<PELDAVIKEntry>(control, "BaseEntry");
+
+            entry.Text = "Ann";
+            Assert.Equal("Ann", control.ControlEntryText);
+            Assert.IsType<TextChangedEventArgs>(changed);
+            control.ControlEntryText = "Bob";
+            Assert.Equal("Bob", entry.Text);
+
+            Assert.Equal("Name", Part<Label>(control, "HeaderLabel").Text);
+            Assert.Equal("Your full name", Part<Label>(control, "FooterLabel").Text);
+            var error = Part<Label>(control, "ErrorLabel");
+            Assert.Equal("Required", error.Text);
+            Assert.False(error.IsVisible);
+            control.DefaultEntryIsError = true;
+            Assert.True(error.IsVisible);
+
+            Tap(Part<View>(control, "ShowPasswordImage"));
+            Assert.Equal(1, tapped);
+        }
+
+        [Fact]
+        public void Password_EyeTogglesMaskAndIcon_FocusFloatsHeader()
+        {
+            var control = new PELDAVIKPasswordControl { ControlHeaderText = "Password", ControlPlaceholder = "Password" };
+            var entry = Part<PELDAVIKEntry>(control, "BaseEntry");
+            var eye = Part<Image>(control, "ShowPasswordImage");
+            Assert.True(entry.IsPassword);
+            Assert.Contains("Images.ShowPass.svg?", Icon(eye));
+
+            Tap(eye);
+            Assert.False(entry.IsPassword);
+            Assert.Contains("Images.HidePass.svg?", Icon(eye));
+            Tap(eye);
+            Assert.True(entry.IsPassword);
+            Assert.Contains("Images.ShowPass.svg?", Icon(eye));
+
+            var header = Part<Label>(control, "HeaderLabel");
+            Assert.False(header.IsVisible);
+            Focus(entry);
+            Assert.True(header.IsVisible);
+            WaitFor(() => entry.Placeholder == null);
+            Assert.Null(entry.Placeholder);
+        }
+
+        [Fact]
+        public void AutoComplete_FiltersFromMinimumLength_TapFills_ClearEmpties()
+        {
+            var control = new PELDAVIKAutoCompleteControl { AutoCompleteSuggestionsSource = Fruits };
+            var layout = OnPage(control);
+            var entry = Part<PELDAVIKEntry>(control, "AutoCompleteEntry");
+
+            entry.Text = "ba";
+            Assert.Null(Shown(layout));
+            entry.Text = "BAN";
+            Assert.Equal(new[] { "Banana", "Bandana" }, Rows(Shown(layout)));
+
+            Shown(layout).NotifyRowTapped(0);
+            Assert.Equal("Banana", entry.Text);
+            Assert.Null(Shown(layout));
+
+            entry.Text = "ban9";
+            Shown(layout).NotifyRowTapped(0);
+            Assert.Equal("BAN9", entry.Text);
+
+            Tap(Part<View>(control, "ClearDataImage"));
+            Assert.Equal("", entry.Text);
+        }
+
+        [Fact]
+        public void AutoComplete_MultipleModeAppendsEachPick()
+        {
+            var control = new PELDAVIKAutoCompleteControl { AutoCompleteSuggestionsSource = Fruits, AutoCompleteSuggestionMode = SuggestionMode.Multiple };
+            var layout = OnPage(control);
+            var entry = Part<PELDAVIKEntry>(control, "AutoCompleteEntry");
+
+            entry.Text = "app";
+            Shown(layout).NotifyRowTapped(0);
+            Assert.Equal("Apple; ", entry.Text);
+
+            entry.Text = "Apple; ban";
+            Assert.Equal(new[] { "Banana", "Bandana" }, Rows(Shown(layout)));
+            Shown(layout).NotifyRowTapped(1);
+            Assert.Equal("Apple;BAN9; ", entry.Text);
+        }
+
+        [Fact]
+        public void Search_Filters_SelectedItemCommand_RecentOnEmpty()
+        {
+            object selected = null;
+            var recent = new List<ISuggestionsView> { Fruits[0] };
+            var control = new PELDAVIKSearchControl { SearchSuggestionsSource = Fruits, SearchRecentSuggestionsSource = recent, SearchType = SearchType.OnTextChanged };
+            control.SearchSelectedItemCommand = new Command(e => selected = ((ItemTappedEventArgs)e).Item);
+            var layout = OnPage(control);
+            var entry = Part<PELDAVIKEntry>(control, "SearchEntry");
+
+            entry.Text = "ppl";
+            Assert.Equal(new[] { "Apple" }, Rows(Shown(layout)));
+            Shown(layout).NotifyRowTapped(0);
+            Assert.Equal("Apple", entry.Text);
+            Assert.Same(Fruits[0], selected);
+            Assert.Null(Shown(layout));
+
+            entry.Text = "";
+            Assert.Same(recent, Shown(layout).ItemsSource);
+        }
+
+        [Fact]
+        public void Search_OnSearchClicked_SearchesOnlyOnIconTap()
+        {
+            var control = new PELDAVIKSearchControl { SearchSuggestionsSource = Fruits, SearchType = SearchType.OnSearchClicked };
+            var layout = OnPage(control);
+            var entry = Part<PELDAVIKEntry>(control, "SearchEntry");
+
+            entry.Text = "banana";
+            Assert.Null(Shown(layout));
+            entry.Text = "ba";
+            Tap(Part<View>(control, "SearchDataImage"));
+            Assert.Equal(new[] { "Banana", "Bandana" }, Rows(Shown(layout)));
+        }
+
+        [Fact]
+        public void NumericStepper_StepsWithinBounds_Wraps_Dims_RunsCommand()
+        {
+            var seen = new List<object>();
+            var stepper = new PeldavikNumericStepper { MinimumValue = 0, MaximumValue = 2, ControlEntryText = "1" };
+            stepper.ControlEntryTextChangedCommand = new Command(v => seen.Add(v));
+            var plus = Part<View>(stepper, "incrementSpin2");
+            var minus = Part<View>(stepper, "decrementSpin1");
+
+            Tap(plus);
+            Assert.Equal("2", stepper.ControlEntryText);
+            Assert.Equal(0.4, plus.Opacity);
+            Tap(plus);
+            Assert.Equal("2", stepper.ControlEntryText);
+            Tap(minus);
+            Tap(minus);
+            Assert.Equal("0", stepper.ControlEntryText);
+            Assert.Equal(0.4, minus.Opacity);
+            Assert.Equal(1.0, plus.Opacity);
+            Assert.Equal(new object[] { "2", "1", "0" }, seen);
+
+            stepper.AutoReverse = true;
+            Tap(minus);
+            Assert.Equal("2", stepper.ControlEntryText);
+            Tap(plus);
+            Assert.Equal("0", stepper.ControlEntryText);
+        }
+
+        [Fact]
+        public void NumericStepper_ButtonsAlignmentRelaysButtons()
+        {
+            var stepper = new PeldavikNumericStepper();
+            string Visible() => string.Join(",", new[] { "decrementSpin1", "incrementSpin1", "decrementSpin2", "incrementSpin2" }.Where(n => Part<View>(stepper, n).IsVisible));
+
+            Assert.Equal("decrementSpin1,incrementSpin2", Visible());
+            stepper.ButtonsAlignment = StepButtonsAlignment.Left;
+            Assert.Equal("decrementSpin1,incrementSpin1", Visible());
+            stepper.ButtonsAlignment = StepButtonsAlignment.Right;
+            Assert.Equal("decrementSpin2,incrementSpin2", Visible());
+        }
+
+        [Fact]
+        public void EntryControl_ControlTypePicksVariantAndPassesProperties()
+        {
+            var control = new PELDAVIKEntryControl { ControlHeaderText = "Code", ControlEntryText = "7", StepperMaximumValue = 9 };
+
+            control.SetValue(RendererProperty, new object());
+            var plain = Assert.IsType<DefaultEntryControl>(control.Content);
+            Assert.Equal("Code", Part<Label>(plain, "HeaderLabel").Text);
+
+            control.ControlType = EntryControlTypeEnum.Password;
+            var password = Assert.IsType<PELDAVIKPasswordControl>(control.Content);
+            Part<PELDAVIKEntry>(password, "BaseEntry").Text = "5";
+            Assert.Equal("5", control.ControlEntryText);
+
+            control.ControlType = EntryControlTypeEnum.AutoComplete;
+            control.AutoCompleteSuggestionsSource = Fruits;
+            Assert.Same(Fruits, Assert.IsType<PELDAVIKAutoCompleteControl>(control.Content).AutoCompleteSuggestionsSource);
+
+            control.ControlType = EntryControlTypeEnum.Search;
+            Assert.Equal(SearchType.Both, Assert.IsType<PELDAVIKSearchControl>(control.Content).SearchType);
+
+            control.ControlType = EntryControlTypeEnum.QuantityStepper;
+            var stepper = Assert.IsType<PeldavikNumericStepper>(control.Content);
+            Assert.Equal(9, stepper.MaximumValue);
+            Assert.Equal("5", stepper.ControlEntryText);
+        }
+    }
+}
