@@ -1,0 +1,50 @@
+using System.Threading.Tasks;
+using Peldavik.Xamarin.UIControls;
+using Peldavik.Xamarin.UIControls.PELDAVIKControls;
+using Xamarin.Forms;
+using Xunit;
+using static UIControls.Tests.Part2.Gestures;
+
+namespace UIControls.Tests.Part2
+{
+    [Collection("Forms")]
+    public class RadioAndDraggableButtonTests
+    {
+        [Fact]
+        public void Radio_tap_toggles_the_state_and_the_image_and_runs_the_command()
+        {
+            var ran = 0;
+            var radio = new PELDAVIKRadioButton { ControlSelectionTappedCommand = new Command(() => ran++) };
+            var selected = radio.FindByName<Image>("ControlSelectedImage");
+            var unselected = radio.FindByName<Image>("ControlUnselectedImage");
+            var stack = radio.FindByName<StackLayout>("ImageStack");
+
+            Tap(stack);
+            Assert.True(radio.ControlIsChecked);
+            Assert.True(selected.IsVisible);
+            Assert.False(unselected.IsVisible);
+            Assert.Equal(1, ran);
+
+            Tap(stack);
+            Assert.False(radio.ControlIsChecked);
+            Assert.True(unselected.IsVisible);
+            Assert.False(selected.IsVisible);
+        }
+
+        [Fact]
+        public async Task Draggable_button_sizes_from_the_radius_and_dims_on_tap()
+        {
+            var taps = 0;
+            var button = new PELDAVIKDraggableButton { ControlCornerRadius = 30, ControlTapCommand = new Command(() => taps++) };
+            var frame = button.FindByName<Frame>("outerFrame");
+            Assert.Equal(30f, frame.CornerRadius);
+            Assert.Equal(60, frame.WidthRequest);
+            Assert.Equal(40, button.FindByName<Image>("imgSource").HeightRequest);
+
+            Tap(frame);
+            Assert.Equal(0.7, frame.Opacity);
+            Assert.Equal(1, taps);
+            await Until(() => frame.Opacity == 1);
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Peldavik.Xamarin.UIControls.Interfaces;
+using Peldavik.Xamarin.UIControls.Models.WebViewListControl;
+using Peldavik.Xamarin.UIControls.PELDAVIKControls;
+using Peldavik.Xamarin.UIControls.PELDAVIKControls.CardView;
+using Peldavik.Xamarin.UIControls.PELDAVIKControls.WebViewListControl;
+using Xamarin.Forms;
+using Xunit;
+
+namespace UIControls.Tests.Part2
+{
+    [Collection("Forms")]
+    public class WebViewListTests
+    {
+        [Fact]
+        public void Item_tap_runs_the_command_and_pushes_a_cookie_web_view()
+        {
+            var page = new WebViewPage
+            {
+                PageId = "help", PageName = "Help", PageLink = "https://help.example/faq",
+                HeaderCookies = new List<PeldavikCookie> { new PeldavikCookie("session", "42", "/", "help.example") }
+            };
+            object tapped = null;
+            var list = new PeldavikWebViewList
+            {
+                ControlItemsSource = new ObservableCollection<IWebViewPage> { page },
+                ControlItemTappedCommand = new Command(p => tapped = p)
+            };
+            var host = new ContentPage { Content = list };
+            var navigation = new NavigationPage(host);
+
+            list.FindByName<ListView>("menuList").NotifyRowTapped(0, null);
+
+            Assert.Same(page, tapped);
+            Assert.Equal(2, navigation.Navigation.NavigationStack.Count);
+            var web = Assert.IsType<CookieWebView>(((ContentPage)navigation.CurrentPage).Content);
+            Assert.Equal("https://help.example/faq", ((UrlWebViewSource)web.Source).Url);
+            Assert.Equal("42", web.Cookies.GetCookies(new System.Uri("https://help.example/")).Cast<System.Net.Cookie>().Single().Value);
+        }
+
+        [Fact]
+        public void Style_setters_reach_the_content_view_properties()
+        {
+            var card = new PeldavikCardViewControl();
+            card.Style = new Style(typeof(PeldavikCardViewControl))
+            {
+                Setters =
+                {
+                    new Setter { Property = Button.PaddingProperty, Value = new Thickness(7) }
+                }
+            };
+            Assert.Equal(new Thickness(7), card.Padding);
+        }
+    }
+}
