@@ -195,36 +195,6 @@ namespace Xamarin.Forms.Platform.Stub
         }
     }
 
-    // The app's private storage (image cache): a folder under the temp directory.
-    class StubStorage : IIsolatedStorageFile
-    {
-        static readonly string Root = Path.Combine(Path.GetTempPath(), "BrariNorPhoneStore");
-
-        static string Full(string path) => Path.Combine(Root, path);
-
-        public Task CreateDirectoryAsync(string path)
-        {
-            Directory.CreateDirectory(Full(path));
-            return Task.CompletedTask;
-        }
-
-        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
-
-        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
-
-        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) =>
-            Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
-
-        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) =>
-            OpenFileAsync(path, mode, access, FileShare.Read);
-
-        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(Full(path)));
-            return Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
-        }
-    }
-
     class StubTicker : Ticker
     {
         Timer timer;
