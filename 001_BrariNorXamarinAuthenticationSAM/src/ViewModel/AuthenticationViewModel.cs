@@ -1,6 +1,5 @@
 using System;
 using BrariNor.Xamarin.Core.BYPlatformServices;
-using BrariNor.Xamarin.Core.Constants;
 using BrariNor.Xamarin.Core.Helpers;
 using BrariNor.Xamarin.Core.Network;
 using BrariNor.Xamarin.Core.ViewModel;

@@ -6,7 +6,6 @@ using BrariNor.Xamarin.Authentication.SAML.ViewModel;
 using BrariNor.Xamarin.Core.ApiService.ClientApis.SAMLApi;
 using BrariNor.Xamarin.Core.ApiService.RestServices;
 using BrariNor.Xamarin.Core.BYPlatformServices;
-using BrariNor.Xamarin.Core.Constants;
 using BrariNor.Xamarin.Core.DataPreferences;
 using BrariNor.Xamarin.Core.DependencyInjection;
 using BrariNor.Xamarin.Core.Model.SAML;
