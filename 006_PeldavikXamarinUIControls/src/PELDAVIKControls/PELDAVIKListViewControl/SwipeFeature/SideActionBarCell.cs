@@ -29,12 +29,9 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl.S
             if (Content != null && Content != swipeTarget)
             {
                 swipeTarget = Content;
-                var swipeLeft = new SwipeGestureRecognizer { Direction = SwipeDirection.Left };
-                swipeLeft.Swiped += (sender, e) => Scroll(ScrollDirection.Open);
-                var swipeRight = new SwipeGestureRecognizer { Direction = SwipeDirection.Right };
-                swipeRight.Swiped += (sender, e) => Scroll(ScrollDirection.Close);
-                Content.GestureRecognizers.Add(swipeLeft);
-                Content.GestureRecognizers.Add(swipeRight);
+                var swipe = new SwipeGestureRecognizer { Direction = SwipeDirection.Left | SwipeDirection.Right };
+                swipe.Swiped += (sender, e) => Scroll(e.Direction == SwipeDirection.Left ? ScrollDirection.Open : ScrollDirection.Close);
+                Content.GestureRecognizers.Add(swipe);
             }
             if (Content != null)
             {

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Peldavik.Xamarin.UIControls.ContentViewBase.DataModels;
+using Peldavik.Xamarin.UIControls.Enums.HamburgerMenuControl;
+using Peldavik.Xamarin.UIControls.Interfaces.HamburgerMenuControl;
+using Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl;
+using Xamarin.Forms;
+using Xunit;
+using static UIControls.Tests.Part2.Gestures;
+
+namespace UIControls.Tests.Part3
+{
+    [Collection("Forms")]
+    public class HamburgerMenuTests
+    {
+        class Row : IHamburgerMenuItem
+        {
+            public string ImageSource { get; set; }
+            public string MenuItem { get; set; }
+            public bool IsCollapseRequired { get; set; }
+            public string CollapseImageSource { get; set; }
+        }
+
+        static readonly Row[] Items = { new Row { MenuItem = "Home" }, new Row { MenuItem = "Profile" } };
+
+        [Fact]
+        public void Menu_lists_its_items_and_an_item_tap_runs_ItemTappedCommand()
+        {
+            var tapped = new List<object>();
+            var menu = new PeldavikHamburgerMenuControlView
+            {
+                ControlMenuItemsSource = Items,
+                ItemTappedCommand = new Command<ItemTappedEventArgs>(e => tapped.Add(e.Item)),
+                ControlIsPresented = true
+            };
+            var list = menu.FindByName<ListView>("leftMenuList");
+            var row = (ViewCell)list.ItemTemplate.CreateContent();
+            row.BindingContext = Items[1];
+
+            Assert.Same(Items, list.ItemsSource);
+            Assert.Equal("Profile", ((Grid)row.View).Children.OfType<Label>().Single().Text);
+            list.NotifyRowTapped(1, null);
+            Assert.Equal(new object[] { Items[1] }, tapped);
+            Assert.Equal(1, PeldavikHamburgerMenuControlView.SelectedItemIndexValue);
+        }
+
+        [Fact]
+        public void Overlay_tap_or_swipe_closes_the_menu_on_either_side()
+        {
+            var menu = new PeldavikHamburgerMenuControlView();
+            Assert.False(menu.IsVisible);
+
+            menu.ControlIsPresented = true;
+            Assert.True(menu.IsVisible);
+            Assert.False(menu.FindByName<View>("rightHamburgerGrid").IsVisible);
+            Tap((View)menu.FindByName<Grid>("leftHamburgerGrid").Children[1]);
+            Assert.False(menu.ControlIsPresented);
+            Assert.False(menu.IsVisible);
+
+            menu.ControlPanelAlignment = HamburgerMenuAlignment.Right;
+            menu.ControlIsPresented = true;
+            Assert.False(menu.FindByName<View>("leftHamburgerGrid").IsVisible);
+            Swipe((View)menu.FindByName<Grid>("rightHamburgerGrid").Children[0], SwipeDirection.Right);
+            Assert.False(menu.IsVisible);
+        }
+
+        [Fact]
+        public void Collapse_request_flips_IsCollapseRequired()
+        {
+            var model = new PeldavikHamburgerMenuDataModel();
+            var menu = new PeldavikHamburgerMenuControlView { BindingContext = model };
+            menu.InvokeOnItemCollapseRequest(menu, EventArgs.Empty);
+            Assert.True(model.IsCollapseRequired);
+            menu.InvokeOnItemCollapseRequest(menu, EventArgs.Empty);
+            Assert.False(model.IsCollapseRequired);
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using Peldavik.Xamarin.UIControls.Enums.PeldavikPopup;
+using Peldavik.Xamarin.UIControls.PELDAVIKControls;
+using Xamarin.Forms;
+using Xunit;
+using static UIControls.Tests.Part2.Gestures;
+
+namespace UIControls.Tests.Part3
+{
+    [Collection("Forms")]
+    public class PopupTests
+    {
+        [Fact]
+        public void Popup_shows_with_ControlIsVisible_and_its_buttons_run_the_command()
+        {
+            var clicked = new List<object>();
+            var popup = new PeldavikPopup
+            {
+                ControlType = PopupType.TwoButton,
+                ControlButtonOneText = "OK",
+                ControlButtonTwoText = "Cancel",
+                ControlButtonClickedCommand = new Command(p => clicked.Add(p))
+            };
+            Assert.False(popup.IsVisible);
+
+            popup.ControlIsVisible = true;
+            Assert.True(popup.IsVisible);
+            popup.FindByName<Button>("btnOne").SendClicked();
+            popup.FindByName<Button>("btnTwo").SendClicked();
+            Assert.Equal(new object[] { "OK", "Cancel" }, clicked);
+
+            popup.ControlIsVisible = false;
+            Assert.False(popup.IsVisible);
+        }
+
+        [Fact]
+        public void Footer_buttons_follow_the_popup_type()
+        {
+            var popup = new PeldavikPopup { ControlType = PopupType.SingleButton };
+            Assert.True(popup.FindByName<Button>("btnOne").IsVisible);
+            Assert.False(popup.FindByName<Button>("btnTwo").IsVisible);
+            popup.ControlType = PopupType.NoButton;
+            Assert.False(popup.FindByName<Button>("btnOne").IsVisible);
+        }
+
+        [Fact]
+        public void Background_tap_closes_only_when_ControlCloseWhenBackgroundClicked()
+        {
+            var popup = new PeldavikPopup { ControlIsVisible = true, ControlAnimationDirection = PopupAnimationDirection.Left };
+            var background = popup.FindByName<Grid>("popupBackground");
+
+            Tap(background);
+            Assert.True(popup.ControlIsVisible);
+
+            popup.ControlCloseWhenBackgroundClicked = true;
+            Tap(popup.FindByName<Frame>("popupBody"));
+            Assert.True(popup.ControlIsVisible);
+            Tap(background);
+            Assert.False(popup.ControlIsVisible);
+            Assert.False(popup.IsVisible);
+        }
+    }
+}

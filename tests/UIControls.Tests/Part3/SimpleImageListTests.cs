@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+using System.Linq;
+using FFImageLoading.Forms;
+using FFImageLoading.Transformations;
+using Peldavik.Xamarin.UIControls.Interfaces;
+using Peldavik.Xamarin.UIControls.Interfaces.ListViewControl;
+using Peldavik.Xamarin.UIControls.Models;
+using Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl;
+using Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl.SwipeFeature;
+using Xamarin.Forms;
+using Xunit;
+using static UIControls.Tests.Part2.Gestures;
+
+namespace UIControls.Tests.Part3
+{
+    [Collection("Forms")]
+    public class SimpleImageListTests
+    {
+        class Item : ISwipePeldavikListView
+        {
+            public string ImageUrl { get; set; } = "a.svg";
+            public string Title { get; set; }
+            public string ShortName { get; set; }
+            public string Description { get; set; }
+            public bool Option1Visible { get; set; } = true;
+            public bool Option2Visible { get; set; } = true;
+        }
+
+        static readonly Item[] Items = { new Item { Title = "Anna", Description = "first" }, new Item { Title = "Ben", Description = "second" } };
+
+        static Cell Row(PeldavikListView list, object item, bool header = false)
+        {
+            var template = header ? list.GroupHeaderTemplate : list.ItemTemplate;
+            if (template is DataTemplateSelector selector)
+                template = selector.SelectTemplate(item, list);
+            var cell = (Cell)template.CreateContent();
+            cell.BindingContext = item;
+            return cell;
+        }
+
+        static List<View> Views(Element root) =>
+            ((IElementController)root).LogicalChildren.OfType<View>().SelectMany(v => new[] { v }.Concat(Views(v))).ToList();
+
+        [Fact]
+        public void Rows_come_from_the_items_source_in_the_chosen_cell_type_and_a_tap_runs_the_command()
+        {
+            var tapped = new List<object>();
+            var control = new PeldavikSimpleImageListView { ControlItemSource = Items, ControlItemTappedCommand = new Command(tapped.Add) };
+            var list = control.FindByName<PeldavikListView>("simpleListView");
+            Assert.Same(Items, list.ItemsSource);
+
+            var circle = Views(((ViewCell)Row(list, Items[0])).View);
+            Assert.Equal(new[] { "Anna", "first" }, circle.OfType<Label>().Select(l => l.Text));
+            Assert.IsType<CircleTransformation>(circle.OfType<CachedImage>().Single().Transformations.Single());
+
+            control.ControlType = PeldavikListViewTypeEnum.SquareImageCell;
+            var corner = Views(((ViewCell)Row(list, Items[1])).View);
+            Assert.Equal("Ben", corner.OfType<Label>().First().Text);
+            Assert.Empty(corner.OfType<CachedImage>().Single().Transformations);
+
+            list.NotifyRowTapped(1, null);
+            Assert.Equal(new object[] { Items[1] }, tapped);
+        }
+
+        [Fact]
+        public void Swipe_row_opens_its_options_and_they_run_their_commands_with_the_item()
+        {
+            var ran = new List<string>();
+            var control = new PeldavikSimpleImageListView
+            {
+                ControlItemSource = Items,
+                ControlType = PeldavikListViewTypeEnum.SwipeCircleImageCell,
+                SwipePrimaryButtonClickedCommand = new Command<Item>(i => ran.Add("primary " + i.Title)),
+                SwipeSecondaryButtonClickedCommand = new Command<Item>(i => ran.Add("secondary " + i.Title))
+            };
+            var cell = (SideActionBarCell)Row(control.FindByName<PeldavikListView>("simpleListView"), Items[0]);
+
+            Swipe(cell.Content, SwipeDirection.Left);
+            Assert.Equal(ScrollState.Opened, cell.State);
+            var options = (StackLayout)((Grid)cell.View).Children[0];
+            Tap(options.Children[0]);
+            Tap(options.Children[1]);
+            Swipe(cell.Content, SwipeDirection.Right);
+
+            Assert.Equal(ScrollState.Closed, cell.State);
+            Assert.Equal(new[] { "primary Anna", "secondary Anna" }, ran);
+        }
+
+        [Fact]
+        public void Expandable_header_tap_and_refresh_run_their_commands()
+        {
+            var group = new HierarchicalData(Items[0], Items.Cast<IPeldavikListView>(), arrowImageUrl: "arrow.svg");
+            object expanded = null;
+            var refreshed = false;
+            var control = new PeldavikSimpleImageListView
+            {
+                ControlItemSource = new[] { group },
+                ControlIsGroupingEnabled = true,
+                ExpandableImageTappedCommand = new Command(p => expanded = p),
+                ControlRefreshCommand = new Command(() => refreshed = true)
+            };
+            var list = control.FindByName<PeldavikListView>("simpleListView");
+            var header = Views(((ViewCell)Row(list, group, header: true)).View);
+
+            Assert.Equal("Anna", header.OfType<Label>().Single().Text);
+            Tap(header.OfType<StackLayout>().Single());
+            Assert.Same(group, expanded);
+
+            list.BeginRefresh();
+            Assert.True(refreshed);
+            Assert.True(control.ControlIsRefreshing);
+        }
+    }
+}
