@@ -1,0 +1,83 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using LorleVo.BaseControls;
+using LorleVo.Enums;
+using LorleVo.SolneTra;
+using LorleVo.Theme;
+using Xamarin.Forms;
+using Xunit;
+using static LorleVo.Tests.Ui;
+
+namespace LorleVo.Tests
+{
+    [Collection("Forms")]
+    public class SelectionTests
+    {
+        static Color Theme(RaltaVo key) => Color.FromHex(BaseControl.BaseTheme[key]);
+
+        [Fact]
+        public void RadioGroup_OneCheckedPerGroup_IconsSwap_Notifies()
+        {
+            var commands = 0;
+            string selected = null;
+            var male = new RadioComponent { Text = "Male", GroupName = "g", CheckedChangedCommand = new Command(() => commands++) };
+            var female = new RadioComponent { Text = "Female", GroupName = "g" };
+            var group = new RadioGroupComponent { AutomationId = "gender", Items = new ObservableCollection<RadioComponent> { male, female } };
+            group.ElementSelected += (s, e) => selected = e.SelectedItem;
+
+            Tap(Part<BelreTra>(male, "RadioImage"));
+            Assert.True(male.IsChecked);
+            Assert.Contains("radio_button_checked", male.ImageSource);
+            Assert.Equal(male.Color, Part<BelreTra>(male, "RadioImage").ImageColor);
+            Assert.Equal(1, commands);
+            Assert.Equal("Male", selected);
+
+            Tap(Part<BelreTra>(female, "RadioImage"));
+            Assert.True(female.IsChecked);
+            Assert.False(male.IsChecked);
+            Assert.Contains("radio_button_unchecked", male.ImageSource);
+            Assert.Equal(Theme(RaltaVo.HintColor), Part<BelreTra>(male, "RadioImage").ImageColor);
+            Assert.Equal("Female", selected);
+            Assert.Equal("rbg_gender_Male", male.AutomationId);
+
+            group.Inline = true;
+            Assert.Equal(StackOrientation.Horizontal, Part<StackLayout>(group, "radioGroupLayout").Orientation);
+            group.ValidationError = true;
+            Assert.True(Part<Label>(group, "ErrorLabel").IsVisible);
+            Assert.False(Part<Label>(group, "HintLabel").IsVisible);
+            Assert.Equal(Theme(RaltaVo.ErrorColor), Part<Label>(group, "ErrorLabel").TextColor);
+            group.IsReadOnly = true;
+            Assert.False(Part<StackLayout>(group, "RadioGroupStack").IsEnabled);
+            female.IsReadOnly = true;
+            Assert.Equal(Theme(RaltaVo.DisabledColor), Part<BelreTra>(female, "RadioImage").ImageColor);
+        }
+
+        [Fact]
+        public void Checkbox_CheckedReadOnlyColours_MandatoryStar_AutomationIds()
+        {
+            var box = new CheckboxComponent { Text = "Accept", AutomationId = "terms" };
+            var check = Part<CheckBox>(box, "checkbox");
+            var star = Part<Label>(box, "MandatoryLabel");
+            Assert.Equal(Theme(RaltaVo.HintColor), check.Color);
+
+            check.IsChecked = true; // the user ticks it
+            Assert.True(box.IsChecked);
+            Assert.Equal(Theme(RaltaVo.AccentColor), check.Color);
+            box.IsReadOnly = true;
+            Assert.False(check.IsEnabled);
+            Assert.Equal(Theme(RaltaVo.DisabledColor), check.Color);
+
+            Assert.False(star.IsVisible);
+            box.IsMandatory = true;
+            Assert.True(star.IsVisible);
+            Assert.Equal(Theme(RaltaVo.ErrorColor), star.TextColor);
+
+            Assert.Equal("terms_cb_checkbox", check.AutomationId);
+            Assert.Equal("terms_cb_mandatory_asterisk_text", star.AutomationId);
+            Assert.Equal("terms_cb_text", Part<Label>(Part<LabelComponent>(box, "labelComponent"), "CentralLabel").AutomationId);
+
+            box.Text = new string('x', 80); // longer than a portrait phone line
+            Assert.Equal(LayoutOptions.Start, check.VerticalOptions);
+        }
+    }
+}
