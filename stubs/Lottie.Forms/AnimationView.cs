@@ -38,10 +38,7 @@ namespace Lottie.Forms
         public void PlayAnimation()
         {
             if (!HasAnimation)
-            {
-                OnFailure?.Invoke(this, new InvalidOperationException("No animation was set."));
                 return;
-            }
             var id = ++playId;
             IsAnimating = true;
             Device.StartTimer(duration > TimeSpan.Zero ? duration : TimeSpan.FromMilliseconds(1), () =>

@@ -58,6 +58,11 @@ namespace LorleVo.Tests
             outline.FillOptions = FillOptions.WrapContent;
             Assert.Equal(LayoutOptions.CenterAndExpand, outline.HorizontalOptions);
 
+            outline.IsCard = true;
+            Tap(Part<Frame>(outline, "OutlineFrame"));
+            Assert.True(Part<AnimationView>(outline, "animationView").IsAnimating);
+            Assert.True(WaitFor(() => Part<Label>(outline, "CentralLabel").IsVisible && !Part<AnimationView>(outline, "animationView").IsVisible));
+
             var text = new TextButtonComponent { Text = "Skip", IconPosition = Position.Leading, AutomationId = "skip" };
             var clicked = false;
             text.ButtonClicked += (s, e) => clicked = true;

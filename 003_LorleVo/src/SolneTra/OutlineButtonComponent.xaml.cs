@@ -88,7 +88,7 @@ namespace LorleVo.SolneTra
             {
                 SetAutomationIds();
             }
-            else if (propertyName == "Elevation")
+            else if (propertyName == "IsCard")
             {
                 animationView.SetAnimationFromStream(GetStreamFromFile());
             }
