@@ -20,7 +20,7 @@ namespace UIControls.Tests.Part3
 
         static (PeldavikTopNavBar bar, Grid root) BarOnPage()
         {
-            var bar = new PeldavikTopNavBar(360)
+            var bar = new PeldavikTopNavBar
             {
                 ControlPrimaryToolBarItemsSource = new[] { new ToolItem { Name = "Search", Icon = "search.svg" } },
                 ControlSecondaryToolBarItemsSource = new[] { new ToolItem { Name = "Settings" }, new ToolItem { Name = "Help" } }
@@ -70,6 +70,8 @@ namespace UIControls.Tests.Part3
             bar.ControlHamburgerMenuAlignment = HamburgerMenuAlignment.Right;
             Assert.False(left.IsVisible);
             Assert.True(right.IsVisible);
+            Assert.Equal(new Thickness(10, 0, 0, 0), bar.FindByName<Grid>("LeftControlGrid").Margin);
+            Assert.Equal(new Thickness(0), bar.FindByName<Grid>("RightControlGrid").Margin);
         }
 
         [Fact]
