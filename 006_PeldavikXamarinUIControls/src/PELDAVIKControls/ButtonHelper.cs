@@ -3,8 +3,8 @@ using Xamarin.Forms;
 namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
 {
     /// <summary>
-    /// Icon size, stroke and fill colour for a button's icon, attached in XAML and read by the
-    /// platform's button renderer.
+    /// Icon size, stroke and fill colour for a button's icon, attached in XAML for a platform
+    /// button renderer to draw the icon with (none in this library reads them).
     /// </summary>
     public static class ButtonHelper
     {
