@@ -1,4 +1,5 @@
 // Stand-in for the registration (CPS) server: an ASP.NET minimal API on 127.0.0.1; customers and language packs in cps-data.json beside it.
+using System.Collections.Concurrent;
 using System.Text.Json.Nodes;
 
 namespace CpsServer
@@ -51,6 +52,11 @@ namespace CpsServer
                     foreach (var key in new[] { "baseURI", "applicationURI", "customerLogo", "helpURI", "supportURI" })
                         if (node[key] is JsonNode uri && !((string)uri).Contains("://"))
                             node[key] = self + (string)uri;
+                // Sign-in runs on this server too; a relative redirect comes back to it under the name localhost.
+                if (reply["authConfigurations"] is JsonObject auth)
+                    foreach (var key in new[] { "authorizeUri", "accessTokenUri", "redirectUri" })
+                        if (auth[key] is JsonNode uri && !((string)uri).Contains(':'))
+                            auth[key] = (key == "redirectUri" ? $"http://localhost:{request.Host.Port}/" : self) + (string)uri;
                 return Json(reply);
             });
 
@@ -84,6 +90,43 @@ namespace CpsServer
             });
 
             app.MapGet("utilities/timestamp", () => Json(new JsonObject { ["timestamp"] = DateTime.UtcNow }));
+
+            // Sign-in, a plain stand-in with no login form: authorize sends the browser straight back to the app's
+            // redirect with a one-time code, for a client that some customer's authConfigurations name.
+            var codes = new ConcurrentDictionary<string, string>();
+            var refreshTokens = new ConcurrentDictionary<string, string>();
+            JsonNode Client(string clientId) => Data()["customers"].AsArray()
+                .Select(c => c["configuration"]?["authConfigurations"])
+                .FirstOrDefault(auth => auth != null && (string)auth["clientId"] == clientId);
+
+            app.MapGet("authorize", (HttpRequest request) =>
+            {
+                string clientId = request.Query["client_id"], redirect = request.Query["redirect_uri"];
+                if (string.IsNullOrEmpty(redirect))
+                    return Results.Json(new { error = "invalid_request" }, statusCode: 400);
+                var back = redirect + (redirect.Contains('?') ? "&" : "?");
+                if (Client(clientId) == null)
+                    return Results.Redirect(back + "error=unauthorized_client&error_description=" + Uri.EscapeDataString("Unknown client " + clientId));
+                var code = Guid.NewGuid().ToString("N");
+                codes[code] = clientId + " " + redirect;
+                return Results.Redirect(back + "code=" + code);
+            });
+
+            // Tokens for a code issued to this client and redirect (once), or for a refresh token issued to it.
+            app.MapPost("token", async (HttpRequest request) =>
+            {
+                var form = await request.ReadFormAsync();
+                string clientId = form["client_id"], grant = form["grant_type"], refresh = form["refresh_token"];
+                var known = grant == "authorization_code"
+                    ? codes.TryRemove((string)form["code"] ?? "", out var issued) && issued == clientId + " " + form["redirect_uri"]
+                    : grant == "refresh_token" && refreshTokens.TryGetValue(refresh ?? "", out var owner) && owner == clientId;
+                var client = Client(clientId);
+                if (!known || client == null || (string)client["clientSecret"] != (string)form["client_secret"])
+                    return Results.Json(new { error = "invalid_grant" }, statusCode: 400);
+                if (grant == "authorization_code")
+                    refreshTokens[refresh = Guid.NewGuid().ToString("N")] = clientId;
+                return Json(new JsonObject { ["access_token"] = Guid.NewGuid().ToString("N"), ["token_type"] = "Bearer", ["expires_in"] = 3600, ["refresh_token"] = refresh });
+            });
 
             return app;
         }
