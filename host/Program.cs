@@ -47,8 +47,8 @@ namespace BrariNor.Host
             PlatformCore.Initialize("BRARINOR_HOST");
 
             var app = new ByApplication();
-            Application.Current = app;
             app.MainPage = PlatformCore.Navigation;
+            PlatformStub.LoadApplication(app);
             var next = new ContentPage { Title = "Home", Content = new Label { Text = "Signed in" } };
             PlatformCore.Navigation.PushAsync(new RegistrationPage(next)).Wait();
             return app;

@@ -17,7 +17,7 @@ namespace Xamarin.Forms.Platform.Stub
     /// One call to <see cref="Init"/> makes Forms usable off a phone: platform services, device info,
     /// system resources, and the alerts, action sheets and prompts that pages raise.
     /// </summary>
-    public static class PlatformStub
+    public static partial class PlatformStub
     {
         static readonly object Gate = new object();
         static readonly List<StubDialog> dialogs = new List<StubDialog>();
