@@ -1,7 +1,11 @@
 using System;
 using System.Threading.Tasks;
+using BrariNor.Xamarin.Authentication.SAML.ApiService;
+using BrariNor.Xamarin.Authentication.SAML.Views;
 using BrariNor.Xamarin.Core;
+using BrariNor.Xamarin.Core.ApiService.ClientApis.SAMLApi;
 using BrariNor.Xamarin.Core.AppStart;
+using BrariNor.Xamarin.Core.DependencyInjection;
 using BrariNor.Xamarin.Core.View.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Stub;
@@ -44,12 +48,24 @@ namespace BrariNor.Host
             PlatformStub.Init();
             PlatformCore.LogWriter = new ConsoleLogWriter();
             Peldavik.Xamarin.Database.Sqlite.SQLite.Initialize();
+            IocHelper.RegisterSingleton<BrariNor.Xamarin.Authentication.SAML.IAuthenticator, BrariNor.Xamarin.Authentication.SAML.SamlAuthenticator>();
+            IocHelper.RegisterSingleton<IAuthenticationApi, AuthenticationApi>();
             PlatformCore.Initialize("BRARINOR_HOST");
 
             var app = new ByApplication();
             app.MainPage = PlatformCore.Navigation;
             PlatformStub.LoadApplication(app);
-            var next = new ContentPage { Title = "Home", Content = new Label { Text = "Signed in" } };
+            var home = new ContentPage { Title = "Home", Content = new Label { Text = "Signed in" } };
+            // Sign-in reads the configuration that registration fetches, so its page is made when Registration moves on.
+            var next = new ContentPage { Title = "Sign in" };
+            PlatformCore.Navigation.Pushed += (sender, e) =>
+            {
+                if (e.Page == next)
+                {
+                    PlatformCore.Navigation.Navigation.InsertPageBefore(new AuthenticationPage(home), next);
+                    PlatformCore.Navigation.Navigation.RemovePage(next);
+                }
+            };
             PlatformCore.Navigation.PushAsync(new RegistrationPage(next)).Wait();
             return app;
         }

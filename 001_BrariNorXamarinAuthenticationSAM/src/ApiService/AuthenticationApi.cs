@@ -72,7 +72,7 @@ namespace BrariNor.Xamarin.Authentication.SAML.ApiService
                     if (!isRefreshed)
                         return string.Empty;
 
-                    return samlResponse.AccessToken;
+                    return (await platformServices.GetSamlData()).AccessToken;
                 }
             }
             catch (Exception)
