@@ -220,7 +220,6 @@ namespace Xamarin.Forms.Platform.Stub
     {
         public IResourceDictionary GetSystemResources()
         {
-            StubWebView.Watch(Application.Current); // each new Application asks for these, once it is Application.Current
             var resources = new ResourceDictionary();
             var plain = new Style(typeof(Label));
             foreach (var key in new[] { Device.Styles.BodyStyleKey, Device.Styles.TitleStyleKey, Device.Styles.SubtitleStyleKey,

@@ -41,6 +41,8 @@ namespace Xamarin.Forms.Platform.Stub
                 return;
             visual.IsPlatformEnabled = true;
             visual.SetValue(RendererProperty, new object());
+            if (visual is WebView web)
+                StubWebView.Show(web);
         }
     }
 }

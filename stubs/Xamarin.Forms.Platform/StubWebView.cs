@@ -1,7 +1,6 @@
 // Stand-in for the phone's WebView renderer: loads the source URL, follows redirects, raises Navigating for each URL (a Cancel stops the load) and Navigated at the end.
 using System;
 using System.Net.Http;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace Xamarin.Forms.Platform.Stub
@@ -9,24 +8,16 @@ namespace Xamarin.Forms.Platform.Stub
     static class StubWebView
     {
         static readonly HttpClient Http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
-        static readonly ConditionalWeakTable<WebView, object> shown = new ConditionalWeakTable<WebView, object>();
 
-        /// <summary>As on a phone, a web view gets its renderer, and starts loading, once its page is in the application.</summary>
-        internal static void Watch(Application app)
+        /// <summary>What the renderer does once the web view is on screen: loads its source, and again whenever the source changes.</summary>
+        internal static void Show(WebView web)
         {
-            app.DescendantAdded += (sender, e) =>
+            web.PropertyChanged += (sender, e) =>
             {
-                if (e.Element is WebView web && !shown.TryGetValue(web, out _))
-                {
-                    shown.Add(web, null);
-                    web.PropertyChanged += (s, args) =>
-                    {
-                        if (args.PropertyName == WebView.SourceProperty.PropertyName)
-                            Load(web);
-                    };
+                if (e.PropertyName == WebView.SourceProperty.PropertyName)
                     Load(web);
-                }
             };
+            Load(web);
         }
 
         static void Load(WebView web)
