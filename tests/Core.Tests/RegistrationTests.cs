@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using BrariNor.Xamarin.Core;
+using BrariNor.Xamarin.Core.AppStart;
+using BrariNor.Xamarin.Core.BYPlatformServices;
+using BrariNor.Xamarin.Core.DatabaseServices;
+using BrariNor.Xamarin.Core.DataPreferences;
+using BrariNor.Xamarin.Core.DependencyInjection;
+using BrariNor.Xamarin.Core.Localization;
+using BrariNor.Xamarin.Core.Model.LangPack;
+using BrariNor.Xamarin.Core.Security;
+using BrariNor.Xamarin.Core.View.Pages;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Stub;
+using Xunit;
+
+namespace BrariNor.Core.Tests
+{
+    /// <summary>Registration from the host's start: the page, its view model and the services against the stand-in server.</summary>
+    public class RegistrationTests : IClassFixture<CpsServerFixture>, IDisposable
+    {
+        readonly CpsServerFixture server;
+        readonly ContentPage next = new ContentPage { Title = "Next" };
+        RegistrationPage page;
+
+        public RegistrationTests(CpsServerFixture server)
+        {
+            this.server = server;
+            Phone.Start();
+            // A fresh phone for each test: its own storage and database folder, an English device.
+            var folder = Path.Combine(Phone.Folder, Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("BRARINOR_PHONE_DIR", folder);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(Path.Combine(folder, "appdata")).FullName);
+            CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentUICulture = new CultureInfo("en-US");
+            PhoneStandIn.Reset();
+            PlatformStub.ClearDialogs();
+            Peldavik.Xamarin.Database.Sqlite.SQLite.Initialize();
+            Constants.BASE_URL = server.BaseUrl;
+            server.ResetData();
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("BRARINOR_PHONE_DIR", Phone.Folder);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Phone.Folder, "appdata"));
+            PhoneStandIn.Reset();
+        }
+
+        /// <summary>Starts the app as the host does and shows the Registration page.</summary>
+        void Start()
+        {
+            PhoneStandIn.Restart();
+            PlatformCore.Initialize("BRARINOR_HOST");
+            var app = new ByApplication();
+            app.MainPage = PlatformCore.Navigation;
+            PlatformStub.LoadApplication(app);
+            page = new RegistrationPage(next);
+            PlatformCore.Navigation.PushAsync(page).Wait();
+            foreach (var old in PlatformCore.Navigation.Navigation.NavigationStack.Where(p => p != page).ToList())
+                PlatformCore.Navigation.Navigation.RemovePage(old);
+        }
+
+        void Register(string key)
+        {
+            page.FindByName<Entry>("CustomerKeyEntry").Text = key;
+            Tap(page.FindByName<Button>("RegisterButton"));
+        }
+
+        static void Tap(Button button) => ((IButtonController)button).SendClicked();
+
+        static void Until(Func<bool> done)
+        {
+            for (var waited = 0; !done(); waited += 20)
+            {
+                Assert.True(waited < 10000, "timed out; dialogs: " + string.Join(" | ", PlatformStub.Dialogs) + "; log: " + string.Join(" | ", Phone.Log.TakeLast(5)));
+                Task.Delay(20).Wait();
+            }
+        }
+
+        static T Get<T>() where T : class => IocHelper.Resolve<T>();
+
+        int Count(string request) { lock (server.Requests) return server.Requests.Count(r => r == request); }
+
+        void RegisterDemo()
+        {
+            Start();
+            Register(" demo ");
+            Until(() => PlatformCore.Navigation.CurrentPage == next);
+        }
+
+        [Fact]
+        public async Task KnownKeyStoresTheConfigurationLabelsAndStringsAndGoesOn()
+        {
+            RegisterDemo();
+
+            var stored = Get<IPrefrencesService>().Get(Constants.REGISTRATION_DATA, string.Empty);
+            Assert.DoesNotContain("Demo Ltd", stored);
+            Assert.Contains("Demo Ltd", await Get<ISecurityService>().Decrypt(stored));
+            var labels = await Get<IDatabaseService>().GetAllAsync<AppLabels>();
+            Assert.Contains(labels, l => l.Name == "Home_Title" && l.Value == "Welcome to Demo");
+            Assert.Equal("Register now", PlatformResources.GetResource("Register"));
+            var services = Get<IBYPlatformServices>();
+            Assert.True(services.IsRegistrationDataLoaded);
+            Assert.Equal("DEMO", services.CustomerKey);
+            Assert.Equal("#1565C0", services.AppTheme.PrimaryColor);
+            Assert.Equal("+1 555 0100", services.SupportContact);
+            Assert.Equal(server.BaseUrl + "demo/api/", services.ApiBaseUrl);
+            Assert.Equal("History", services.Features.Single().FeatureName);
+        }
+
+        [Fact]
+        public void EmptyKeyShowsTheMandatoryLabelAndSendsNothing()
+        {
+            Start();
+            var sent = server.Requests.Count;
+            Register("");
+
+            Until(() => page.FindByName<Label>("MandatoryLabel").IsVisible);
+            Assert.Equal("Please Enter Your Company's Key", page.FindByName<Label>("MandatoryLabel").Text);
+            Assert.Equal(sent, server.Requests.Count);
+        }
+
+        [Fact]
+        public void UnknownKeyIsToldAndNothingIsStored()
+        {
+            Start();
+            Register("nobody");
+
+            var toast = page.FindByName<Label>("ToastLabel");
+            Until(() => toast.IsVisible);
+            Assert.Equal("Some Problem Occured", toast.Text);
+            Assert.Same(page, PlatformCore.Navigation.CurrentPage);
+            Assert.False(Get<IBYPlatformServices>().IsRegistrationDataLoaded);
+            Assert.Equal(string.Empty, Get<IPrefrencesService>().Get(Constants.REGISTRATION_DATA, string.Empty));
+        }
+
+        [Fact]
+        public void NoNetworkShowsTheConnectivityIssue()
+        {
+            Start();
+            var sent = Count("POST environments/validate");
+            PhoneStandIn.SetNetwork(NetworkAccess.None);
+            Register("demo");
+
+            var toast = page.FindByName<Label>("ToastLabel");
+            Until(() => toast.IsVisible);
+            Assert.Equal("No Network Connection", toast.Text);
+            Assert.Equal(sent, Count("POST environments/validate"));
+        }
+
+        [Fact]
+        public void MdmCustomerIsRestrictedOnAFirstRegistration()
+        {
+            Start();
+            Register("secure");
+
+            Until(() => PlatformStub.OpenDialogs.Count == 1);
+            Assert.StartsWith("This application is under MDM control", PlatformStub.OpenDialogs[0].Message);
+            PlatformStub.Choose("Ok");
+            Until(() => !page.FindByName<View>("LoadingView").IsVisible);
+            Assert.False(Get<IBYPlatformServices>().IsRegistrationDataLoaded);
+            Assert.Same(page, PlatformCore.Navigation.CurrentPage);
+        }
+
+        [Fact]
+        public void EnvironmentCodeOpensTheChooserAndOtherSetsTheBaseUrl()
+        {
+            Start();
+            Register("#09#");
+
+            Until(() => PlatformStub.OpenDialogs.Count == 1);
+            Assert.Contains("Other", PlatformStub.OpenDialogs[0].Buttons);
+            PlatformStub.Choose("Other");
+            var popup = page.FindByName<View>("OtherPopUp");
+            Until(() => popup.IsVisible);
+            Descendants(popup).OfType<Entry>().Single().Text = server.BaseUrl + "other/";
+            Tap(Descendants(popup).OfType<Button>().Single(b => b.Text == "Save"));
+
+            Assert.Equal(server.BaseUrl + "other/", Constants.BASE_URL);
+            Assert.False(popup.IsVisible);
+            Assert.Equal(string.Empty, page.FindByName<Entry>("CustomerKeyEntry").Text);
+        }
+
+        static IEnumerable<Element> Descendants(Element element) =>
+            ((IElementController)element).LogicalChildren.SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        [Fact]
+        public void StartReRegistersWhenTheServerConfigurationIsNewer()
+        {
+            RegisterDemo();
+            server.Edit(data =>
+            {
+                var demo = server.Customer(data, "DEMO");
+                demo["updated"] = "2026-02-01T00:00:00Z";
+                demo["langs"][0]["supportContact"] = "+1 555 0111";
+            });
+
+            Start();
+
+            Assert.Equal("+1 555 0111", Get<IBYPlatformServices>().SupportContact);
+        }
+
+        [Fact]
+        public void StartClearsTheRegistrationWhenTheCustomerIsGone()
+        {
+            RegisterDemo();
+            server.Edit(data => data["customers"].AsArray().Remove(server.Customer(data, "DEMO")));
+            var stringsLoaded = Count("POST langs/register");
+
+            Start();
+
+            Assert.False(Get<IBYPlatformServices>().IsRegistrationDataLoaded);
+            Assert.Equal(string.Empty, Get<IPrefrencesService>().Get(Constants.REGISTRATION_DATA, string.Empty));
+            Assert.Equal(stringsLoaded + 1, Count("POST langs/register"));
+        }
+
+        [Fact]
+        public void StartAfterAnAppUpdateRefreshesAndSavesTheNewVersion()
+        {
+            RegisterDemo();
+            Get<IPrefrencesService>().Set(Constants.AppVersion, "0.9.0", false);
+            var checks = Count("POST environments/configuration");
+
+            PhoneStandIn.Restart();
+            PlatformCore.Initialize("BRARINOR_HOST");
+
+            Assert.Equal("1.0.0", Get<IPrefrencesService>().Get(Constants.AppVersion, string.Empty, false));
+            Assert.Equal(checks + 1, Count("POST environments/configuration"));
+        }
+    }
+}
