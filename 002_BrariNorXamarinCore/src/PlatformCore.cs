@@ -76,6 +76,7 @@ namespace BrariNor.Xamarin.Core
             IocHelper.RegisterSingleton<INativeHelpers, NativeHelpers>();
             IocHelper.RegisterSingleton<INavigationService, NavigationService>();
             IocHelper.RegisterSingleton<IDisplayService, DisplayService>();
+            IocHelper.RegisterSingleton<Alert.IAlertService, Alert.AlertService>();
             IocHelper.RegisterSingleton<ILogWriterWrapper, LogWriterWrapper>();
             IocHelper.RegisterSingleton<IAnalyticsFactory, AnalyticsFactory>();
             IocHelper.RegisterSingleton<IAccelerometer, AccelerometerImplementation>();

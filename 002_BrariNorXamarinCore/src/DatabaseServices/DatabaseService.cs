@@ -15,6 +15,14 @@ namespace BrariNor.Xamarin.Core.DatabaseServices
     {
         SQLiteAsyncConnection _connection;
 
+        static DatabaseService()
+        {
+            // sqlite-net's type initializer selects plain e_sqlite3, which ignores the key; the
+            // SQLite3 Multiple Ciphers provider replaces it afterwards, so the key encrypts the file.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(SQLiteConnection).TypeHandle);
+            SQLitePCL.Batteries_V2.Init();
+        }
+
         public async Task<SQLiteAsyncConnection> GetDatabaseConnection()
         {
             // Lazy open with no lock: two callers racing before the first completes can each build

@@ -173,15 +173,15 @@ namespace BrariNor.Xamarin.Core.Navigation
         }
 
         /// <summary>
-        /// Removes the top entry of the stack without animation. This does not check the
+        /// Removes the page just below the top one, without animation. This does not check the
         /// _isNavigating guard.
         /// </summary>
         public virtual void RemovePreviousPage()
         {
             var count = PlatformCore.Navigation.Navigation.NavigationStack.Count;
-            if (count > 0)
+            if (count > 1)
             {
-                Page toRemoveNavigationPage = PlatformCore.Navigation.Navigation.NavigationStack[count - 1];
+                Page toRemoveNavigationPage = PlatformCore.Navigation.Navigation.NavigationStack[count - 2];
                 PlatformCore.Navigation.Navigation.RemovePage(toRemoveNavigationPage);
             }
         }

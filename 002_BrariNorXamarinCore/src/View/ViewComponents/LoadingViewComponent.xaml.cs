@@ -6,7 +6,7 @@ namespace BrariNor.Xamarin.Core.View.ViewComponents
     public partial class LoadingViewComponent : ContentView
     {
         /// <summary>
-        /// Only hosts an ActivityIndicator; nothing here sets it running.
+        /// Hosts an ActivityIndicator that runs while the BindingContext's IsBusy is set.
         /// </summary>
         public LoadingViewComponent()
         {
