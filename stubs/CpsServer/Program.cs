@@ -136,7 +136,7 @@ namespace CpsServer
             if (string.IsNullOrEmpty(locale))
                 return null;
             return langs.FirstOrDefault(l => string.Equals((string)l["langCode"], locale, StringComparison.OrdinalIgnoreCase))
-                ?? langs.FirstOrDefault(l => string.Equals((string)l["langCode"], locale.Split('-')[0], StringComparison.OrdinalIgnoreCase));
+                ?? langs.FirstOrDefault(l => string.Equals(((string)l["langCode"]).Split('-')[0], locale.Split('-')[0], StringComparison.OrdinalIgnoreCase));
         }
     }
 }

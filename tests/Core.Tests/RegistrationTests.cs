@@ -111,6 +111,7 @@ namespace BrariNor.Core.Tests
             Assert.Equal("+1 555 0100", services.SupportContact);
             Assert.Equal(server.BaseUrl + "demo/api/", services.ApiBaseUrl);
             Assert.Equal("History", services.Features.Single().FeatureName);
+            Assert.Equal(server.BaseUrl + "authorize", services.AuthConfiguration.AuthorizeUri);
         }
 
         [Fact]
