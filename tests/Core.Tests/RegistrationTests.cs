@@ -52,13 +52,14 @@ namespace BrariNor.Core.Tests
         }
 
         /// <summary>Starts the app as the host does and shows the Registration page.</summary>
-        void Start()
+        void Start(Action beforeThePage = null)
         {
             PhoneStandIn.Restart();
             PlatformCore.Initialize("BRARINOR_HOST");
             var app = new ByApplication();
             app.MainPage = PlatformCore.Navigation;
             PlatformStub.LoadApplication(app);
+            beforeThePage?.Invoke();
             page = new RegistrationPage(next);
             PlatformCore.Navigation.PushAsync(page).Wait();
             foreach (var old in PlatformCore.Navigation.Navigation.NavigationStack.Where(p => p != page).ToList())
@@ -166,6 +167,20 @@ namespace BrariNor.Core.Tests
             Until(() => !page.FindByName<View>("LoadingView").IsVisible);
             Assert.False(Get<IBYPlatformServices>().IsRegistrationDataLoaded);
             Assert.Same(page, PlatformCore.Navigation.CurrentPage);
+        }
+
+        [Fact]
+        public void ManagedDeviceRegistersTheMdmCustomerAtOnceWithTheKeyMasked()
+        {
+            Start(() =>
+            {
+                Get<IBYPlatformServices>().MdmEnabled = true;
+                Get<IBYPlatformServices>().CustomerKey = "SECURE";
+            });
+
+            Assert.True(page.FindByName<Entry>("CustomerKeyEntry").IsPassword);
+            Until(() => PlatformCore.Navigation.CurrentPage == next);
+            Assert.True(Get<IBYPlatformServices>().IsRegistrationDataLoaded);
         }
 
         [Fact]
