@@ -5,6 +5,7 @@ using BrariNor.Xamarin.Core.Analytics;
 using BrariNor.Xamarin.Core.AppStart;
 using BrariNor.Xamarin.Core.DependencyInjection;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Stub;
 
 namespace BrariNor.Core.Tests
 {
@@ -29,10 +30,8 @@ namespace BrariNor.Core.Tests
             Peldavik.Xamarin.Database.Sqlite.SQLite.Initialize();
             PlatformCore.Initialize("TEST");
             app = new ByApplication();
-            Application.Current = app;
             app.MainPage = PlatformCore.Navigation;
-            // What the renderer does once the main page is on screen: its alerts go to the phone.
-            PlatformCore.Navigation.IsPlatformEnabled = true;
+            PlatformStub.LoadApplication(app);
             return app;
         }
 
