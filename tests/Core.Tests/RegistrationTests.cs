@@ -26,6 +26,7 @@ namespace BrariNor.Core.Tests
     {
         readonly CpsServerFixture server;
         readonly ContentPage next = new ContentPage { Title = "Next" };
+        readonly string baseUrl = Constants.BASE_URL;
         RegistrationPage page;
 
         public RegistrationTests(CpsServerFixture server)
@@ -49,6 +50,9 @@ namespace BrariNor.Core.Tests
             Environment.SetEnvironmentVariable("BRARINOR_PHONE_DIR", Phone.Folder);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Phone.Folder, "appdata"));
             PhoneStandIn.Reset();
+            // The services go back to the shared phone, away from this test's server.
+            Constants.BASE_URL = baseUrl;
+            PlatformCore.Initialize("TEST");
         }
 
         /// <summary>Starts the app as the host does and shows the Registration page.</summary>
