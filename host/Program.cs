@@ -5,6 +5,7 @@ using BrariNor.Xamarin.Authentication.SAML.Views;
 using BrariNor.Xamarin.Core;
 using BrariNor.Xamarin.Core.ApiService.ClientApis.SAMLApi;
 using BrariNor.Xamarin.Core.AppStart;
+using BrariNor.Xamarin.Core.BYPlatformServices;
 using BrariNor.Xamarin.Core.DependencyInjection;
 using BrariNor.Xamarin.Core.View.Pages;
 using Xamarin.Forms;
@@ -66,7 +67,11 @@ namespace BrariNor.Host
                     PlatformCore.Navigation.Navigation.RemovePage(next);
                 }
             };
-            PlatformCore.Navigation.PushAsync(new RegistrationPage(next)).Wait();
+            // A registered app goes on to sign-in at once, as it does on the phone's later starts.
+            if (IocHelper.Resolve<IBYPlatformServices>().IsRegistrationDataLoaded)
+                PlatformCore.Navigation.PushAsync(new AuthenticationPage(home)).Wait();
+            else
+                PlatformCore.Navigation.PushAsync(new RegistrationPage(next)).Wait();
             return app;
         }
     }
