@@ -31,7 +31,8 @@ namespace BrariNor.Core.Tests
                 Folder = Path.Combine(Path.GetTempPath(), "brarinor-tests-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(Folder);
                 Environment.SetEnvironmentVariable("BRARINOR_PHONE_DIR", Folder);
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Folder, "appdata"));
+                // LocalApplicationData is XDG_DATA_HOME on Linux, and empty while that folder is missing.
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(Path.Combine(Folder, "appdata")).FullName);
                 PlatformStub.Init();
                 PlatformCore.LogWriter = new ListLogWriter();
                 started = true;
