@@ -45,6 +45,9 @@ namespace BrariNor.Core.Tests
             var log = new List<string>();
             Page P(string name) => new ContentPage { Title = name, BindingContext = new Screen(name, log) };
             string Stack() => string.Join(",", PlatformCore.Navigation.Navigation.NavigationStack.Select(p => p.Title));
+            // Built anew, as at a start: another test's push may still hold the service's repeat-tap guard.
+            Started.App();
+            IocHelper.BuildServiceProvider();
             var nav = R<INavigationService>();
 
             await nav.ClearNavigationAndInsertPage(P("A"), "start");
