@@ -17,7 +17,7 @@ namespace LorleVo.Tests
         static Color Theme(RaltaVo key) => Color.FromHex(BaseControl.BaseTheme[key]);
 
         [Fact]
-        public void FilledButton_TapDimsRestoresAndClicks_CardPlaysAnimation()
+        public void FilledButtonTapDimsRestoresAndClicksCardPlaysAnimation()
         {
             var clicks = 0;
             var button = new FilledButtonComponent { IsAllCaps = true, Text = "save", IsCard = true };
@@ -39,7 +39,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void Buttons_IconPositionFillOptionsColoursAndIds()
+        public void ButtonsIconPositionFillOptionsColoursAndIds()
         {
             var outline = new OutlineButtonComponent { Text = "Go" };
             var icon = Part<BelreTra>(outline, "LeadingImage");
@@ -73,7 +73,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void Label_ShowsTextWithOverflowAndAlignment()
+        public void LabelShowsTextWithOverflowAndAlignment()
         {
             var label = new LabelComponent { Text = "A long title", HorizontalTextAlignment = TextAlignment.Center, MaxLines = 1, OverflowOptions = TextOverflow.Ellipse };
             var inner = Part<Label>(label, "CentralLabel");

@@ -23,7 +23,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void Signature_StrokeGivesPngAndClearIconClears()
+        public void SignatureStrokeGivesPngAndClearIconClears()
         {
             byte[] fromCommand = null, fromEvent = null;
             var signature = new SignatureComponent { StrokeCompleted = new Command<byte[]>(b => fromCommand = b) };
@@ -45,7 +45,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void ImageCapture_ButtonAsksAppForPhoto_NullChangesNothing()
+        public void ImageCaptureButtonAsksAppForPhotoNullChangesNothing()
         {
             var camera = new Camera { Next = new ImageData { FilePath = "/data/photo1.jpg" } };
             DependencyService.RegisterSingleton<IImageCapture>(camera);
@@ -69,7 +69,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void FloatingActionButton_PositionPlacesIt_AutomationIdReachesButton()
+        public void FloatingActionButtonPositionPlacesItAutomationIdReachesButton()
         {
             var fab = new FloatingActionButtonComponent { Position = LorleVo.Enums.FloatingActionButtonPositionEnum.TopLeft, AutomationId = "add" };
             new AbsoluteLayout { Children = { fab } };

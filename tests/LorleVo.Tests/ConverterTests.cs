@@ -13,7 +13,7 @@ namespace LorleVo.Tests
     public class ConverterTests
     {
         [Fact]
-        public void NorleRex_ThemeKeysBothWays()
+        public void NorleRexThemeKeysBothWays()
         {
             var converter = new NorleRex();
             Assert.Equal(Color.FromHex("#2196F3"), converter.Convert(RaltaVo.PrimaryColor, typeof(Color), null, null));
@@ -30,7 +30,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void HtmlAnchorLabel_SplitsTextAndLinks_LinkTapOpensLauncher()
+        public void HtmlAnchorLabelSplitsTextAndLinksLinkTapOpensLauncher()
         {
             var text = (FormattedString)new HtmlAnchorLabelConverter().Convert("Read <a href='https://example.org/terms'>terms</a> now", typeof(FormattedString), null, null);
             Assert.Equal(new[] { "Read ", "terms", " now" }, text.Spans.Select(s => s.Text));
@@ -44,7 +44,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void SmallConverters_ResourceExtension_Behavior_CrossLorleVo()
+        public void SmallConvertersResourceExtensionBehaviorCrossLorleVo()
         {
             var keyboards = new CustomKeyboardTypeConverter();
             Assert.Same(Keyboard.Numeric, keyboards.Convert(KeyboardType.Number, null, null, null));

@@ -32,7 +32,7 @@ namespace LorleVo.Tests
         static ListItemComponent Header(View expandable) => (ListItemComponent)((StackLayout)((ContentView)expandable).Content).Children[0];
 
         [Fact]
-        public void NavigationDrawer_HeaderRows_ClickSelectsAndNotifies()
+        public void NavigationDrawerHeaderRowsClickSelectsAndNotifies()
         {
             object commanded = null;
             ItemSelectionEventArgs selected = null;
@@ -67,7 +67,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void Lists_SelectionRunsCommandAndRaisesItemSelected()
+        public void ListsSelectionRunsCommandAndRaisesItemSelected()
         {
             var commands = 0;
             ItemSelectionEventArgs selected = null;
@@ -91,7 +91,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void ListView_TemplateTypePicksRowTemplate_RowsBindFields()
+        public void ListViewTemplateTypePicksRowTemplateRowsBindFields()
         {
             var row = new Row { Title = "Ann Lee", SubTitle = "Engineer", AvatarText = "AL", TrailingText = "now", IconType = ListItemImageType.SquareImage };
             var list = new ListViewComponent { ItemsSource = new[] { row } };

@@ -23,7 +23,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void CircleAvatarAndBadge_SizesAndVisibility()
+        public void CircleAvatarAndBadgeSizesAndVisibility()
         {
             var avatar = new CircleAvatarComponent { Radius = 30, Text = "AL" };
             Assert.Equal(60, Part<Frame>(avatar, "innerFrame").HeightRequest);
@@ -49,7 +49,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void BottomSheet_SlidesUpHalfScreen_CloseTapHides()
+        public void BottomSheetSlidesUpHalfScreenCloseTapHides()
         {
             DependencyService.RegisterSingleton<IDeviceDisplay>(new Screen());
             var sheet = new BottomSheetComponent { IsVisible = false, Content = new Label { Text = "Filters" } };
@@ -66,7 +66,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public async Task Popup_AlertConfirmAndActionSheet_AnsweredOnThePhone()
+        public async Task PopupAlertConfirmAndActionSheetAnsweredOnThePhone()
         {
             new Application { MainPage = new ContentPage { IsPlatformEnabled = true } };
             var popup = new PopupComponent();

@@ -22,7 +22,7 @@ namespace LorleVo.Tests
             Enumerable.Range(0, count).Select(i => new BottomBarMenuModel { Title = "Destination number" + i, Icon = "icon" + i + ".svg" }).ToList();
 
         [Fact]
-        public void BottomNavigationBar_DrawsItems_TapSelectsAndNotifies()
+        public void BottomNavigationBarDrawsItemsTapSelectsAndNotifies()
         {
             var items = Menu(5);
             items[1].Badge = "3";
@@ -58,7 +58,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void Breadcrumb_StepsClampedIndexTicksAndTap()
+        public void BreadcrumbStepsClampedIndexTicksAndTap()
         {
             object commanded = null;
             BreadcrumbEventArgs clicked = null;
@@ -84,7 +84,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void SegmentedControl_DropsEmpty_SelectsFirst_TapSelectsAndNotifies()
+        public void SegmentedControlDropsEmptySelectsFirstTapSelectsAndNotifies()
         {
             var items = new ObservableCollection<SegmentItem> { new SegmentItem { Text = "Day" }, new SegmentItem(), new SegmentItem { Text = "Week" } };
             SegementedControlEventArgs clicked = null;

@@ -16,7 +16,7 @@ namespace LorleVo.Tests
         static Color Theme(RaltaVo key) => Color.FromHex(BaseControl.BaseTheme[key]);
 
         [Fact]
-        public void RadioGroup_OneCheckedPerGroup_IconsSwap_Notifies()
+        public void RadioGroupOneCheckedPerGroupIconsSwapNotifies()
         {
             var commands = 0;
             string selected = null;
@@ -53,7 +53,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void Checkbox_CheckedReadOnlyColours_MandatoryStar_AutomationIds()
+        public void CheckboxCheckedReadOnlyColoursMandatoryStarAutomationIds()
         {
             var box = new CheckboxComponent { Text = "Accept", AutomationId = "terms" };
             var check = Part<CheckBox>(box, "checkbox");

@@ -64,7 +64,7 @@ namespace UIControls.Tests
         }
 
         [Fact]
-        public void DefaultEntry_TextTwoWay_Labels_ImageTapCommand()
+        public void DefaultEntryTextTwoWayLabelsImageTapCommand()
         {
             object changed = null;
             var tapped = 0;
@@ -95,7 +95,7 @@ namespace UIControls.Tests
         }
 
         [Fact]
-        public void Password_EyeTogglesMaskAndIcon_FocusFloatsHeader()
+        public void PasswordEyeTogglesMaskAndIconFocusFloatsHeader()
         {
             var control = new PELDAVIKPasswordControl { ControlHeaderText = "Password", ControlPlaceholder = "Password" };
             var entry = Part<PELDAVIKEntry>(control, "BaseEntry");
@@ -119,7 +119,7 @@ namespace UIControls.Tests
         }
 
         [Fact]
-        public void AutoComplete_FiltersFromMinimumLength_TapFills_ClearEmpties()
+        public void AutoCompleteFiltersFromMinimumLengthTapFillsClearEmpties()
         {
             var control = new PELDAVIKAutoCompleteControl { AutoCompleteSuggestionsSource = Fruits };
             var layout = OnPage(control);
@@ -143,7 +143,7 @@ namespace UIControls.Tests
         }
 
         [Fact]
-        public void AutoComplete_MultipleModeAppendsEachPick()
+        public void AutoCompleteMultipleModeAppendsEachPick()
         {
             var control = new PELDAVIKAutoCompleteControl { AutoCompleteSuggestionsSource = Fruits, AutoCompleteSuggestionMode = SuggestionMode.Multiple };
             var layout = OnPage(control);
@@ -160,7 +160,7 @@ namespace UIControls.Tests
         }
 
         [Fact]
-        public void Search_Filters_SelectedItemCommand_RecentOnEmpty()
+        public void SearchFiltersSelectedItemCommandRecentOnEmpty()
         {
             object selected = null;
             var recent = new List<ISuggestionsView> { Fruits[0] };
@@ -181,7 +181,7 @@ namespace UIControls.Tests
         }
 
         [Fact]
-        public void Search_OnSearchClicked_SearchesOnlyOnIconTap()
+        public void SearchOnSearchClickedSearchesOnlyOnIconTap()
         {
             var control = new PELDAVIKSearchControl { SearchSuggestionsSource = Fruits, SearchType = SearchType.OnSearchClicked };
             var layout = OnPage(control);
@@ -195,7 +195,7 @@ namespace UIControls.Tests
         }
 
         [Fact]
-        public void NumericStepper_StepsWithinBounds_Wraps_Dims_RunsCommand()
+        public void NumericStepperStepsWithinBoundsWrapsDimsRunsCommand()
         {
             var seen = new List<object>();
             var stepper = new PeldavikNumericStepper { MinimumValue = 0, MaximumValue = 2, ControlEntryText = "1" };
@@ -223,7 +223,7 @@ namespace UIControls.Tests
         }
 
         [Fact]
-        public void NumericStepper_ButtonsAlignmentRelaysButtons()
+        public void NumericStepperButtonsAlignmentRelaysButtons()
         {
             var stepper = new PeldavikNumericStepper();
             string Visible() => string.Join(",", new[] { "decrementSpin1", "incrementSpin1", "decrementSpin2", "incrementSpin2" }.Where(n => Part<View>(stepper, n).IsVisible));
@@ -236,7 +236,7 @@ namespace UIControls.Tests
         }
 
         [Fact]
-        public void EntryControl_ControlTypePicksVariantAndPassesProperties()
+        public void EntryControlControlTypePicksVariantAndPassesProperties()
         {
             var control = new PELDAVIKEntryControl { ControlHeaderText = "Code", ControlEntryText = "7", StepperMaximumValue = 9 };
 

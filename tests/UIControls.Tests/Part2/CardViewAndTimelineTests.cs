@@ -16,7 +16,7 @@ namespace UIControls.Tests.Part2
     public class CardViewAndTimelineTests
     {
         [Fact]
-        public async Task Card_properties_reach_their_views_and_a_side_swipe_fades_it()
+        public async Task CardPropertiesReachTheirViewsAndASideSwipeFadesIt()
         {
             var content = new Label { Text = "body" };
             var card = new PeldavikCardViewControl
@@ -56,7 +56,7 @@ namespace UIControls.Tests.Part2
         }
 
         [Fact]
-        public async Task Timeline_gives_each_status_its_icon_and_completed_steps_a_line()
+        public async Task TimelineGivesEachStatusItsIconAndCompletedStepsALine()
         {
             var timeline = new PeldavikTimelineControlView
             {

@@ -20,7 +20,7 @@ namespace UIControls.Tests.Part2
         static void TapItem(PELDAVIKCheckBoxPartialView view) => Tap(view.FindByName<StackLayout>("mainContainer"));
 
         [Fact]
-        public void Item_tap_flips_it_and_the_header_shows_some_all_none()
+        public void ItemTapFlipsItAndTheHeaderShowsSomeAllNone()
         {
             var box = new PeldavikCheckBox { ControlHeaderEnabled = true, ControlHeaderText = "All", ControlItemsSource = Items() };
             var views = Views(box);
@@ -49,7 +49,7 @@ namespace UIControls.Tests.Part2
         }
 
         [Fact]
-        public void Single_selection_clears_the_others()
+        public void SingleSelectionClearsTheOthers()
         {
             var box = new PeldavikCheckBox { ControlSingleSelectionEnabled = true, ControlItemsSource = Items() };
             var views = Views(box);

@@ -10,7 +10,7 @@ namespace UIControls.Tests.Part2
     public class HelpersTests
     {
         [Fact]
-        public void Converters_map_text_and_selection_events()
+        public void ConvertersMapTextAndSelectionEvents()
         {
             var visibility = new TextToVisibilityConverter();
             Assert.False((bool)visibility.Convert(" ", typeof(bool), null, null));
@@ -24,14 +24,14 @@ namespace UIControls.Tests.Part2
         }
 
         [Fact]
-        public void ColorHelper_gives_lowercase_rgb_hex()
+        public void ColorHelperGivesLowercaseRgbHex()
         {
             Assert.Equal("ff8000", new Color(1, 0.5, 0).GetHexString());
             Assert.Equal("000000", ColorHelper.GetHexString(Color.Black));
         }
 
         [Fact]
-        public void PaletteCollection_cycles_its_colours()
+        public void PaletteCollectionCyclesItsColours()
         {
             var palette = new PaletteCollection { Color.Red, Color.Blue };
             Assert.Equal(Color.Red, palette.GetColor(2, null));
@@ -40,7 +40,7 @@ namespace UIControls.Tests.Part2
         }
 
         [Fact]
-        public void ScreenCoordinates_add_up_to_the_container()
+        public void ScreenCoordinatesAddUpToTheContainer()
         {
             var view = new BoxView();
             var inner = new StackLayout { Children = { view } };

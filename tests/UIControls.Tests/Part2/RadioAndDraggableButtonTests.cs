@@ -11,7 +11,7 @@ namespace UIControls.Tests.Part2
     public class RadioAndDraggableButtonTests
     {
         [Fact]
-        public void Radio_tap_toggles_the_state_and_the_image_and_runs_the_command()
+        public void RadioTapTogglesTheStateAndTheImageAndRunsTheCommand()
         {
             var ran = 0;
             var radio = new PELDAVIKRadioButton { ControlSelectionTappedCommand = new Command(() => ran++) };
@@ -32,7 +32,7 @@ namespace UIControls.Tests.Part2
         }
 
         [Fact]
-        public async Task Draggable_button_sizes_from_the_radius_and_dims_on_tap()
+        public async Task DraggableButtonSizesFromTheRadiusAndDimsOnTap()
         {
             var taps = 0;
             var button = new PELDAVIKDraggableButton { ControlCornerRadius = 30, ControlTapCommand = new Command(() => taps++) };

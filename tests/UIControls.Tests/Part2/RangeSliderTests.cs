@@ -39,7 +39,7 @@ namespace UIControls.Tests.Part2
         }
 
         [Fact]
-        public async Task Horizontal_drag_maps_the_handles_over_the_track()
+        public async Task HorizontalDragMapsTheHandlesOverTheTrack()
         {
             var slider = await Create(SliderOrientationType.Horizontal);
             var label = Part<Label>(slider, "SelectedDataDisplayLabel");
@@ -59,7 +59,7 @@ namespace UIControls.Tests.Part2
         }
 
         [Fact]
-        public async Task Vertical_drag_counts_up_from_the_bottom()
+        public async Task VerticalDragCountsUpFromTheBottom()
         {
             var slider = await Create(SliderOrientationType.Vertical);
             var label = Part<Label>(slider, "SelectedDataDisplayLabel");

@@ -13,7 +13,7 @@ namespace UIControls.Tests.Part2
                 mode, 14, null, FontAttributes.None, new CornerRadius(4), true);
 
         [Fact]
-        public void Tap_selects_the_tab_and_raises_TabButtonClicked()
+        public void TapSelectsTheTabAndRaisesTabButtonClicked()
         {
             var tab = Create(SelectionIndicator.Fill);
             var view = tab.FindByName<Grid>("TabButtonView");
@@ -32,7 +32,7 @@ namespace UIControls.Tests.Part2
         }
 
         [Fact]
-        public void UpdateTabButtonState_and_colors_switch_the_look()
+        public void UpdateTabButtonStateAndColorsSwitchTheLook()
         {
             var tab = Create(SelectionIndicator.BottomPlacement);
             var indicator = tab.FindByName<BoxView>("HorizontalIndicatorBottom");
@@ -49,7 +49,7 @@ namespace UIControls.Tests.Part2
         }
 
         [Fact]
-        public void Horizontal_mode_shows_only_the_horizontal_row()
+        public void HorizontalModeShowsOnlyTheHorizontalRow()
         {
             var tab = Create(SelectionIndicator.Border, DisplayMode.HorizontalImageWithText);
             Assert.True(tab.FindByName<StackLayout>("HorizontalImageWithText").IsVisible);

@@ -15,7 +15,7 @@ namespace UIControls.Tests.Part2
     public class WebViewListTests
     {
         [Fact]
-        public void Item_tap_runs_the_command_and_pushes_a_cookie_web_view()
+        public void ItemTapRunsTheCommandAndPushesACookieWebView()
         {
             var page = new WebViewPage
             {
@@ -41,7 +41,7 @@ namespace UIControls.Tests.Part2
         }
 
         [Fact]
-        public void Style_setters_reach_the_content_view_properties()
+        public void StyleSettersReachTheContentViewProperties()
         {
             var card = new PeldavikCardViewControl();
             card.Style = new Style(typeof(PeldavikCardViewControl))

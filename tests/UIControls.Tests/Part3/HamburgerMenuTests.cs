@@ -25,7 +25,7 @@ namespace UIControls.Tests.Part3
         static readonly Row[] Items = { new Row { MenuItem = "Home" }, new Row { MenuItem = "Profile" } };
 
         [Fact]
-        public void Menu_lists_its_items_and_an_item_tap_runs_ItemTappedCommand()
+        public void MenuListsItsItemsAndAnItemTapRunsItemTappedCommand()
         {
             var tapped = new List<object>();
             var menu = new PeldavikHamburgerMenuControlView
@@ -46,7 +46,7 @@ namespace UIControls.Tests.Part3
         }
 
         [Fact]
-        public void Overlay_tap_or_swipe_closes_the_menu_on_either_side()
+        public void OverlayTapOrSwipeClosesTheMenuOnEitherSide()
         {
             var menu = new PeldavikHamburgerMenuControlView();
             Assert.False(menu.IsVisible);
@@ -66,7 +66,7 @@ namespace UIControls.Tests.Part3
         }
 
         [Fact]
-        public void Collapse_request_flips_IsCollapseRequired()
+        public void CollapseRequestFlipsIsCollapseRequired()
         {
             var model = new PeldavikHamburgerMenuDataModel();
             var menu = new PeldavikHamburgerMenuControlView { BindingContext = model };

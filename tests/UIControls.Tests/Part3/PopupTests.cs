@@ -11,7 +11,7 @@ namespace UIControls.Tests.Part3
     public class PopupTests
     {
         [Fact]
-        public void Popup_shows_with_ControlIsVisible_and_its_buttons_run_the_command()
+        public void PopupShowsWithControlIsVisibleAndItsButtonsRunTheCommand()
         {
             var clicked = new List<object>();
             var popup = new PeldavikPopup
@@ -34,7 +34,7 @@ namespace UIControls.Tests.Part3
         }
 
         [Fact]
-        public void Footer_buttons_follow_the_popup_type()
+        public void FooterButtonsFollowThePopupType()
         {
             var popup = new PeldavikPopup { ControlType = PopupType.SingleButton };
             Assert.True(popup.FindByName<Button>("btnOne").IsVisible);
@@ -44,7 +44,7 @@ namespace UIControls.Tests.Part3
         }
 
         [Fact]
-        public void Background_tap_closes_only_when_ControlCloseWhenBackgroundClicked()
+        public void BackgroundTapClosesOnlyWhenControlCloseWhenBackgroundClicked()
         {
             var popup = new PeldavikPopup { ControlIsVisible = true, ControlAnimationDirection = PopupAnimationDirection.Left };
             var background = popup.FindByName<Grid>("popupBackground");

@@ -42,7 +42,7 @@ namespace UIControls.Tests.Part3
             ((IElementController)root).LogicalChildren.OfType<View>().SelectMany(v => new[] { v }.Concat(Views(v))).ToList();
 
         [Fact]
-        public void Rows_come_from_the_items_source_in_the_chosen_cell_type_and_a_tap_runs_the_command()
+        public void RowsComeFromTheItemsSourceInTheChosenCellTypeAndATapRunsTheCommand()
         {
             var tapped = new List<object>();
             var control = new PeldavikSimpleImageListView { ControlItemSource = Items, ControlItemTappedCommand = new Command(tapped.Add) };
@@ -63,7 +63,7 @@ namespace UIControls.Tests.Part3
         }
 
         [Fact]
-        public void Swipe_row_opens_its_options_and_they_run_their_commands_with_the_item()
+        public void SwipeRowOpensItsOptionsAndTheyRunTheirCommandsWithTheItem()
         {
             var ran = new List<string>();
             var control = new PeldavikSimpleImageListView
@@ -87,7 +87,7 @@ namespace UIControls.Tests.Part3
         }
 
         [Fact]
-        public void Expandable_header_tap_and_refresh_run_their_commands()
+        public void ExpandableHeaderTapAndRefreshRunTheirCommands()
         {
             var group = new HierarchicalData(Items[0], Items.Cast<IPeldavikListView>(), arrowImageUrl: "arrow.svg");
             object expanded = null;

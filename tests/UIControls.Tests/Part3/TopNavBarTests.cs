@@ -32,7 +32,7 @@ namespace UIControls.Tests.Part3
         }
 
         [Fact]
-        public void More_icon_opens_the_options_on_the_page_root_and_a_tap_outside_closes_them()
+        public void MoreIconOpensTheOptionsOnThePageRootAndATapOutsideClosesThem()
         {
             var (bar, root) = BarOnPage();
             Tap(bar.FindByName<View>("imgMoreIcon"));
@@ -53,7 +53,7 @@ namespace UIControls.Tests.Part3
         }
 
         [Fact]
-        public void Hamburger_shows_on_the_chosen_side_only_with_an_icon()
+        public void HamburgerShowsOnTheChosenSideOnlyWithAnIcon()
         {
             var (bar, _) = BarOnPage();
             var left = bar.FindByName<View>("frameHamburger");
@@ -75,7 +75,7 @@ namespace UIControls.Tests.Part3
         }
 
         [Fact]
-        public void Primary_secondary_hamburger_and_back_taps_run_their_commands()
+        public void PrimarySecondaryHamburgerAndBackTapsRunTheirCommands()
         {
             var (bar, root) = BarOnPage();
             var ran = new List<string>();
