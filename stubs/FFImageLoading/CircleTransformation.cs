@@ -5,6 +5,5 @@ namespace FFImageLoading.Transformations
 {
     public class CircleTransformation : ITransformation
     {
-        public string Key => "CircleTransformation";
     }
 }

@@ -11,8 +11,7 @@ namespace Lottie.Forms
     {
         TimeSpan duration;
         int playId;
-
-        public bool HasAnimation { get; private set; }
+        bool hasAnimation;
 
         public bool IsAnimating { get; private set; }
 
@@ -26,18 +25,18 @@ namespace Lottie.Forms
             {
                 var header = (LottieHeader)new DataContractJsonSerializer(typeof(LottieHeader)).ReadObject(stream);
                 duration = TimeSpan.FromSeconds(header.FrameRate > 0 ? (header.OutPoint - header.InPoint) / header.FrameRate : 0);
-                HasAnimation = true;
+                hasAnimation = true;
             }
             catch (Exception ex)
             {
-                HasAnimation = false;
+                hasAnimation = false;
                 OnFailure?.Invoke(this, ex);
             }
         }
 
         public void PlayAnimation()
         {
-            if (!HasAnimation)
+            if (!hasAnimation)
                 return;
             var id = ++playId;
             IsAnimating = true;

@@ -56,7 +56,7 @@ namespace LorleVo.SolneTra.ListItemControl
         protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
-            if (header != null && propertyName != nameof(Content))
+            if (propertyName != nameof(Content))
                 Update();
         }
 
