@@ -1,5 +1,6 @@
 using FFImageLoading.Svg.Forms;
 using FFImageLoading.Transformations;
+using Peldavik.UI.Utilities;
 using Peldavik.Xamarin.UIControls.ContentViewBase;
 using Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl.SwipeFeature;
 using Xamarin.Forms;
@@ -10,6 +11,7 @@ using Peldavik.Xamarin.UIControls.Helpers;
 
 namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PeldavikSimpleImageListView : BaseControlContentView
     {
         /// <summary>
@@ -21,7 +23,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
             var cell = new ViewCell();
             // Each cell gets its own name scope, so every row can register the same three names
             // without clashing.
-            INameScope scope = new NameScope();
+            var scope = new NameScope();
             NameScope.SetNameScope(cell, scope);
 
             var frame = new Frame
@@ -37,7 +39,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
                 ColumnSpacing = 5d
             };
             grid.SetBinding(View.MarginProperty, new Binding("ControlItemMargin", source: this));
-            grid.SetBinding(global::Xamarin.Forms.Layout.PaddingProperty, new Binding("ControlItemPadding", source: this));
+            grid.SetBinding(Layout.PaddingProperty, new Binding("ControlItemPadding", source: this));
             grid.SetBinding(VisualElement.BackgroundColorProperty, new Binding("ControlItemBackgroundColor", source: this));
             // The header row sizes to its text and the description takes the remaining height of
             // ControlRowHeight.

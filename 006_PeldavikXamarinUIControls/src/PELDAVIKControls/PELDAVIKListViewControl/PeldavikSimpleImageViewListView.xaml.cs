@@ -430,7 +430,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
             simpleListView.ItemTemplate = new ImageDataTemplateSelector
             {
                 CircleImage = simpleListView.LoadDataTemplate == null ? null : new DataTemplate(simpleListView.LoadDataTemplate),
-                SquareImage = new DataTemplate(LoadDataTemplate),
+                SquareImage = simpleListView.LoadDataTemplate == null ? null : new DataTemplate(LoadSquareRow),
                 SwipeCircleImage = new DataTemplate(swipeCellLoader.LoadDataTemplate)
             };
             simpleListView.GroupHeaderTemplate = new HeaderDataTemplateSelector
@@ -438,6 +438,16 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
                 CircleHeader = CreateExpandableHeaderTemplate(),
                 SquareHeader = CreateExpandableHeaderTemplate()
             };
+        }
+
+        /// <summary>
+        /// The square row: the circle row without its circle transformation.
+        /// </summary>
+        private object LoadSquareRow()
+        {
+            var cell = (ViewCell)simpleListView.LoadDataTemplate();
+            cell.FindByName<FFImageLoading.Forms.CachedImage>("imageCorner").Transformations.Clear();
+            return cell;
         }
 
         private void OnItemTapped(object sender, ItemTappedEventArgs e)
