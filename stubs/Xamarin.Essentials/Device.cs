@@ -19,40 +19,20 @@ namespace Xamarin.Essentials
         public static DeviceType DeviceType => DeviceType.Virtual;
     }
 
-    public readonly struct DevicePlatform : IEquatable<DevicePlatform>
+    public readonly struct DevicePlatform
     {
         private readonly string _name;
 
         private DevicePlatform(string name) => _name = name;
 
         public static DevicePlatform Android { get; } = new DevicePlatform("Android");
-        public static DevicePlatform iOS { get; } = new DevicePlatform("iOS");
-        public static DevicePlatform Unknown { get; } = new DevicePlatform("Unknown");
 
-        public bool Equals(DevicePlatform other) => string.Equals(_name, other._name, StringComparison.Ordinal);
-        public override bool Equals(object obj) => obj is DevicePlatform other && Equals(other);
-        public override int GetHashCode() => _name?.GetHashCode() ?? 0;
         public override string ToString() => _name ?? string.Empty;
-        public static bool operator ==(DevicePlatform left, DevicePlatform right) => left.Equals(right);
-        public static bool operator !=(DevicePlatform left, DevicePlatform right) => !left.Equals(right);
     }
 
-    public readonly struct DeviceIdiom : IEquatable<DeviceIdiom>
+    public readonly struct DeviceIdiom
     {
-        private readonly string _name;
-
-        private DeviceIdiom(string name) => _name = name;
-
-        public static DeviceIdiom Phone { get; } = new DeviceIdiom("Phone");
-        public static DeviceIdiom Tablet { get; } = new DeviceIdiom("Tablet");
-        public static DeviceIdiom Unknown { get; } = new DeviceIdiom("Unknown");
-
-        public bool Equals(DeviceIdiom other) => string.Equals(_name, other._name, StringComparison.Ordinal);
-        public override bool Equals(object obj) => obj is DeviceIdiom other && Equals(other);
-        public override int GetHashCode() => _name?.GetHashCode() ?? 0;
-        public override string ToString() => _name ?? string.Empty;
-        public static bool operator ==(DeviceIdiom left, DeviceIdiom right) => left.Equals(right);
-        public static bool operator !=(DeviceIdiom left, DeviceIdiom right) => !left.Equals(right);
+        public static DeviceIdiom Phone { get; } = new DeviceIdiom();
     }
 
     public enum DeviceType
@@ -64,30 +44,16 @@ namespace Xamarin.Essentials
 
     public static class DeviceDisplay
     {
-        private static readonly DisplayInfo Plain = new DisplayInfo(1080, 1920, 2.625, DisplayOrientation.Portrait, DisplayRotation.Rotation0);
-
         public static bool KeepScreenOn { get; set; }
 
-        public static DisplayInfo MainDisplayInfo { get; private set; } = Plain;
+        public static DisplayInfo MainDisplayInfo { get; } = new DisplayInfo(1080, 1920, 2.625, DisplayOrientation.Portrait, DisplayRotation.Rotation0);
 
+#pragma warning disable CS0067 // the plain phone's screen does not turn while it runs here
         public static event EventHandler<DisplayInfoChangedEventArgs> MainDisplayInfoChanged;
-
-        internal static void Change(DisplayInfo display)
-        {
-            if (display.Equals(MainDisplayInfo))
-                return;
-            MainDisplayInfo = display;
-            MainDisplayInfoChanged?.Invoke(null, new DisplayInfoChangedEventArgs(display));
-        }
-
-        internal static void Reset()
-        {
-            KeepScreenOn = false;
-            Change(Plain);
-        }
+#pragma warning restore CS0067
     }
 
-    public readonly struct DisplayInfo : IEquatable<DisplayInfo>
+    public readonly struct DisplayInfo
     {
         public DisplayInfo(double width, double height, double density, DisplayOrientation orientation, DisplayRotation rotation)
         {
@@ -103,13 +69,6 @@ namespace Xamarin.Essentials
         public double Density { get; }
         public DisplayOrientation Orientation { get; }
         public DisplayRotation Rotation { get; }
-
-        public bool Equals(DisplayInfo other) =>
-            Width == other.Width && Height == other.Height && Density == other.Density &&
-            Orientation == other.Orientation && Rotation == other.Rotation;
-        public override bool Equals(object obj) => obj is DisplayInfo other && Equals(other);
-        public override int GetHashCode() => (Width, Height, Density, Orientation, Rotation).GetHashCode();
-        public override string ToString() => $"Height: {Height}, Width: {Width}, Density: {Density}, Orientation: {Orientation}, Rotation: {Rotation}";
     }
 
     public enum DisplayOrientation
@@ -130,9 +89,6 @@ namespace Xamarin.Essentials
 
     public class DisplayInfoChangedEventArgs : EventArgs
     {
-        public DisplayInfoChangedEventArgs(DisplayInfo displayInfo) => DisplayInfo = displayInfo;
-
-        public DisplayInfo DisplayInfo { get; }
     }
 
     public static class Battery
@@ -176,23 +132,10 @@ namespace Xamarin.Essentials
 
     public class BatteryInfoChangedEventArgs : EventArgs
     {
-        public BatteryInfoChangedEventArgs(double level, BatteryState state, BatteryPowerSource source)
-        {
-            ChargeLevel = level;
-            State = state;
-            PowerSource = source;
-        }
-
-        public double ChargeLevel { get; }
-        public BatteryState State { get; }
-        public BatteryPowerSource PowerSource { get; }
     }
 
     public class EnergySaverStatusChangedEventArgs : EventArgs
     {
-        public EnergySaverStatusChangedEventArgs(EnergySaverStatus saverStatus) => EnergySaverStatus = saverStatus;
-
-        public EnergySaverStatus EnergySaverStatus { get; }
     }
 
     public static class Connectivity
@@ -216,7 +159,7 @@ namespace Xamarin.Essentials
                 _access = access;
                 _profiles = profiles;
             }
-            ConnectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs(access, profiles));
+            ConnectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs());
         }
 
         internal static void Reset() => Change(NetworkAccess.Internet, new[] { ConnectionProfile.WiFi });
@@ -242,14 +185,6 @@ namespace Xamarin.Essentials
 
     public class ConnectivityChangedEventArgs : EventArgs
     {
-        public ConnectivityChangedEventArgs(NetworkAccess access, IEnumerable<ConnectionProfile> connectionProfiles)
-        {
-            NetworkAccess = access;
-            ConnectionProfiles = connectionProfiles;
-        }
-
-        public NetworkAccess NetworkAccess { get; }
-        public IEnumerable<ConnectionProfile> ConnectionProfiles { get; }
     }
 
     /// <summary>The thread that calls is the main thread here, so work runs at once.</summary>
@@ -269,8 +204,6 @@ namespace Xamarin.Essentials
         /// <summary>The app package is the program's own folder.</summary>
         public static Task<Stream> OpenAppPackageFileAsync(string filename)
         {
-            if (string.IsNullOrWhiteSpace(filename))
-                throw new ArgumentNullException(nameof(filename));
             var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, filename.Replace('\\', Path.DirectorySeparatorChar));
             return Task.FromResult<Stream>(File.OpenRead(path));
         }

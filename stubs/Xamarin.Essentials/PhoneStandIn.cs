@@ -44,9 +44,6 @@ namespace Xamarin.Essentials
         public static void SetNetwork(NetworkAccess access, params ConnectionProfile[] profiles) =>
             Connectivity.Change(access, profiles.ToList());
 
-        /// <summary>Changes the screen and raises DeviceDisplay.MainDisplayInfoChanged.</summary>
-        public static void SetDisplay(DisplayInfo display) => DeviceDisplay.Change(display);
-
         /// <summary>Clears the record and puts network, screen, clipboard, sensors and location back to a plain phone.</summary>
         public static void Reset()
         {
@@ -57,7 +54,7 @@ namespace Xamarin.Essentials
             FlashlightOn = false;
             Location = DefaultLocation();
             Connectivity.Reset();
-            DeviceDisplay.Reset();
+            DeviceDisplay.KeepScreenOn = false;
             Clipboard.Reset();
             Sensors.StopAll();
         }
