@@ -13,11 +13,6 @@ namespace Android.Graphics
 
         public Color(byte r, byte g, byte b, byte a) => argb = (a << 24) | (r << 16) | (g << 8) | b;
 
-        public byte A => (byte)(argb >> 24);
-        public byte R => (byte)(argb >> 16);
-        public byte G => (byte)(argb >> 8);
-        public byte B => (byte)argb;
-
         public int ToArgb() => argb;
 
         public static implicit operator int(Color color) => color.argb;
@@ -176,8 +171,6 @@ namespace Android.Graphics.Drawables
             insets = new int[layers.Length, 4];
         }
 
-        public int NumberOfLayers => layers.Length;
-
         public Drawable GetDrawable(int index) => layers[index];
 
         public void SetLayerInset(int index, int l, int t, int r, int b)
@@ -235,8 +228,6 @@ namespace Android.Graphics.Drawables
     public class StateListDrawable : Drawable
     {
         readonly List<(int[] States, Drawable Drawable)> states = new List<(int[] States, Drawable Drawable)>();
-
-        public int StateCount => states.Count;
 
         public void AddState(int[] stateSet, Drawable drawable) => states.Add((stateSet, drawable));
 

@@ -89,10 +89,10 @@ namespace AndroidRenderers.Tests
         public void TouchDragMovesTheHandleWithinTheBarAndRaisesDragEvents()
         {
             var events = new int[3];
-            var view = Slider(DragMode.Touch, out var renderer, events);
+            Slider(DragMode.Touch, out var renderer, events);
 
             renderer.OnInterceptTouchEvent(Touch(MotionEventActions.Down, 10));
-            Assert.True(view.IsDragging);
+            Assert.Equal(1, events[0]);
             renderer.OnInterceptTouchEvent(Touch(MotionEventActions.Move, 500));   // 490 px = 245 dp, past the end (100)
             Assert.Equal((200f, 100), (renderer.GetX(), PeldavikDraggableSliderView.Xvalue));
             renderer.OnInterceptTouchEvent(Touch(MotionEventActions.Move, 110));   // 100 px = 50 dp, inside the bar
@@ -100,7 +100,6 @@ namespace AndroidRenderers.Tests
             renderer.OnInterceptTouchEvent(Touch(MotionEventActions.Up, 110));
 
             Assert.Equal(new[] { 1, 2, 1 }, events);
-            Assert.False(view.IsDragging);
         }
 
         [Fact]

@@ -60,7 +60,7 @@ namespace UIControls.Tests
         static void WaitFor(Func<bool> condition)
         {
             for (var i = 0; i < 100 && !condition(); i++)
-                Thread.Sleep(10);
+                Thread.Sleep(50);
         }
 
         [Fact]

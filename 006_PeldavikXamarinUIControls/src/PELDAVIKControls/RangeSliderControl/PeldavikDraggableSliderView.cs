@@ -27,6 +27,8 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.RangeSliderControl
         public static bool IsSliding;
         public static SliderPosition SlidingSlider;
 
+        private bool isDragging;
+
         public event EventHandler DragStart = delegate { };
         public event EventHandler DragEnd = delegate { };
         public event EventHandler DragRun = delegate { };
@@ -34,8 +36,6 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.RangeSliderControl
         public static readonly BindableProperty DragDirectionProperty = BindableProperty.Create(nameof(DragDirection), typeof(SliderOrientationType), typeof(PeldavikDraggableSliderView), SliderOrientationType.Horizontal);
 
         public static readonly BindableProperty DragModeProperty = BindableProperty.Create(nameof(DragMode), typeof(DragMode), typeof(PeldavikDraggableSliderView), DragMode.LongPress);
-
-        public static readonly BindableProperty IsDraggingProperty = BindableProperty.Create(nameof(IsDragging), typeof(bool), typeof(PeldavikDraggableSliderView), false);
 
         public static readonly BindableProperty RestorePositionCommandProperty = BindableProperty.Create(nameof(RestorePositionCommand), typeof(ICommand), typeof(PeldavikDraggableSliderView), null, BindingMode.TwoWay);
 
@@ -51,12 +51,6 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.RangeSliderControl
             set { SetValue(DragModeProperty, value); }
         }
 
-        public bool IsDragging
-        {
-            get { return (bool)GetValue(IsDraggingProperty); }
-            set { SetValue(IsDraggingProperty, value); }
-        }
-
         public ICommand RestorePositionCommand
         {
             get { return (ICommand)GetValue(RestorePositionCommandProperty); }
@@ -65,13 +59,13 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.RangeSliderControl
 
         public void DragStarted()
         {
-            IsDragging = true;
+            isDragging = true;
             DragStart(this, EventArgs.Empty);
         }
 
         public void DragEnded()
         {
-            IsDragging = false;
+            isDragging = false;
             DragEnd(this, EventArgs.Empty);
         }
 
@@ -81,7 +75,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.RangeSliderControl
         /// </summary>
         public void DragRunning()
         {
-            if (IsDragging && IsSliding)
+            if (isDragging && IsSliding)
             {
                 if (DragDirection == SliderOrientationType.Horizontal)
                     TranslationX = Xvalue - X;

@@ -28,7 +28,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl.S
         }
 
         /// <summary>
-        /// Closed, Opened (actions shown) or Moving.
+        /// Closed, or Opened (actions shown).
         /// </summary>
         public ScrollState State { get; protected set; }
 

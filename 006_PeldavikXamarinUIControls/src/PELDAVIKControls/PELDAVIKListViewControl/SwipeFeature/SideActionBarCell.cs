@@ -48,7 +48,6 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl.S
             {
                 return;
             }
-            State = ScrollState.Moving;
             var offset = direction == ScrollDirection.Open ? -contextView.Width : 0;
             Content.TranslationX = offset;
             State = direction == ScrollDirection.Open ? ScrollState.Opened : ScrollState.Closed;
