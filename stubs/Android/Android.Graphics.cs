@@ -33,15 +33,14 @@ namespace Android.Graphics
 
     public class Paint : Java.Lang.Object
     {
-        Style style = Style.Fill;
-
         public Color Color { get; set; }
 
         public float StrokeWidth { get; set; }
 
-        public void SetStyle(Style style) => this.style = style;
-
-        public Style GetStyle() => style;
+        /// <summary>The stand-in draws nothing, so the style is not kept.</summary>
+        public void SetStyle(Style style)
+        {
+        }
 
         public sealed class Style
         {

@@ -96,13 +96,12 @@ namespace Android.Widget
 
         public Drawable Drawable { get; private set; }
 
-        ScaleType scaleType;
-
         public void SetImageDrawable(Drawable drawable) => Drawable = drawable;
 
-        public ScaleType GetScaleType() => scaleType;
-
-        public void SetScaleType(ScaleType scaleType) => this.scaleType = scaleType;
+        /// <summary>The stand-in draws nothing, so the scale type is not kept.</summary>
+        public void SetScaleType(ScaleType scaleType)
+        {
+        }
 
         public sealed class ScaleType
         {
@@ -161,8 +160,6 @@ namespace AndroidX.SwipeRefreshLayout.Widget
         public bool ArrowEnabled { get; set; }
         public float ArrowScale { get; set; }
         public float ProgressRotation { get; set; }
-        public float StartTrim { get; private set; }
-        public float EndTrim { get; private set; }
 
         public void SetStyle(int size) => Style = size;
 
@@ -170,10 +167,9 @@ namespace AndroidX.SwipeRefreshLayout.Widget
 
         public void Stop() => IsRunning = false;
 
+        /// <summary>The stand-in draws nothing, so the trim is not kept.</summary>
         public void SetStartEndTrim(float start, float end)
         {
-            StartTrim = start;
-            EndTrim = end;
         }
     }
 }
