@@ -21,12 +21,8 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
             BindableProperty.CreateAttached("ImageFillColor", typeof(Color), typeof(ButtonHelper), Color.Default);
 
         public static int GetIconHeight(BindableObject view) => (int)view.GetValue(IconHeightProperty);
-        public static void SetIconHeight(BindableObject view, int value) => view.SetValue(IconHeightProperty, value);
         public static int GetIconWidth(BindableObject view) => (int)view.GetValue(IconWidthProperty);
-        public static void SetIconWidth(BindableObject view, int value) => view.SetValue(IconWidthProperty, value);
         public static double GetStrokeThickness(BindableObject view) => (double)view.GetValue(StrokeThicknessProperty);
-        public static void SetStrokeThickness(BindableObject view, double value) => view.SetValue(StrokeThicknessProperty, value);
         public static Color GetImageFillColor(BindableObject view) => (Color)view.GetValue(ImageFillColorProperty);
-        public static void SetImageFillColor(BindableObject view, Color value) => view.SetValue(ImageFillColorProperty, value);
     }
 }

@@ -14,8 +14,6 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
 
         public static string GetChildren(BindableObject view) => (string)view.GetValue(ChildrenProperty);
 
-        public static void SetChildren(BindableObject view, string value) => view.SetValue(ChildrenProperty, value);
-
         private static void OnChildrenChanged(BindableObject bindable, object oldValue, object newValue)
         {
             if (!(bindable is Layout<View> layout))
