@@ -95,7 +95,7 @@ namespace BrariNor.Host
             }
         }
 
-        /// <summary>Carries out one touch command; returns false for an unknown one.</summary>
+        /// <summary>Carries out one touch command; returns what to print, or null to print the screen.</summary>
         public static async Task<string> Run(Application app, string line)
         {
             var words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);

@@ -13,13 +13,8 @@ namespace Xamarin.Auth
     /// <summary>The signed-in account: the token reply's fields as text.</summary>
     public class Account
     {
-        public Account(string username, IDictionary<string, string> properties)
-        {
-            Username = username;
-            Properties = new Dictionary<string, string>(properties);
-        }
+        public Account(IDictionary<string, string> properties) => Properties = new Dictionary<string, string>(properties);
 
-        public string Username { get; set; }
         public Dictionary<string, string> Properties { get; }
     }
 
@@ -33,14 +28,9 @@ namespace Xamarin.Auth
 
     public class AuthenticatorErrorEventArgs : EventArgs
     {
-        public AuthenticatorErrorEventArgs(string message, Exception exception = null)
-        {
-            Message = message;
-            Exception = exception;
-        }
+        public AuthenticatorErrorEventArgs(string message) => Message = message;
 
         public string Message { get; }
-        public Exception Exception { get; }
     }
 
     public class OAuth2Authenticator
@@ -49,7 +39,6 @@ namespace Xamarin.Auth
 
         readonly string clientId, clientSecret, scope;
         readonly Uri authorizeUrl, redirectUrl, accessTokenUrl;
-        readonly GetUsernameAsyncFunc getUsernameAsync;
 
         public OAuth2Authenticator(string clientId, string clientSecret, string scope, Uri authorizeUrl, Uri redirectUrl,
                                    Uri accessTokenUrl, GetUsernameAsyncFunc getUsernameAsync = null, bool isUsingNativeUI = false)
@@ -60,11 +49,7 @@ namespace Xamarin.Auth
             this.authorizeUrl = authorizeUrl;
             this.redirectUrl = redirectUrl;
             this.accessTokenUrl = accessTokenUrl;
-            this.getUsernameAsync = getUsernameAsync;
-            IsUsingNativeUI = isUsingNativeUI;
         }
-
-        public bool IsUsingNativeUI { get; }
 
         public event EventHandler<AuthenticatorCompletedEventArgs> Completed;
         public event EventHandler<AuthenticatorErrorEventArgs> Error;
@@ -113,13 +98,12 @@ namespace Xamarin.Auth
                             : properties.TryGetValue("error", out var tokenError) ? tokenError : $"The token request answered {(int)response.StatusCode}");
                         return;
                     }
-                    var username = getUsernameAsync == null ? null : await getUsernameAsync(properties);
-                    Completed?.Invoke(this, new AuthenticatorCompletedEventArgs(new Account(username, properties)));
+                    Completed?.Invoke(this, new AuthenticatorCompletedEventArgs(new Account(properties)));
                 }
             }
             catch (Exception ex)
             {
-                Error?.Invoke(this, new AuthenticatorErrorEventArgs(ex.Message, ex));
+                RaiseError(ex.Message);
             }
         }
 

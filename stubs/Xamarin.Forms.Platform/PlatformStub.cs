@@ -15,16 +15,13 @@ namespace Xamarin.Forms.Platform.Stub
 {
     /// <summary>
     /// One call to <see cref="Init"/> makes Forms usable off a phone: platform services, device info,
-    /// system resources, and the alerts, action sheets and prompts that pages raise.
+    /// system resources, and the alerts and action sheets that pages raise.
     /// </summary>
     public static partial class PlatformStub
     {
         static readonly object Gate = new object();
         static readonly List<StubDialog> dialogs = new List<StubDialog>();
         static bool initialized;
-
-        /// <summary>Raised when a page shows an alert, action sheet or prompt.</summary>
-        public static event Action<StubDialog> DialogShown;
 
         /// <summary>The dialogs raised so far, oldest first.</summary>
         public static IReadOnlyList<StubDialog> Dialogs
@@ -56,19 +53,15 @@ namespace Xamarin.Forms.Platform.Stub
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(Gate, Page.ActionSheetSignalName,
                 (page, args) => Show(new StubDialog(StubDialogKind.ActionSheet, args.Title, null,
                     (args.Buttons ?? Enumerable.Empty<string>()).Concat(new[] { args.Destruction, args.Cancel }).Where(b => b != null), args.SetResult)));
-            MessagingCenter.Subscribe<Page, PromptArguments>(Gate, Page.PromptSignalName,
-                (page, args) => Show(new StubDialog(StubDialogKind.Prompt, args.Title, args.Message,
-                    new[] { args.Accept, args.Cancel }.Where(b => b != null), args.SetResult)));
         }
 
         static void Show(StubDialog dialog)
         {
             lock (Gate)
                 dialogs.Add(dialog);
-            DialogShown?.Invoke(dialog);
         }
 
-        /// <summary>Answers the oldest open dialog with a button's text (a prompt takes the typed text).</summary>
+        /// <summary>Answers the oldest open dialog with a button's text.</summary>
         public static bool Choose(string text)
         {
             var dialog = OpenDialogs.FirstOrDefault();
@@ -86,9 +79,9 @@ namespace Xamarin.Forms.Platform.Stub
         }
     }
 
-    public enum StubDialogKind { Alert, ActionSheet, Prompt }
+    public enum StubDialogKind { Alert, ActionSheet }
 
-    /// <summary>An alert, action sheet or prompt as the phone would show it.</summary>
+    /// <summary>An alert or action sheet as the phone would show it.</summary>
     public class StubDialog
     {
         readonly Action<string> answer;
@@ -107,14 +100,12 @@ namespace Xamarin.Forms.Platform.Stub
         public string Message { get; }
         public IReadOnlyList<string> Buttons { get; }
         public bool IsAnswered { get; private set; }
-        public string Answered { get; private set; }
 
         public void Answer(string text)
         {
             if (IsAnswered)
                 return;
             IsAnswered = true;
-            Answered = text;
             answer(text);
         }
 
@@ -167,10 +158,8 @@ namespace Xamarin.Forms.Platform.Stub
 
         public IIsolatedStorageFile GetUserStoreForApplication() => new StubIsolatedStorage();
 
-        public void OpenUriAction(Uri uri) => OpenedUris.Add(uri);
-
-        /// <summary>Uris that Device.OpenUri handed to the phone.</summary>
-        public static readonly List<Uri> OpenedUris = new List<Uri>();
+        // Nothing here calls Device.OpenUri; the Essentials stand-in records what the phone opens.
+        public void OpenUriAction(Uri uri) { }
 
         public void StartTimer(TimeSpan interval, Func<bool> callback)
         {
