@@ -34,7 +34,7 @@ namespace BrariNor.Xamarin.Core.Helpers
         /// </summary>
         public static T GetCPSValueByKey<T>(Dictionary<string, string> values, string key)
         {
-            if (values == null || key == null || !values.TryGetValue(key, out var value) || value == null)
+            if (values == null || !values.TryGetValue(key, out var value) || value == null)
                 return default(T);
             return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
         }
