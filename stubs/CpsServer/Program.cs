@@ -41,11 +41,9 @@ namespace CpsServer
                     return NotFound("customer");
                 var reply = customer["configuration"].DeepClone().AsObject();
                 reply["code"] = (string)customer["code"];
-                reply["productCode"] = (string)body["productCode"];
                 reply["updated"] = customer["updated"]?.DeepClone();
                 var langs = customer["langs"].AsArray();
                 reply["langs"] = (PickLocale(langs, (string)body["locale"]) ?? langs[0]).DeepClone();
-                reply["locales"] = new JsonArray(langs.Select(l => (JsonNode)(string)l["langCode"]).ToArray());
                 // Relative addresses in the data are answered under this server's own address.
                 var self = $"{request.Scheme}://{request.Host}/";
                 foreach (var node in new[] { reply, reply["langs"].AsObject() })
