@@ -98,40 +98,21 @@ namespace BrariNor.Core.Tests
             PlatformStub.Choose("Ok");
         }
 
+        // PopUpWithEntry shows and hides through its bindings in RegistrationTests (the 'Other' environment).
         [Fact]
-        public void PopUpWithEntryAndLoadingViewShowAndHideThroughTheirBindings()
+        public void LoadingViewSpinsWhileTheViewModelIsBusy()
         {
             Started.App();
-            var baseUrl = Constants.BASE_URL;
             var vm = new RegistrationViewModel(PlatformCore.Navigation, R<IBYPlatformServices>(), R<INetworkService>(),
                 R<INativeHelpers>(), R<INavigationService>(), R<IDisplayService>());
-            var popup = new PopUpWithEntry { BindingContext = vm };
-            var loading = new LoadingViewComponent { BindingContext = vm };
-            var spinner = loading.FindByName<ActivityIndicator>("aci");
-            try
-            {
-                Assert.False(popup.IsVisible);
-                vm.ShowOtherPopUp = true;
-                Assert.True(popup.IsVisible);
-                Find<Entry>(popup).Text = "http://127.0.0.1:5/";
-                ((IButtonController)Find<Button>(popup)).SendClicked();
-                Assert.False(popup.IsVisible);
-                Assert.Equal("http://127.0.0.1:5/", Constants.BASE_URL);
+            var spinner = new LoadingViewComponent { BindingContext = vm }.FindByName<ActivityIndicator>("aci");
 
-                Assert.False(spinner.IsRunning);
-                vm.IsBusy = true;
-                Assert.True(spinner.IsRunning);
-                vm.IsBusy = false;
-                Assert.False(spinner.IsRunning);
-            }
-            finally
-            {
-                Constants.BASE_URL = baseUrl;
-            }
+            Assert.False(spinner.IsRunning);
+            vm.IsBusy = true;
+            Assert.True(spinner.IsRunning);
+            vm.IsBusy = false;
+            Assert.False(spinner.IsRunning);
         }
-
-        static T Find<T>(Element element) where T : Element =>
-            element as T ?? ((IElementController)element).LogicalChildren.Select(Find<T>).FirstOrDefault(found => found != null);
 
         [Fact]
         public async Task EncryptThenDecryptGivesTheTextBack()
