@@ -29,12 +29,18 @@ namespace LorleVo.Tests
             Assert.Equal("SAVE", Part<Label>(button, "CentralLabel").Text);
             Assert.Equal(Theme(RaltaVo.PrimaryColorBrightness), Part<Label>(button, "CentralLabel").TextColor);
 
+            // The restore runs on a timer and the content comes back when the animation finishes,
+            // so what the tap showed is recorded as it happens.
+            var opacities = new System.Collections.Generic.List<double>();
+            var played = false;
+            frame.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(Frame.Opacity)) opacities.Add(frame.Opacity); };
+            grid.PropertyChanged += (s, e) => played |= !grid.IsVisible && animation.IsVisible;
+
             Tap(frame);
             Assert.Equal(1, clicks);
-            Assert.Equal(0.7, frame.Opacity);
-            Assert.True(animation.IsVisible && animation.IsAnimating);
-            Assert.False(grid.IsVisible);
             Assert.True(WaitFor(() => frame.Opacity == 1 && grid.IsVisible && !animation.IsVisible));
+            Assert.Equal(0.7, opacities.First());
+            Assert.True(played);
             Assert.Equal(button.Color, frame.BackgroundColor);
         }
 
