@@ -41,10 +41,13 @@ namespace UIControls.Tests.Part2
             Assert.Equal(60, frame.WidthRequest);
             Assert.Equal(40, button.FindByName<Image>("imgSource").HeightRequest);
 
+            // The restore follows after a delay, so the dimming is recorded as it happens.
+            var opacities = new System.Collections.Generic.List<double>();
+            frame.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(Frame.Opacity)) opacities.Add(frame.Opacity); };
             Tap(frame);
-            Assert.Equal(0.7, frame.Opacity);
             Assert.Equal(1, taps);
             await Until(() => frame.Opacity == 1);
+            Assert.Equal(0.7, opacities[0]);
         }
     }
 }
