@@ -82,7 +82,17 @@ namespace BrariNor.Host
             var field = page.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             return field?.GetValue(page) as Element
                 ?? page.FindByName<Element>(name)
-                ?? page.LogicalDescendants().OfType<Element>().FirstOrDefault(e => e.AutomationId == name);
+                ?? page.LogicalDescendants().FirstOrDefault(e => e.AutomationId == name)
+                // Unnamed views inside a control: the last one shown (popups lie on top) whose text, or whose kind, is the name.
+                ?? page.LogicalDescendants().LastOrDefault(e => IsShown(e) && ((e as Button)?.Text == name || e.GetType().Name == name));
+        }
+
+        static bool IsShown(Element element)
+        {
+            for (; element != null; element = element.Parent)
+                if (element is VisualElement visual && !visual.IsVisible)
+                    return false;
+            return true;
         }
 
         static System.Collections.Generic.IEnumerable<Element> LogicalDescendants(this Element element)
@@ -129,7 +139,7 @@ namespace BrariNor.Host
                         await top.Navigation.PopAsync();
                     return null;
                 default:
-                    return "commands: show | type NAME TEXT | tap NAME | choose TEXT | back | quit";
+                    return "commands: show | type NAME TEXT | tap NAME | choose TEXT | back | quit (NAME: a view's name, a button's text or a view's kind)";
             }
         }
 
