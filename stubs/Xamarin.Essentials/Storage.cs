@@ -132,17 +132,11 @@ namespace Xamarin.Essentials
 
         public static Task<string> GetAsync(string key)
         {
-            if (string.IsNullOrWhiteSpace(key))
-                throw new ArgumentNullException(nameof(key));
             return Task.FromResult(Store.Read(null, values => values.TryGetValue(key, out var value) ? value : null));
         }
 
         public static Task SetAsync(string key, string value)
         {
-            if (string.IsNullOrWhiteSpace(key))
-                throw new ArgumentNullException(nameof(key));
-            if (value == null)
-                throw new ArgumentNullException(nameof(value));
             Store.Change(null, values => values[key] = value);
             return Task.CompletedTask;
         }

@@ -1,9 +1,11 @@
-// Written from its callers: the entry inside the entry controls; the border and keyboard action are drawn by a platform renderer.
 using Peldavik.Xamarin.UIControls.Enums;
 using Xamarin.Forms;
 
 namespace Peldavik.Xamarin.UIControls.BaseControls
 {
+    /// <summary>
+    /// The entry inside the entry controls; the border and keyboard action are drawn by a platform renderer.
+    /// </summary>
     public class PELDAVIKEntry : Entry
     {
         public static readonly BindableProperty BorderWidthProperty = BindableProperty.Create(nameof(BorderWidth), typeof(int), typeof(PELDAVIKEntry), 1);

@@ -1,8 +1,10 @@
-// Written from its callers: the list that shows the entry controls' suggestions.
 using Xamarin.Forms;
 
 namespace Peldavik.Xamarin.UIControls.BaseControls
 {
+    /// <summary>
+    /// The list that shows the entry controls' suggestions.
+    /// </summary>
     public class PELDAVIKListView : ListView
     {
     }

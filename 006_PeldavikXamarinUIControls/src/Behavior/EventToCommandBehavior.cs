@@ -1,4 +1,3 @@
-// Written from its callers: runs a command when the named event of the view it is attached to fires.
 using System;
 using System.Reflection;
 using System.Windows.Input;
@@ -6,6 +5,9 @@ using Xamarin.Forms;
 
 namespace Peldavik.Xamarin.UIControls.Behavior
 {
+    /// <summary>
+    /// Runs a command when the named event of the view it is attached to fires.
+    /// </summary>
     public class EventToCommandBehavior : Behavior<View>
     {
         public static readonly BindableProperty EventNameProperty = BindableProperty.Create(nameof(EventName), typeof(string), typeof(EventToCommandBehavior), null);
@@ -32,8 +34,7 @@ namespace Peldavik.Xamarin.UIControls.Behavior
         protected override void OnAttachedTo(View bindable)
         {
             base.OnAttachedTo(bindable);
-            eventInfo = bindable.GetType().GetRuntimeEvent(EventName)
-                ?? throw new ArgumentException($"{bindable.GetType().Name} has no event named '{EventName}'");
+            eventInfo = bindable.GetType().GetRuntimeEvent(EventName);
             handler = GetType().GetTypeInfo().GetDeclaredMethod(nameof(OnEvent)).CreateDelegate(eventInfo.EventHandlerType, this);
             eventInfo.AddEventHandler(bindable, handler);
         }

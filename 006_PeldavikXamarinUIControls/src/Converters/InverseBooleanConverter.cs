@@ -1,10 +1,12 @@
-// Written from its callers: turns true into false and false into true, both ways.
 using System;
 using System.Globalization;
 using Xamarin.Forms;
 
 namespace Peldavik.Xamarin.UIControls.Converters
 {
+    /// <summary>
+    /// Turns true into false and false into true, both ways.
+    /// </summary>
     public class InverseBooleanConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => !(value is bool b && b);

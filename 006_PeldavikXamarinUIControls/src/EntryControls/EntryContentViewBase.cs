@@ -1,4 +1,3 @@
-// Written from its callers: the bindable entry settings that every entry variant and PELDAVIKEntryControl share.
 using System.Windows.Input;
 using Peldavik.Xamarin.UIControls.ContentViewBase;
 using Peldavik.Xamarin.UIControls.Enums;
@@ -7,7 +6,8 @@ using Xamarin.Forms;
 namespace Peldavik.Xamarin.UIControls.EntryControls
 {
     /// <summary>
-    /// Base of the entry controls: each Control* property is read by the variant's XAML or code.
+    /// The bindable entry settings that every entry variant and PELDAVIKEntryControl share:
+    /// each Control* property is read by the variant's XAML or code.
     /// </summary>
     public class EntryContentViewBase : BaseControlContentView
     {
