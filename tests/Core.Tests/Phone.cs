@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using BrariNor.Xamarin.Core;
 using BrariNor.Xamarin.Core.Helpers;
 using Xamarin.Forms.Platform.Stub;
@@ -36,6 +38,16 @@ namespace BrariNor.Core.Tests
                 PlatformStub.Init();
                 PlatformCore.LogWriter = new ListLogWriter();
                 started = true;
+            }
+        }
+
+        /// <summary>Waits (up to 10 s) for what the app does in the background; a time-out names the open dialogs and the last log lines.</summary>
+        public static async Task Until(Func<bool> done)
+        {
+            for (var waited = 0; !done(); waited += 20)
+            {
+                Assert.True(waited < 10000, "timed out; dialogs: " + string.Join(" | ", PlatformStub.Dialogs) + "; log: " + string.Join(" | ", Log.TakeLast(5)));
+                await Task.Delay(20);
             }
         }
 

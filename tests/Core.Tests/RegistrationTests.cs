@@ -18,6 +18,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Stub;
 using Xunit;
+using static BrariNor.Core.Tests.Phone;
 
 namespace BrariNor.Core.Tests
 {
@@ -78,30 +79,21 @@ namespace BrariNor.Core.Tests
 
         static void Tap(Button button) => ((IButtonController)button).SendClicked();
 
-        static void Until(Func<bool> done)
-        {
-            for (var waited = 0; !done(); waited += 20)
-            {
-                Assert.True(waited < 10000, "timed out; dialogs: " + string.Join(" | ", PlatformStub.Dialogs) + "; log: " + string.Join(" | ", Phone.Log.TakeLast(5)));
-                Task.Delay(20).Wait();
-            }
-        }
-
         static T Get<T>() where T : class => IocHelper.Resolve<T>();
 
         int Count(string request) { lock (server.Requests) return server.Requests.Count(r => r == request); }
 
-        void RegisterDemo()
+        async Task RegisterDemo()
         {
             Start();
             Register(" demo ");
-            Until(() => PlatformCore.Navigation.CurrentPage == next);
+            await Until(() => PlatformCore.Navigation.CurrentPage == next);
         }
 
         [Fact]
         public async Task KnownKeyStoresTheConfigurationLabelsAndStringsAndGoesOn()
         {
-            RegisterDemo();
+            await RegisterDemo();
 
             var stored = Get<IPrefrencesService>().Get(Constants.REGISTRATION_DATA, string.Empty);
             Assert.DoesNotContain("Demo Ltd", stored);
@@ -120,25 +112,25 @@ namespace BrariNor.Core.Tests
         }
 
         [Fact]
-        public void EmptyKeyShowsTheMandatoryLabelAndSendsNothing()
+        public async Task EmptyKeyShowsTheMandatoryLabelAndSendsNothing()
         {
             Start();
             var sent = server.Requests.Count;
             Register("");
 
-            Until(() => page.FindByName<Label>("MandatoryLabel").IsVisible);
+            await Until(() => page.FindByName<Label>("MandatoryLabel").IsVisible);
             Assert.Equal("Please Enter Your Company's Key", page.FindByName<Label>("MandatoryLabel").Text);
             Assert.Equal(sent, server.Requests.Count);
         }
 
         [Fact]
-        public void UnknownKeyIsToldAndNothingIsStored()
+        public async Task UnknownKeyIsToldAndNothingIsStored()
         {
             Start();
             Register("nobody");
 
             var toast = page.FindByName<Label>("ToastLabel");
-            Until(() => toast.IsVisible);
+            await Until(() => toast.IsVisible);
             Assert.Equal("Some Problem Occured", toast.Text);
             Assert.Same(page, PlatformCore.Navigation.CurrentPage);
             Assert.False(Get<IBYPlatformServices>().IsRegistrationDataLoaded);
@@ -146,7 +138,7 @@ namespace BrariNor.Core.Tests
         }
 
         [Fact]
-        public void NoNetworkShowsTheConnectivityIssue()
+        public async Task NoNetworkShowsTheConnectivityIssue()
         {
             Start();
             var sent = Count("POST environments/validate");
@@ -154,27 +146,27 @@ namespace BrariNor.Core.Tests
             Register("demo");
 
             var toast = page.FindByName<Label>("ToastLabel");
-            Until(() => toast.IsVisible);
+            await Until(() => toast.IsVisible);
             Assert.Equal("No Network Connection", toast.Text);
             Assert.Equal(sent, Count("POST environments/validate"));
         }
 
         [Fact]
-        public void MdmCustomerIsRestrictedOnAFirstRegistration()
+        public async Task MdmCustomerIsRestrictedOnAFirstRegistration()
         {
             Start();
             Register("secure");
 
-            Until(() => PlatformStub.OpenDialogs.Count == 1);
+            await Until(() => PlatformStub.OpenDialogs.Count == 1);
             Assert.StartsWith("This application is under MDM control", PlatformStub.OpenDialogs[0].Message);
             PlatformStub.Choose("Ok");
-            Until(() => !page.FindByName<View>("LoadingView").IsVisible);
+            await Until(() => !page.FindByName<View>("LoadingView").IsVisible);
             Assert.False(Get<IBYPlatformServices>().IsRegistrationDataLoaded);
             Assert.Same(page, PlatformCore.Navigation.CurrentPage);
         }
 
         [Fact]
-        public void ManagedDeviceRegistersTheMdmCustomerAtOnceWithTheKeyMasked()
+        public async Task ManagedDeviceRegistersTheMdmCustomerAtOnceWithTheKeyMasked()
         {
             Start(() =>
             {
@@ -183,21 +175,21 @@ namespace BrariNor.Core.Tests
             });
 
             Assert.True(page.FindByName<Entry>("CustomerKeyEntry").IsPassword);
-            Until(() => PlatformCore.Navigation.CurrentPage == next);
+            await Until(() => PlatformCore.Navigation.CurrentPage == next);
             Assert.True(Get<IBYPlatformServices>().IsRegistrationDataLoaded);
         }
 
         [Fact]
-        public void EnvironmentCodeOpensTheChooserAndOtherSetsTheBaseUrl()
+        public async Task EnvironmentCodeOpensTheChooserAndOtherSetsTheBaseUrl()
         {
             Start();
             Register("#09#");
 
-            Until(() => PlatformStub.OpenDialogs.Count == 1);
+            await Until(() => PlatformStub.OpenDialogs.Count == 1);
             Assert.Contains("Other", PlatformStub.OpenDialogs[0].Buttons);
             PlatformStub.Choose("Other");
             var popup = page.FindByName<View>("OtherPopUp");
-            Until(() => popup.IsVisible);
+            await Until(() => popup.IsVisible);
             Descendants(popup).OfType<Entry>().Single().Text = server.BaseUrl + "other/";
             Tap(Descendants(popup).OfType<Button>().Single(b => b.Text == "Save"));
 
@@ -210,9 +202,9 @@ namespace BrariNor.Core.Tests
             ((IElementController)element).LogicalChildren.SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         [Fact]
-        public void StartReRegistersWhenTheServerConfigurationIsNewer()
+        public async Task StartReRegistersWhenTheServerConfigurationIsNewer()
         {
-            RegisterDemo();
+            await RegisterDemo();
             server.Edit(data =>
             {
                 var demo = server.Customer(data, "DEMO");
@@ -226,9 +218,9 @@ namespace BrariNor.Core.Tests
         }
 
         [Fact]
-        public void StartClearsTheRegistrationWhenTheCustomerIsGone()
+        public async Task StartClearsTheRegistrationWhenTheCustomerIsGone()
         {
-            RegisterDemo();
+            await RegisterDemo();
             server.Edit(data => data["customers"].AsArray().Remove(server.Customer(data, "DEMO")));
             var stringsLoaded = Count("POST langs/register");
 
@@ -240,9 +232,9 @@ namespace BrariNor.Core.Tests
         }
 
         [Fact]
-        public void StartAfterAnAppUpdateRefreshesAndSavesTheNewVersion()
+        public async Task StartAfterAnAppUpdateRefreshesAndSavesTheNewVersion()
         {
-            RegisterDemo();
+            await RegisterDemo();
             Get<IPrefrencesService>().Set(Constants.AppVersion, "0.9.0", false);
             var checks = Count("POST environments/configuration");
 

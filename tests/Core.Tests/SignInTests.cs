@@ -19,6 +19,7 @@ using Xamarin.Auth;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Stub;
 using Xunit;
+using static BrariNor.Core.Tests.Phone;
 
 namespace BrariNor.Core.Tests
 {
@@ -212,13 +213,6 @@ namespace BrariNor.Core.Tests
             if (string.IsNullOrEmpty(stored))
                 return null;
             return JsonConvert.DeserializeObject<SAMLResponse>(IocHelper.Resolve<ISecurityService>().Decrypt(stored).Result);
-        }
-
-        static async Task Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 250 && !condition(); i++)
-                await Task.Delay(20);
-            Assert.True(condition());
         }
     }
 }

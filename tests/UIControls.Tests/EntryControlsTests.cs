@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
+using System.Threading.Tasks;
 using Peldavik.Xamarin.UIControls.BaseControls;
 using Peldavik.Xamarin.UIControls.EntryControls;
 using Peldavik.Xamarin.UIControls.Enums;
@@ -9,6 +9,7 @@ using Peldavik.Xamarin.UIControls.Enums.NumericStepper;
 using Peldavik.Xamarin.UIControls.Interfaces.EntryControl;
 using Xamarin.Forms;
 using Xunit;
+using static UIControls.Tests.Part2.Gestures;
 
 namespace UIControls.Tests
 {
@@ -31,14 +32,6 @@ namespace UIControls.Tests
         // What a renderer does when it attaches to a view: the view hears "Renderer" change.
         static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(object), typeof(EntryControlsTests), null);
 
-        static T Part<T>(Element control, string name) where T : Element => control.FindByName<T>(name);
-
-        static void Tap(View view)
-        {
-            foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>())
-                tap.SendTapped(view);
-        }
-
         // What a renderer does when the native view takes focus.
         static void Focus(VisualElement view) =>
             ((IVisualElementController)view).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
@@ -56,12 +49,6 @@ namespace UIControls.Tests
         static PELDAVIKListView Shown(AbsoluteLayout layout) => layout.Children.OfType<PELDAVIKListView>().SingleOrDefault();
 
         static IEnumerable<string> Rows(ListView list) => list.ItemsSource.Cast<ISuggestionsView>().Select(s => s.Description);
-
-        static void WaitFor(Func<bool> condition)
-        {
-            for (var i = 0; i < 100 && !condition(); i++)
-                Thread.Sleep(50);
-        }
 
         [Fact]
         public void DefaultEntryTextTwoWayLabelsImageTapCommand()
@@ -95,7 +82,7 @@ namespace UIControls.Tests
         }
 
         [Fact]
-        public void PasswordEyeTogglesMaskAndIconFocusFloatsHeader()
+        public async Task PasswordEyeTogglesMaskAndIconFocusFloatsHeader()
         {
             var control = new PELDAVIKPasswordControl { ControlHeaderText = "Password", ControlPlaceholder = "Password" };
             var entry = Part<PELDAVIKEntry>(control, "BaseEntry");
@@ -114,8 +101,7 @@ namespace UIControls.Tests
             Assert.False(header.IsVisible);
             Focus(entry);
             Assert.True(header.IsVisible);
-            WaitFor(() => entry.Placeholder == null);
-            Assert.Null(entry.Placeholder);
+            await Until(() => entry.Placeholder == null);
         }
 
         [Fact]
