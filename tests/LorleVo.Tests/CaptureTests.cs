@@ -76,6 +76,11 @@ namespace LorleVo.Tests
             Assert.Equal(AbsoluteLayoutFlags.PositionProportional, AbsoluteLayout.GetLayoutFlags(fab));
             Assert.Equal(new Rectangle(0.05, 0.05, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize), AbsoluteLayout.GetLayoutBounds(fab));
             Assert.Equal("add", Part<FloatingActionButton>(fab, "floatingButton").AutomationId);
+
+            var page = Show(@"<AbsoluteLayout><lv:FloatingActionButtonComponent x:Name=""fab"" /></AbsoluteLayout>", null);
+            var atDefault = page.FindByName<FloatingActionButtonComponent>("fab");
+            Assert.Equal(AbsoluteLayoutFlags.PositionProportional, AbsoluteLayout.GetLayoutFlags(atDefault));
+            Assert.Equal(new Rectangle(0.95, 0.95, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize), AbsoluteLayout.GetLayoutBounds(atDefault));
         }
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Threading;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Stub;
+using Xamarin.Forms.Xaml;
 using Xunit;
 
 // Every LorleVo test touches static Forms state: one collection, run one at a time.
@@ -23,6 +25,17 @@ namespace LorleVo.Tests
         static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(object), typeof(Ui), null);
 
         public static void Render(Element view) => view.SetValue(RendererProperty, new object());
+
+        // An app page as its XAML would build it, bound to its view model and shown on the phone.
+        public static ContentPage Show(string body, object viewModel)
+        {
+            var page = new ContentPage().LoadFromXaml(
+                "<ContentPage xmlns=\"http://xamarin.com/schemas/2014/forms\" xmlns:x=\"http://schemas.microsoft.com/winfx/2009/xaml\" " +
+                "xmlns:lv=\"clr-namespace:LorleVo.SolneTra;assembly=LorleVo\">" + body + "</ContentPage>");
+            page.BindingContext = viewModel;
+            PlatformStub.LoadApplication(new Application { MainPage = page });
+            return page;
+        }
 
         public static T Part<T>(Element control, string name) where T : Element => control.FindByName<T>(name);
 

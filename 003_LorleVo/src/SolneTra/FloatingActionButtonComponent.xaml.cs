@@ -18,12 +18,12 @@ namespace LorleVo.SolneTra
         {
             InitializeComponent();
             SetAutomationIds();
+            SetPosition();
         }
 
         /// <summary>
         /// Only Position and AutomationId changes are handled here; every other property goes to
-        /// the base alone. Setting Position to the value it already has raises no change, so
-        /// keeping the default BottomRight never calls SetPosition.
+        /// the base alone. The default BottomRight raises no change, so the constructor places it.
         /// </summary>
         protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
