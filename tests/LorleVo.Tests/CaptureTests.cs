@@ -69,7 +69,7 @@ namespace LorleVo.Tests
         }
 
         [Fact]
-        public void FloatingActionButtonPositionPlacesItAutomationIdReachesButton()
+        public void FloatingActionButtonPositionPlacesItTapRunsCommandAutomationIdReachesButton()
         {
             var fab = new FloatingActionButtonComponent { Position = LorleVo.Enums.FloatingActionButtonPositionEnum.TopLeft, AutomationId = "add" };
             new AbsoluteLayout { Children = { fab } };
@@ -77,10 +77,18 @@ namespace LorleVo.Tests
             Assert.Equal(new Rectangle(0.05, 0.05, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize), AbsoluteLayout.GetLayoutBounds(fab));
             Assert.Equal("add", Part<FloatingActionButton>(fab, "floatingButton").AutomationId);
 
-            var page = Show(@"<AbsoluteLayout><lv:FloatingActionButtonComponent x:Name=""fab"" /></AbsoluteLayout>", null);
+            object ran = null, sender = null;
+            var page = Show(@"<AbsoluteLayout><lv:FloatingActionButtonComponent x:Name=""fab"" Text=""New"" ClickedCommand=""{Binding Add}"" ClickedCommandParameter=""{Binding Row}"" /></AbsoluteLayout>",
+                new { Add = new Command<string>(row => ran = row), Row = "row 7" });
             var atDefault = page.FindByName<FloatingActionButtonComponent>("fab");
+            atDefault.Clicked += (s, e) => sender = s;
             Assert.Equal(AbsoluteLayoutFlags.PositionProportional, AbsoluteLayout.GetLayoutFlags(atDefault));
             Assert.Equal(new Rectangle(0.95, 0.95, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize), AbsoluteLayout.GetLayoutBounds(atDefault));
+            var button = Part<FloatingActionButton>(atDefault, "floatingButton");
+            Assert.Equal("New", button.Text);
+            ((IButtonController)button).SendClicked();
+            Assert.Equal("row 7", ran);
+            Assert.Same(atDefault, sender);
         }
     }
 }

@@ -192,5 +192,10 @@ namespace LorleVo.SolneTra
 
         //Event
         public event System.EventHandler<EventArgs> Clicked;
+
+        private void FloatingButton_Clicked(object sender, EventArgs args)
+        {
+            Clicked?.Invoke(this, args);
+        }
     }
 }
