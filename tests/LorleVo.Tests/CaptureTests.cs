@@ -26,9 +26,13 @@ namespace LorleVo.Tests
         public void SignatureStrokeGivesPngAndClearIconClears()
         {
             byte[] fromCommand = null, fromEvent = null;
-            var signature = new SignatureComponent { StrokeCompleted = new Command<byte[]>(b => fromCommand = b) };
+            var page = Show(@"<lv:SignatureComponent x:Name=""signature"" AutomationId=""sign"" StrokeCompleted=""{Binding Signed}"" />",
+                new { Signed = new Command<byte[]>(b => fromCommand = b) });
+            var signature = page.FindByName<SignatureComponent>("signature");
             signature.StrokeCompletedEvent += (s, e) => fromEvent = e.Data;
             var pad = Part<SignaturePadView>(signature, "signaturePad");
+            Assert.Equal("sign_sgc_signature_pad", pad.AutomationId);
+            Assert.Equal("sign_sgc_clear_image", Part<BelreTra>(signature, "ClearImage").AutomationId);
 
             pad.AddStroke(new[] { new Point(10, 10), new Point(60, 40) });
 

@@ -122,8 +122,7 @@ namespace LorleVo.SolneTra
         }
         private void SetAutomationIDs()
         {
-            // An empty or null host ID leaves the child IDs as they are, including the values from
-            // the XAML StringFormat bindings.
+            // An empty or null host ID leaves the child IDs as they are.
             if (!string.IsNullOrEmpty(AutomationId))
             {
                 var prefix = "sgc";
