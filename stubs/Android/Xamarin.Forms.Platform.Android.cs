@@ -45,7 +45,28 @@ namespace Xamarin.Forms.Platform.Android
         }
     }
 
-    public abstract class VisualElementRenderer<TElement> : global::Android.Views.ViewGroup where TElement : VisualElement
+    /// <summary>What Forms calls on the renderer it creates for an element.</summary>
+    public interface IVisualElementRenderer : IRegisterable
+    {
+        void SetElement(VisualElement element);
+    }
+
+    public static class Platform
+    {
+        /// <summary>
+        /// What Forms does on a phone for an element it shows: reads the ExportRenderer attributes of the loaded
+        /// assemblies (as Forms.Init does) and gives the element the renderer exported for its type; null if none is.
+        /// </summary>
+        public static IVisualElementRenderer CreateRendererWithContext(VisualElement element, Context context)
+        {
+            Internals.Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
+            var renderer = Internals.Registrar.Registered.GetHandlerForObject<IVisualElementRenderer>(element, context);
+            renderer?.SetElement(element);
+            return renderer;
+        }
+    }
+
+    public abstract class VisualElementRenderer<TElement> : global::Android.Views.ViewGroup, IVisualElementRenderer where TElement : VisualElement
     {
         protected VisualElementRenderer(Context context) : base(context)
         {
@@ -63,6 +84,8 @@ namespace Xamarin.Forms.Platform.Android
                 element.PropertyChanged += OnElementPropertyChanged;
             OnElementChanged(new ElementChangedEventArgs<TElement>(oldElement, element));
         }
+
+        void IVisualElementRenderer.SetElement(VisualElement element) => SetElement((TElement)element);
 
         protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e)
         {

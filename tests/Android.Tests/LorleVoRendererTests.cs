@@ -36,8 +36,7 @@ namespace AndroidRenderers.Tests
 
         static SwipeRefreshCollectionViewRenderer Pull(SwipeRefreshCollectionView list, float distance)
         {
-            var renderer = new SwipeRefreshCollectionViewRenderer(Application.Context);
-            renderer.SetElement(list);
+            var renderer = Assert.IsType<SwipeRefreshCollectionViewRenderer>(Platform.CreateRendererWithContext(list, Application.Context));
             renderer.DispatchTouchEvent(Touch(MotionEventActions.Down, 0, 0));
             renderer.DispatchTouchEvent(Touch(MotionEventActions.Move, 0, distance));
             renderer.DispatchTouchEvent(Touch(MotionEventActions.Up, 0, distance));

@@ -6,12 +6,15 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Core.View;
 using AndroidX.SwipeRefreshLayout.Widget;
+using LorleVo.CustomRenderer;
 using System;
 using System.ComponentModel;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using static Android.Widget.ImageView;
 using IInterpolator = Android.Views.Animations.IInterpolator;
 
+[assembly: ExportRenderer(typeof(SwipeRefreshCollectionView), typeof(SwipeRefreshCollectionViewRenderer))]
 namespace LorleVo.CustomRenderer
 {
     /// <summary>
