@@ -59,8 +59,7 @@ namespace AndroidRenderers.Tests
         public void UnderlineBorderInsetsTheBorderColourUnderHalfTheHeight(ButtonShapeEnum shape, int radius, int side, bool raised)
         {
             var button = new PELDAVIKButton { UnderlineBorder = true, ButtonShape = shape, HeightRequest = 40, CornerRadius = radius, BorderColor = FColor.Red, IsRaised = raised };
-            var renderer = new PELDAVIKButtonRenderer(Application.Context);
-            renderer.SetElement(button);
+            var renderer = Assert.IsType<PELDAVIKButtonRenderer>(Platform.CreateRendererWithContext(button, Application.Context));
 
             var layers = Assert.IsType<LayerDrawable>(renderer.Background);
             Assert.Equal(FColor.Red.ToAndroid().ToArgb(), ((ColorDrawable)layers.GetDrawable(0)).Color.ToArgb());

@@ -2,11 +2,14 @@ using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Util;
+using Peldavik.Xamarin.UIControls.BaseControls;
 using Peldavik.Xamarin.UIControls.Enums;
 using Peldavik.Xamarin.UIControls.Helpers;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+
+[assembly: ExportRenderer(typeof(PELDAVIKButton), typeof(PELDAVIKButtonRenderer))]
 
 namespace Peldavik.Xamarin.UIControls.BaseControls
 {
