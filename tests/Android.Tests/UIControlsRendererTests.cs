@@ -10,12 +10,16 @@ using Peldavik.Xamarin.UIControls.Droid.PELDAVIKControls.RangeSlider;
 using Peldavik.Xamarin.UIControls.Enums;
 using Peldavik.Xamarin.UIControls.Enums.RangeSlider;
 using Peldavik.Xamarin.UIControls.Helpers;
+using Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl;
 using Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl.SwipeFeature;
 using Peldavik.Xamarin.UIControls.PELDAVIKControls.RangeSliderControl;
 using Xamarin.Forms.Platform.Android;
 using Xamarin.Forms.Platform.Stub;
 using Xunit;
 using FColor = Xamarin.Forms.Color;
+using Grid = Xamarin.Forms.Grid;
+using ListView = Xamarin.Forms.ListView;
+using ViewCell = Xamarin.Forms.ViewCell;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -67,6 +71,17 @@ namespace AndroidRenderers.Tests
             Assert.Equal(10, renderer.PaddingBottom);
             Assert.Equal(raised ? 10f : 0f, renderer.Elevation);
             Assert.Equal(raised ? 10f : 0f, renderer.Control.Elevation);
+        }
+
+        [Fact]
+        public void HamburgerMenuSeparatorIsDrawnByTheBoxRenderer()
+        {
+            var menu = new PeldavikHamburgerMenuControlView();
+            var row = (ViewCell)((ListView)menu.FindByName("leftMenuList")).ItemTemplate.CreateContent();
+            var separator = ((Grid)row.View).Children.OfType<PELDAVIKBoxView>().Single();
+
+            var renderer = Assert.IsType<PELDAVIKBoxViewRenderer>(Platform.CreateRendererWithContext(separator, Application.Context));
+            Assert.Same(separator, renderer.Element);
         }
 
         static PeldavikDraggableSliderView Slider(DragMode mode, out PeldavikDraggableSliderViewRenderer renderer, int[] events)

@@ -1,6 +1,9 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Android.Content;
+using Peldavik.Xamarin.UIControls.BaseControls;
+
+[assembly: ExportRenderer(typeof(PELDAVIKBoxView), typeof(PELDAVIKBoxViewRenderer))]
 
 namespace Peldavik.Xamarin.UIControls.BaseControls
 {
