@@ -25,8 +25,7 @@ namespace AndroidRenderers.Tests
         public void TrackIsDrawnInOnColorAndRebuiltWhenItChanges()
         {
             var toggle = new CustomSwitch { OnColor = Color.Red };
-            var renderer = new CustomswitchRenderer(Application.Context);
-            renderer.SetElement(toggle);
+            var renderer = Assert.IsType<CustomswitchRenderer>(Platform.CreateRendererWithContext(toggle, Application.Context));
             Assert.Equal(Color.Red.ToAndroid().ToArgb(), TrackColor(renderer.Control.TrackDrawable));
 
             toggle.OnColor = Color.Blue;
