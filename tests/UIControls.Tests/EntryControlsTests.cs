@@ -8,6 +8,8 @@ using Peldavik.Xamarin.UIControls.Enums;
 using Peldavik.Xamarin.UIControls.Enums.NumericStepper;
 using Peldavik.Xamarin.UIControls.Interfaces.EntryControl;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Stub;
+using Xamarin.Forms.Xaml;
 using Xunit;
 using static UIControls.Tests.Part2.Gestures;
 
@@ -28,6 +30,12 @@ namespace UIControls.Tests
             new Suggestion { Id = "F2", Description = "Banana" },
             new Suggestion { Id = "BAN9", Description = "Bandana" },
         };
+
+        class Order
+        {
+            public IEnumerable<ISuggestionsView> Fruits => EntryControlsTests.Fruits;
+            public string Fruit { get; set; }
+        }
 
         // What a renderer does when it attaches to a view: the view hears "Renderer" change.
         static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(object), typeof(EntryControlsTests), null);
@@ -107,17 +115,24 @@ namespace UIControls.Tests
         [Fact]
         public void AutoCompleteFiltersFromMinimumLengthTapFillsClearEmpties()
         {
-            var control = new PELDAVIKAutoCompleteControl { AutoCompleteSuggestionsSource = Fruits };
-            var layout = OnPage(control);
+            var order = new Order();
+            var page = new ContentPage { BindingContext = order }.LoadFromXaml(
+                "<ContentPage xmlns='http://xamarin.com/schemas/2014/forms' xmlns:entry='clr-namespace:Peldavik.Xamarin.UIControls.EntryControls;assembly=Peldavik.Xamarin.UIControls'>" +
+                "<AbsoluteLayout><entry:PELDAVIKAutoCompleteControl AutoCompleteSuggestionsSource='{Binding Fruits}' ControlEntryText='{Binding Fruit}' /></AbsoluteLayout></ContentPage>");
+            PlatformStub.Attach(page);
+            var layout = (AbsoluteLayout)page.Content;
+            var control = (PELDAVIKAutoCompleteControl)layout.Children[0];
             var entry = Part<PELDAVIKEntry>(control, "AutoCompleteEntry");
 
             entry.Text = "ba";
             Assert.Null(Shown(layout));
+            Assert.Equal("ba", order.Fruit);
             entry.Text = "BAN";
             Assert.Equal(new[] { "Banana", "Bandana" }, Rows(Shown(layout)));
 
             Shown(layout).NotifyRowTapped(0);
             Assert.Equal("Banana", entry.Text);
+            Assert.Equal("Banana", order.Fruit);
             Assert.Null(Shown(layout));
 
             entry.Text = "ban9";
