@@ -221,6 +221,16 @@ namespace UIControls.Tests
             Assert.Equal("2", stepper.ControlEntryText);
             Tap(plus);
             Assert.Equal("0", stepper.ControlEntryText);
+
+            var entry = Part<PELDAVIKEntry>(stepper, "stepperEntry");
+            stepper.MaximumValue = 5;
+            stepper.StepValue = 2;
+            entry.Text = "4";
+            Tap(plus);
+            Assert.Equal("0", stepper.ControlEntryText);
+            entry.Text = "1";
+            Tap(minus);
+            Assert.Equal("5", stepper.ControlEntryText);
         }
 
         [Fact]

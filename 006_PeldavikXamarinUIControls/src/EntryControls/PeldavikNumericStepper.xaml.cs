@@ -411,12 +411,12 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
             {
                 var currentValue = Convert.ToDouble(ControlEntryText);
 
-                // Wrapping happens only when the value equals the bound exactly. With min 0, max
-                // 100 and step 1, an increment from 100 gives 0.
+                // A step that would pass the bound wraps to the other one. With min 0, max 100
+                // and step 1, an increment from 100 gives 0; with max 5 and step 2, one from 4 does.
                 if (AutoReverse)
                 {
                     //Increment/decrement from max to min and min to max 
-                    if (currentValue == MaximumValue)
+                    if (currentValue + StepValue > MaximumValue)
                     {
                         ControlEntryText = MinimumValue.ToString();
                     }
@@ -468,7 +468,7 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
                 if (AutoReverse)
                 {
                     //Increment/decrement from max to min and min to max 
-                    if (currentValue == MinimumValue)
+                    if (currentValue - StepValue < MinimumValue)
                     {
                         ControlEntryText = MaximumValue.ToString();
                     }
