@@ -231,6 +231,10 @@ namespace UIControls.Tests
             entry.Text = "1";
             Tap(minus);
             Assert.Equal("5", stepper.ControlEntryText);
+
+            entry.Text = "-.";
+            Assert.Equal(0.4, minus.Opacity);
+            Assert.Equal(0.4, plus.Opacity);
         }
 
         [Fact]

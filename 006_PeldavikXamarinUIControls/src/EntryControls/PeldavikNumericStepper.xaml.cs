@@ -324,13 +324,13 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
             }
 
             if (string.IsNullOrEmpty(ControlEntryText)
-                || isSpecialChar)
+                || isSpecialChar || !double.TryParse(ControlEntryText, out var value))
             {
                 SetOpacitiesForStepButtons(null);
                 return;
             }
 
-            SetOpacitiesForStepButtons(Convert.ToDouble(ControlEntryText));
+            SetOpacitiesForStepButtons(value);
         }
 
         /// <summary>
