@@ -16,6 +16,14 @@ namespace UIControls.Tests.Part2
         public static void Swipe(View view, SwipeDirection direction) =>
             view.GestureRecognizers.OfType<SwipeGestureRecognizer>().ToList().ForEach(g => g.SendSwiped(view, direction));
 
+        /// <summary>What the phone's swipe handler does when a finger pans a view and lifts: each recognizer hears the pan, then judges it by its own direction.</summary>
+        public static void Pan(View view, double totalX, double totalY) =>
+            view.GestureRecognizers.OfType<SwipeGestureRecognizer>().ToList().ForEach(g =>
+            {
+                ((ISwipeGestureController)g).SendSwipe(view, totalX, totalY);
+                ((ISwipeGestureController)g).DetectSwipe(view, g.Direction);
+            });
+
         /// <summary>What the renderers do when a view goes on screen: enable it and its children, then lay it out.</summary>
         public static void Show(VisualElement view, double width, double height)
         {

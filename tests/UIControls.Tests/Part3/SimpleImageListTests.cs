@@ -75,12 +75,12 @@ namespace UIControls.Tests.Part3
             };
             var cell = (SideActionBarCell)Row(control.FindByName<PeldavikListView>("simpleListView"), Items[0]);
 
-            Swipe(cell.Content, SwipeDirection.Left);
+            Pan(cell.Content, -200, 0);
             Assert.Equal(ScrollState.Opened, cell.State);
             var options = (StackLayout)((Grid)cell.View).Children[0];
             Tap(options.Children[0]);
             Tap(options.Children[1]);
-            Swipe(cell.Content, SwipeDirection.Right);
+            Pan(cell.Content, 200, 0);
 
             Assert.Equal(ScrollState.Closed, cell.State);
             Assert.Equal(new[] { "primary Anna", "secondary Anna" }, ran);

@@ -29,9 +29,12 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl.S
             if (Content != null && Content != swipeTarget)
             {
                 swipeTarget = Content;
-                var swipe = new SwipeGestureRecognizer { Direction = SwipeDirection.Left | SwipeDirection.Right };
-                swipe.Swiped += (sender, e) => Scroll(e.Direction == SwipeDirection.Left ? ScrollDirection.Open : ScrollDirection.Close);
-                Content.GestureRecognizers.Add(swipe);
+                var open = new SwipeGestureRecognizer { Direction = SwipeDirection.Left };
+                open.Swiped += (sender, e) => Scroll(ScrollDirection.Open);
+                Content.GestureRecognizers.Add(open);
+                var close = new SwipeGestureRecognizer { Direction = SwipeDirection.Right };
+                close.Swiped += (sender, e) => Scroll(ScrollDirection.Close);
+                Content.GestureRecognizers.Add(close);
             }
             if (Content != null)
             {
