@@ -427,6 +427,8 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
         {
             listType = ControlType;
             var swipeCellLoader = new CellTemplateLoader { parentValues = new object[] { simpleListView, this }, root = this };
+            // A list that retains its cells refuses a new template over a selector: clear the last one first.
+            simpleListView.ClearValue(PeldavikListView.ItemTemplateProperty);
             simpleListView.ItemTemplate = new ImageDataTemplateSelector
             {
                 CircleImage = simpleListView.LoadDataTemplate == null ? null : new DataTemplate(simpleListView.LoadDataTemplate),
