@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Input;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 using Peldavik.Xamarin.UIControls.Interfaces;
@@ -8,6 +9,7 @@ using Peldavik.Xamarin.UIControls.Models;
 using Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl;
 using Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl.SwipeFeature;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using Xunit;
 using static UIControls.Tests.Part2.Gestures;
 
@@ -86,26 +88,46 @@ namespace UIControls.Tests.Part3
             Assert.Equal(new[] { "primary Anna", "secondary Anna" }, ran);
         }
 
+        class ViewModel
+        {
+            public object[] Groups { get; set; }
+            public ICommand Expand { get; set; }
+            public ICommand Refresh { get; set; }
+            public bool CanRefresh { get; set; } = true;
+            public bool ShowArrow { get; set; }
+            public Color ImageBackground { get; set; } = Color.Pink;
+        }
+
         [Fact]
-        public void ExpandableHeaderTapAndRefreshRunTheirCommands()
+        public void GroupedListOfAChosenTypeOpensFromXamlAndItsHeaderTapAndRefreshRunTheViewModelsCommands()
         {
             var group = new HierarchicalData(Items[0], Items.Cast<IPeldavikListView>(), arrowImageUrl: "arrow.svg");
             object expanded = null;
             var refreshed = false;
-            var control = new PeldavikSimpleImageListView
-            {
-                ControlItemSource = new[] { group },
-                ControlIsGroupingEnabled = true,
-                ExpandableImageTappedCommand = new Command(p => expanded = p),
-                ControlRefreshCommand = new Command(() => refreshed = true)
-            };
+            var model = new ViewModel { Groups = new[] { group }, Expand = new Command(p => expanded = p), Refresh = new Command(() => refreshed = true) };
+            var page = new ContentPage { BindingContext = model }.LoadFromXaml(@"
+<ContentPage xmlns=""http://xamarin.com/schemas/2014/forms""
+             xmlns:list=""clr-namespace:Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl;assembly=Peldavik.Xamarin.UIControls"">
+    <list:PeldavikSimpleImageListView ControlType=""SquareImageCell"" ControlIsGroupingEnabled=""True""
+        ControlItemSource=""{Binding Groups}"" ExpandableImageTappedCommand=""{Binding Expand}""
+        ControlRefreshCommand=""{Binding Refresh}"" ControlIsPullToRefreshEnabled=""{Binding CanRefresh}""
+        ExpandableIsEndCornerImageVisible=""{Binding ShowArrow}"" ControlItemCornerImageBackgroundColor=""{Binding ImageBackground}"" />
+</ContentPage>");
+            var control = (PeldavikSimpleImageListView)page.Content;
             var list = control.FindByName<PeldavikListView>("simpleListView");
             var header = Views(((ViewCell)Row(list, group, header: true)).View);
 
             Assert.Equal("Anna", header.OfType<Label>().Single().Text);
+            Assert.False(header.OfType<CachedImage>().Single(i => i.StyleId == "ExpandableHeaderEndCornerImage").IsVisible);
             Tap(header.OfType<StackLayout>().Single());
             Assert.Same(group, expanded);
+            var squareImage = Views(((ViewCell)Row(list, Items[1])).View).OfType<CachedImage>().Single();
+            Assert.Equal((0, Color.Pink), (squareImage.Transformations.Count, squareImage.BackgroundColor));
 
+            control.ControlType = PeldavikListViewTypeEnum.SwipeCircleImageCell;
+            Assert.IsType<SideActionBarCell>(Row(list, Items[1]));
+
+            Assert.True(list.IsPullToRefreshEnabled);
             list.BeginRefresh();
             Assert.True(refreshed);
             Assert.True(control.ControlIsRefreshing);

@@ -47,11 +47,11 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
         /// <summary>
         /// Swipe option item selection property
         /// </summary>
-        public static readonly BindableProperty ListItemOptionSelectionProperty = BindableProperty.CreateAttached(nameof(ListItemOptionSelectionCommand), typeof(ICommand),
+        public static readonly BindableProperty ListItemOptionSelectionCommandProperty = BindableProperty.CreateAttached(nameof(ListItemOptionSelectionCommand), typeof(ICommand),
           typeof(PeldavikSimpleImageListView), null, BindingMode.OneWay);
         public ICommand ListItemOptionSelectionCommand
         {
-            set => SetValue(ListItemOptionSelectionProperty, value);
+            set => SetValue(ListItemOptionSelectionCommandProperty, value);
         }
 
         public PeldavikSimpleImageListView(IListViewDataSource dataSource, IListViewDataBinder dataBinder)

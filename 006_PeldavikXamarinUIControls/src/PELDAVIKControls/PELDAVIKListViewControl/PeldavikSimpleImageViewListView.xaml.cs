@@ -57,12 +57,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
             BindableProperty.Create(nameof(ControlItemCornerImageMargin), typeof(Thickness), typeof(PeldavikSimpleImageListView),
                 null, BindingMode.OneWay);
 
-        /// <summary>
-        /// The field name is spelled with a double r, but the property is registered as
-        /// ControlItemCornerImageBackgroundColor; code that refers to the field must use this
-        /// spelling.
-        /// </summary>
-        public static readonly BindableProperty ControlItemCornerImageBackgroundColorrProperty =
+        public static readonly BindableProperty ControlItemCornerImageBackgroundColorProperty =
             BindableProperty.Create(nameof(ControlItemCornerImageBackgroundColor), typeof(Color), typeof(PeldavikSimpleImageListView),
                 PELDAVIKListViewConstants.ListViewCornerImageBackgroundColor);
 
@@ -180,11 +175,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
             BindableProperty.Create(nameof(ControlItemPadding), typeof(Thickness), typeof(PeldavikSimpleImageListView),
                 null);
 
-        /// <summary>
-        /// The field name does not follow the PropertyName + "Property" pattern, but registration
-        /// uses nameof(ControlIsPullToRefreshEnabled), so bindings and XAML resolve by that name.
-        /// </summary>
-        public static readonly BindableProperty ListViewPullToRefreshEnabledProperty =
+        public static readonly BindableProperty ControlIsPullToRefreshEnabledProperty =
             BindableProperty.Create(nameof(ControlIsPullToRefreshEnabled), typeof(bool), typeof(PeldavikSimpleImageListView),
                 true);
 
@@ -195,10 +186,10 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
             BindableProperty.Create(nameof(ControlIsRefreshing), typeof(bool), typeof(PeldavikSimpleImageListView), false);
 
         /// <summary>
-        /// Registered under the name ControlRefreshCommand even though the field is named
-        /// ListRefreshCommandProperty; XAML lookup goes by the registered name.
+        /// Runs on pull-to-refresh. XAML needs both the field named after the property
+        /// (ControlRefreshCommandProperty) and the registered name ControlRefreshCommand.
         /// </summary>
-        public static readonly BindableProperty ListRefreshCommandProperty =
+        public static readonly BindableProperty ControlRefreshCommandProperty =
             BindableProperty.Create(nameof(ControlRefreshCommand), typeof(System.Windows.Input.ICommand), typeof(PeldavikSimpleImageListView),
                 null);
 
@@ -213,7 +204,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
 
         #region ExpandableView Properties
 
-        public static readonly BindableProperty IsExpandableEndCornerImageVisibleProperty =
+        public static readonly BindableProperty ExpandableIsEndCornerImageVisibleProperty =
             BindableProperty.Create(nameof(ExpandableIsEndCornerImageVisible), typeof(bool), typeof(PeldavikSimpleImageListView), true);
 
         public static readonly BindableProperty ExpandableEndCornerImageBackgroundColorProperty =
@@ -519,8 +510,8 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
 
         public Color ControlItemCornerImageBackgroundColor
         {
-            get => (Color)GetValue(ControlItemCornerImageBackgroundColorrProperty);
-            set => SetValue(ControlItemCornerImageBackgroundColorrProperty, value);
+            get => (Color)GetValue(ControlItemCornerImageBackgroundColorProperty);
+            set => SetValue(ControlItemCornerImageBackgroundColorProperty, value);
         }
 
         public Color ControlItemHeaderLabelBackgroundColor
@@ -669,8 +660,8 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
 
         public bool ControlIsPullToRefreshEnabled
         {
-            get => (bool)GetValue(ListViewPullToRefreshEnabledProperty);
-            set => SetValue(ListViewPullToRefreshEnabledProperty, value);
+            get => (bool)GetValue(ControlIsPullToRefreshEnabledProperty);
+            set => SetValue(ControlIsPullToRefreshEnabledProperty, value);
         }
 
         public bool ControlIsRefreshing
@@ -681,8 +672,8 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
 
         public System.Windows.Input.ICommand ControlRefreshCommand
         {
-            get => (System.Windows.Input.ICommand)GetValue(ListRefreshCommandProperty);
-            set => SetValue(ListRefreshCommandProperty, value);
+            get => (System.Windows.Input.ICommand)GetValue(ControlRefreshCommandProperty);
+            set => SetValue(ControlRefreshCommandProperty, value);
         }
 
         public IEnumerable ControlItemSource
@@ -693,8 +684,8 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
 
         public bool ExpandableIsEndCornerImageVisible
         {
-            get => (bool)GetValue(IsExpandableEndCornerImageVisibleProperty);
-            set => SetValue(IsExpandableEndCornerImageVisibleProperty, value);
+            get => (bool)GetValue(ExpandableIsEndCornerImageVisibleProperty);
+            set => SetValue(ExpandableIsEndCornerImageVisibleProperty, value);
         }
 
         public Color ExpandableEndCornerImageBackgroundColor
