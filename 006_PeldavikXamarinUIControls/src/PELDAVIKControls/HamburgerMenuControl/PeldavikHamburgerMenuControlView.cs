@@ -57,7 +57,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The header background color property.
         /// </summary>
-        public static readonly BindableProperty HeaderBackgroundColorProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlHeaderBackgroundColorProperty = BindableProperty.Create(
             nameof(ControlHeaderBackgroundColor),
             typeof(Color),
             typeof(PeldavikHamburgerMenuControlView),
@@ -67,7 +67,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The menu background color property.
         /// </summary>
-        public static readonly BindableProperty MenuBackgroundColorProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlMenuBackgroundColorProperty = BindableProperty.Create(
             nameof(ControlMenuBackgroundColor),
             typeof(Color),
             typeof(PeldavikHamburgerMenuControlView),
@@ -77,7 +77,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The menu text color property.
         /// </summary>
-        public static readonly BindableProperty MenuTextColorProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlMenuItemTextColorProperty = BindableProperty.Create(
             nameof(ControlMenuItemTextColor),
             typeof(Color),
             typeof(PeldavikHamburgerMenuControlView),
@@ -87,7 +87,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The header text color property.
         /// </summary>
-        public static readonly BindableProperty HeaderTextColorProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlHeaderTextColorProperty = BindableProperty.Create(
             nameof(ControlHeaderTextColor),
             typeof(Color),
             typeof(PeldavikHamburgerMenuControlView),
@@ -117,7 +117,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The hamburger menu alignment property.
         /// </summary>
-        public static readonly BindableProperty HamburgerMenuAlignmentProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlPanelAlignmentProperty = BindableProperty.Create(
             nameof(ControlPanelAlignment),
             typeof(HamburgerMenuAlignment),
             typeof(PeldavikHamburgerMenuControlView),
@@ -128,7 +128,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The menu item font size property.
         /// </summary>
-        public static readonly BindableProperty MenuItemFontSizeProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlMenuItemFontSizeProperty = BindableProperty.Create(
             nameof(ControlMenuItemFontSize),
             typeof(double),
             typeof(PeldavikHamburgerMenuControlView),
@@ -138,7 +138,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The header image height property.
         /// </summary>
-        public static readonly BindableProperty HeaderImageHeightProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlHeaderImageHeightProperty = BindableProperty.Create(
             nameof(ControlHeaderImageHeight),
             typeof(double),
             typeof(PeldavikHamburgerMenuControlView),
@@ -148,7 +148,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The header image width property.
         /// </summary>
-        public static readonly BindableProperty HeaderImageWidthProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlHeaderImageWidthProperty = BindableProperty.Create(
             nameof(ControlHeaderImageWidth),
             typeof(double),
             typeof(PeldavikHamburgerMenuControlView),
@@ -158,7 +158,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The header image corner radius property.
         /// </summary>
-        public static readonly BindableProperty HeaderImageCornerRadiusProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlHeaderImageCornerRadiusProperty = BindableProperty.Create(
             nameof(ControlHeaderImageCornerRadius),
             typeof(double),
             typeof(PeldavikHamburgerMenuControlView),
@@ -168,7 +168,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The header font size property.
         /// </summary>
-        public static readonly BindableProperty HeaderFontSizeProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlHeaderFontSizeProperty = BindableProperty.Create(
             nameof(ControlHeaderFontSize),
             typeof(double),
             typeof(PeldavikHamburgerMenuControlView),
@@ -188,7 +188,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The header icon property.
         /// </summary>
-        public static readonly BindableProperty IconProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlHeaderIconProperty = BindableProperty.Create(
             nameof(ControlHeaderIcon),
             typeof(string),
             typeof(PeldavikHamburgerMenuControlView),
@@ -198,7 +198,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The header image border color property.
         /// </summary>
-        public static readonly BindableProperty HeaderImageBorderColorProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlHeaderImageBorderColorProperty = BindableProperty.Create(
             nameof(ControlHeaderImageBorderColor),
             typeof(Color),
             typeof(PeldavikHamburgerMenuControlView),
@@ -208,7 +208,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The menu view cell height property.
         /// </summary>
-        public static readonly BindableProperty MenuViewCellHeightProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlMenuItemHeightProperty = BindableProperty.Create(
             nameof(ControlMenuItemHeight),
             typeof(double),
             typeof(PeldavikHamburgerMenuControlView),
@@ -218,7 +218,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The hamburger panel width property.
         /// </summary>
-        public static readonly BindableProperty HamburgerPanelWidthProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlWidthProperty = BindableProperty.Create(
             nameof(ControlWidth),
             typeof(double),
             typeof(PeldavikHamburgerMenuControlView),
@@ -228,7 +228,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The hamburger header height property.
         /// </summary>
-        public static readonly BindableProperty HamburgerHeaderHeightProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlHeaderHeightProperty = BindableProperty.Create(
             nameof(ControlHeaderHeight),
             typeof(double),
             typeof(PeldavikHamburgerMenuControlView),
@@ -238,7 +238,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The header font attribute property.
         /// </summary>
-        public static readonly BindableProperty HeaderFontAttributeProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlHeaderFontAttributeProperty = BindableProperty.Create(
             nameof(ControlHeaderFontAttribute),
             typeof(FontAttributes),
             typeof(PeldavikHamburgerMenuControlView),
@@ -248,7 +248,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The menu item font attribute property.
         /// </summary>
-        public static readonly BindableProperty MenuItemFontAttributeProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlMenuItemFontAttributeProperty = BindableProperty.Create(
             nameof(ControlMenuItemFontAttribute),
             typeof(FontAttributes),
             typeof(PeldavikHamburgerMenuControlView),
@@ -258,7 +258,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The header font family property.
         /// </summary>
-        public static readonly BindableProperty HeaderFontFamilyProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlHeaderFontFamilyProperty = BindableProperty.Create(
             nameof(ControlHeaderFontFamily),
             typeof(string),
             typeof(PeldavikHamburgerMenuControlView),
@@ -268,7 +268,7 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
         /// <summary>
         ///     The menu item font family property.
         /// </summary>
-        public static readonly BindableProperty MenuItemFontFamilyProperty = BindableProperty.Create(
+        public static readonly BindableProperty ControlMenuItemFontFamilyProperty = BindableProperty.Create(
             nameof(ControlMenuItemFontFamily),
             typeof(string),
             typeof(PeldavikHamburgerMenuControlView),
@@ -315,26 +315,26 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
 
         public Color ControlHeaderBackgroundColor
         {
-            get => (Color)GetValue(HeaderBackgroundColorProperty);
-            set => SetValue(HeaderBackgroundColorProperty, value);
+            get => (Color)GetValue(ControlHeaderBackgroundColorProperty);
+            set => SetValue(ControlHeaderBackgroundColorProperty, value);
         }
 
         public Color ControlMenuBackgroundColor
         {
-            get => (Color)GetValue(MenuBackgroundColorProperty);
-            set => SetValue(MenuBackgroundColorProperty, value);
+            get => (Color)GetValue(ControlMenuBackgroundColorProperty);
+            set => SetValue(ControlMenuBackgroundColorProperty, value);
         }
 
         public Color ControlMenuItemTextColor
         {
-            get => (Color)GetValue(MenuTextColorProperty);
-            set => SetValue(MenuTextColorProperty, value);
+            get => (Color)GetValue(ControlMenuItemTextColorProperty);
+            set => SetValue(ControlMenuItemTextColorProperty, value);
         }
 
         public Color ControlHeaderTextColor
         {
-            get => (Color)GetValue(HeaderTextColorProperty);
-            set => SetValue(HeaderTextColorProperty, value);
+            get => (Color)GetValue(ControlHeaderTextColorProperty);
+            set => SetValue(ControlHeaderTextColorProperty, value);
         }
 
         public Color ControlSeparatorColor
@@ -351,38 +351,38 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
 
         public HamburgerMenuAlignment ControlPanelAlignment
         {
-            get => (HamburgerMenuAlignment)GetValue(HamburgerMenuAlignmentProperty);
-            set => SetValue(HamburgerMenuAlignmentProperty, value);
+            get => (HamburgerMenuAlignment)GetValue(ControlPanelAlignmentProperty);
+            set => SetValue(ControlPanelAlignmentProperty, value);
         }
 
         public double ControlMenuItemFontSize
         {
-            get => (double)GetValue(MenuItemFontSizeProperty);
-            set => SetValue(MenuItemFontSizeProperty, value);
+            get => (double)GetValue(ControlMenuItemFontSizeProperty);
+            set => SetValue(ControlMenuItemFontSizeProperty, value);
         }
 
         public double ControlHeaderImageHeight
         {
-            get => (double)GetValue(HeaderImageHeightProperty);
-            set => SetValue(HeaderImageHeightProperty, value);
+            get => (double)GetValue(ControlHeaderImageHeightProperty);
+            set => SetValue(ControlHeaderImageHeightProperty, value);
         }
 
         public double ControlHeaderImageWidth
         {
-            get => (double)GetValue(HeaderImageWidthProperty);
-            set => SetValue(HeaderImageWidthProperty, value);
+            get => (double)GetValue(ControlHeaderImageWidthProperty);
+            set => SetValue(ControlHeaderImageWidthProperty, value);
         }
 
         public double ControlHeaderImageCornerRadius
         {
-            get => (double)GetValue(HeaderImageCornerRadiusProperty);
-            set => SetValue(HeaderImageCornerRadiusProperty, value);
+            get => (double)GetValue(ControlHeaderImageCornerRadiusProperty);
+            set => SetValue(ControlHeaderImageCornerRadiusProperty, value);
         }
 
         public double ControlHeaderFontSize
         {
-            get => (double)GetValue(HeaderFontSizeProperty);
-            set => SetValue(HeaderFontSizeProperty, value);
+            get => (double)GetValue(ControlHeaderFontSizeProperty);
+            set => SetValue(ControlHeaderFontSizeProperty, value);
         }
 
         public double ControlSeparatorHeight
@@ -393,56 +393,56 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl
 
         public string ControlHeaderIcon
         {
-            get => (string)GetValue(IconProperty);
-            set => SetValue(IconProperty, value);
+            get => (string)GetValue(ControlHeaderIconProperty);
+            set => SetValue(ControlHeaderIconProperty, value);
         }
 
         public Color ControlHeaderImageBorderColor
         {
-            get => (Color)GetValue(HeaderImageBorderColorProperty);
-            set => SetValue(HeaderImageBorderColorProperty, value);
+            get => (Color)GetValue(ControlHeaderImageBorderColorProperty);
+            set => SetValue(ControlHeaderImageBorderColorProperty, value);
         }
 
         public double ControlMenuItemHeight
         {
-            get => (double)GetValue(MenuViewCellHeightProperty);
-            set => SetValue(MenuViewCellHeightProperty, value);
+            get => (double)GetValue(ControlMenuItemHeightProperty);
+            set => SetValue(ControlMenuItemHeightProperty, value);
         }
 
         public double ControlWidth
         {
-            get => (double)GetValue(HamburgerPanelWidthProperty);
-            set => SetValue(HamburgerPanelWidthProperty, value);
+            get => (double)GetValue(ControlWidthProperty);
+            set => SetValue(ControlWidthProperty, value);
         }
 
         public double ControlHeaderHeight
         {
-            get => (double)GetValue(HamburgerHeaderHeightProperty);
-            set => SetValue(HamburgerHeaderHeightProperty, value);
+            get => (double)GetValue(ControlHeaderHeightProperty);
+            set => SetValue(ControlHeaderHeightProperty, value);
         }
 
         public FontAttributes ControlHeaderFontAttribute
         {
-            get => (FontAttributes)GetValue(HeaderFontAttributeProperty);
-            set => SetValue(HeaderFontAttributeProperty, value);
+            get => (FontAttributes)GetValue(ControlHeaderFontAttributeProperty);
+            set => SetValue(ControlHeaderFontAttributeProperty, value);
         }
 
         public FontAttributes ControlMenuItemFontAttribute
         {
-            get => (FontAttributes)GetValue(MenuItemFontAttributeProperty);
-            set => SetValue(MenuItemFontAttributeProperty, value);
+            get => (FontAttributes)GetValue(ControlMenuItemFontAttributeProperty);
+            set => SetValue(ControlMenuItemFontAttributeProperty, value);
         }
 
         public string ControlHeaderFontFamily
         {
-            get => (string)GetValue(HeaderFontFamilyProperty);
-            set => SetValue(HeaderFontFamilyProperty, value);
+            get => (string)GetValue(ControlHeaderFontFamilyProperty);
+            set => SetValue(ControlHeaderFontFamilyProperty, value);
         }
 
         public string ControlMenuItemFontFamily
         {
-            get => (string)GetValue(MenuItemFontFamilyProperty);
-            set => SetValue(MenuItemFontFamilyProperty, value);
+            get => (string)GetValue(ControlMenuItemFontFamilyProperty);
+            set => SetValue(ControlMenuItemFontFamilyProperty, value);
         }
 
         #endregion
