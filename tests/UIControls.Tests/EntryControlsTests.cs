@@ -37,9 +37,6 @@ namespace UIControls.Tests
             public string Fruit { get; set; }
         }
 
-        // What a renderer does when it attaches to a view: the view hears "Renderer" change.
-        static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(object), typeof(EntryControlsTests), null);
-
         // What a renderer does when the native view takes focus.
         static void Focus(VisualElement view) =>
             ((IVisualElementController)view).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
@@ -255,7 +252,7 @@ namespace UIControls.Tests
         {
             var control = new PELDAVIKEntryControl { ControlHeaderText = "Code", ControlEntryText = "7", StepperMaximumValue = 9 };
 
-            control.SetValue(RendererProperty, new object());
+            PlatformStub.Attach(control);
             var plain = Assert.IsType<DefaultEntryControl>(control.Content);
             Assert.Equal("Code", Part<Label>(plain, "HeaderLabel").Text);
 
