@@ -221,7 +221,12 @@ namespace BrariNor.Core.Tests
         public async Task StartClearsTheRegistrationWhenTheCustomerIsGone()
         {
             await RegisterDemo();
-            server.Edit(data => data["customers"].AsArray().Remove(server.Customer(data, "DEMO")));
+            server.Edit(data =>
+            {
+                data["customers"].AsArray().Remove(server.Customer(data, "DEMO"));
+                // The phone may now register SECURE, another customer with its own sign-in.
+                server.Customer(data, "SECURE")["configuration"]["genericConfigurations"]["IS_MDM_ENABLED"] = "false";
+            });
             var stringsLoaded = Count("POST langs/register");
 
             Start();
@@ -229,6 +234,17 @@ namespace BrariNor.Core.Tests
             Assert.False(Get<IBYPlatformServices>().IsRegistrationDataLoaded);
             Assert.Equal(string.Empty, Get<IPrefrencesService>().Get(Constants.REGISTRATION_DATA, string.Empty));
             Assert.Equal(stringsLoaded + 1, Count("POST langs/register"));
+
+            // Registering the other customer in the same run: its configuration is the one answered.
+            Register("secure");
+            await Until(() => PlatformCore.Navigation.CurrentPage == next);
+            var services = Get<IBYPlatformServices>();
+            Assert.Equal("SECURE", services.CustomerKey);
+            Assert.Equal(server.BaseUrl + "secure/api/", services.ApiBaseUrl);
+            Assert.Equal("secure-app", services.AuthConfiguration.ClientId);
+            Assert.Equal("#2E7D32", services.AppTheme.PrimaryColor);
+            Assert.Equal("+1 555 0199", services.SupportContact);
+            Assert.Equal(new DateTime(2026, 1, 12, 10, 30, 0), services.CpsTimestamp.ToUniversalTime());
         }
 
         [Fact]

@@ -29,8 +29,7 @@ namespace BrariNor.Xamarin.Core.BYPlatformServices
 {
     /// <summary>
     /// Facade over the stored registration response. Most getters fill their field the first time
-    /// they are read and return that field afterwards, so a new registration is only seen once the
-    /// cached fields are empty again.
+    /// they are read and return that field afterwards; clearing the registration data empties them.
     /// </summary>
     public class BYPlatformServices : IBYPlatformServices
     {
@@ -913,8 +912,7 @@ namespace BrariNor.Xamarin.Core.BYPlatformServices
                 }
                 _prefrencesService.Set("CONFIGURATION_AUTO_UPGRADE", isWorkFlowAutoRefreshEnabledInCPS);
                 _prefrencesService.Set("PUSH_VERSION", data.GenericConfigurations?.FirstOrDefault(x => x.Key == "PUSH_VERSION").Value);
-                // The data is reloaded from preferences. Fields already cached by the getters are
-                // not cleared, so they keep returning the old values.
+                // The data is reloaded from preferences; the getters' fields were emptied above.
                 KeepDataInMemory();
             }
             catch (Exception ex)
@@ -1124,7 +1122,8 @@ namespace BrariNor.Xamarin.Core.BYPlatformServices
             try
             {
                 // Every removal here is inside one try block, so a failure stops the remaining
-                // removals and is silently ignored. The in-memory flag is reset last.
+                // removals and is silently ignored. The in-memory values are reset last; the
+                // customer key stays, as the view model sets it just before registering.
                 _prefrencesService.RemoveKeyFromSecureStorage("CustomerKey");
                 _prefrencesService.RemoveKeyFromSecureStorage("USERNAME_STORAGE_KEY");
                 _prefrencesService.RemoveKeyFromSecureStorage("PN_TOKEN_SECURE_STORAGE_KEY");
@@ -1133,6 +1132,19 @@ namespace BrariNor.Xamarin.Core.BYPlatformServices
                 _prefrencesService.RemoveKeyFromPrefs("PUSH_VERSION");
                 _prefrencesService.RemoveKeyFromPrefs("IS_REGISTRATION_DATA_LOADED");
                 IsRegistrationDataLoaded = false;
+                registrationResponseData = null;
+                _BaseAPIUrl = _CustomerID = _CustomerLogoUrl = _TermsAndConditions = _About = _Help = null;
+                _supportContact = _supportEmail = _supportUrl = _supportContent = _langCode = null;
+                _ThemeData = null;
+                _analytics = null;
+                _features = null;
+                _appConfiguration = null;
+                _screenConfigurations = null;
+                _CpsTimestamp = DateTime.MinValue;
+                _AuthConfiguration = null;
+                _GenericKeys = null;
+                _workflowConfiguration = null;
+                _pushConfiguration = null;
             }
             catch (Exception)
             {
