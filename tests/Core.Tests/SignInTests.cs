@@ -114,6 +114,7 @@ namespace BrariNor.Core.Tests
             var requests = server.Requests.Count(r => r == "POST token");
 
             Assert.Equal(first, await platform.GetAccessToken());
+            Assert.Equal(first, platform.AccessToken);
             Assert.Equal(requests, server.Requests.Count(r => r == "POST token"));
 
             platform.SAMLData.TokenGenerationTime = DateTime.Now.AddSeconds(-3601);
@@ -121,6 +122,7 @@ namespace BrariNor.Core.Tests
 
             Assert.NotEqual(first, second);
             Assert.Equal(second, Stored().AccessToken);
+            Assert.Equal(second, platform.AccessToken);
         }
 
         [Fact]

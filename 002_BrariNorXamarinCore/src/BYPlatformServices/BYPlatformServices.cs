@@ -42,7 +42,6 @@ namespace BrariNor.Xamarin.Core.BYPlatformServices
         private bool _IsRegistrationDataLoaded;
 
         private AnalyticsConfigurations _analytics = null;
-        private string _AccesToken = null;
 
         private List<FeatureConfiguration> _features;
         private List<AppConfiguration> _appConfiguration;
@@ -283,14 +282,9 @@ namespace BrariNor.Xamarin.Core.BYPlatformServices
         {
             get
             {
-                if (string.IsNullOrWhiteSpace(_AccesToken))
-                {
-                    // This blocks on the async token call with .Result. The result is cached until
-                    // it is empty or whitespace, so a refreshed token is not picked up while the
-                    // old one is still held.
-                    _AccesToken = GetAccessToken().Result;
-                }
-                return _AccesToken;
+                // This blocks on the async token call with .Result, which answers the current
+                // token (refreshed once expired), as GetAccessToken does.
+                return GetAccessToken().Result;
             }
         }
         /// <summary>
