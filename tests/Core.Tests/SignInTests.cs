@@ -85,6 +85,19 @@ namespace BrariNor.Core.Tests
             await Until(() => PlatformCore.Navigation.Navigation.NavigationStack.Contains(next) && Stored() != null);
             Assert.Equal(args.Account.Properties["access_token"], Stored().AccessToken);
             Assert.Equal(args.Account.Properties["refresh_token"], platform.SAMLData.RefreshToken);
+
+            // Signed out and back on a new sign-in page, the user signs in again: only the new page moves on.
+            platform.SignOutUser();
+            await PlatformCore.Navigation.PopAsync();
+            await PlatformCore.Navigation.PopAsync();
+            var (again, _, second) = await SignInInSystemBrowser();
+
+            Assert.True(again.IsAuthenticated);
+            await Until(() => PlatformCore.Navigation.Navigation.NavigationStack.Contains(second));
+            var stack = PlatformCore.Navigation.Navigation.NavigationStack;
+            Assert.Same(second, stack.Last());
+            Assert.IsType<AuthenticationPage>(stack[stack.Count - 2]);
+            Assert.DoesNotContain(next, stack);
         }
 
         [Fact]
@@ -99,6 +112,13 @@ namespace BrariNor.Core.Tests
                 Assert.Contains("Unknown client", error.Message);
                 Assert.DoesNotContain(next, PlatformCore.Navigation.Navigation.NavigationStack);
                 Assert.Null(Stored());
+
+                // The user leaves the refused page and, once the IdP knows the client again, signs in on a new one: only that one moves on.
+                await PlatformCore.Navigation.PopAsync();
+                EditClient(auth => auth["clientId"] = "demo-app");
+                var (_, _, second) = await SignInInSystemBrowser();
+                await Until(() => PlatformCore.Navigation.Navigation.NavigationStack.Contains(second));
+                Assert.DoesNotContain(next, PlatformCore.Navigation.Navigation.NavigationStack);
             }
             finally
             {

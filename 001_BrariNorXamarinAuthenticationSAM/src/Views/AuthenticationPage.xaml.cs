@@ -32,6 +32,7 @@ namespace BrariNor.Xamarin.Authentication.SAML.Views
         IBYPlatformServices platformServices;
         INetworkService networkService;
         IAuthenticationApi authenticationApi;
+        IAuthenticator samlAuthenticator;
         string code;
         /// <summary>
         /// The page pushed after sign-in succeeds. Both sign-in paths push this same instance.
@@ -66,7 +67,7 @@ namespace BrariNor.Xamarin.Authentication.SAML.Views
             }
             else
             {
-                IAuthenticator samlAuthenticator = IocHelper.Resolve<IAuthenticator>();
+                samlAuthenticator = IocHelper.Resolve<IAuthenticator>();
                 // Subscribe before Authenticate so that a completion raised during the call is not
                 // missed.
                 samlAuthenticator.AuthCompleted += OnAuthCompleted;
@@ -81,12 +82,24 @@ namespace BrariNor.Xamarin.Authentication.SAML.Views
         /// <param name="e">The completion event arguments as <see cref="AuthenticatorCompletedEventArgs"/> </param>
         private void OnAuthCompleted(object sender, AuthenticatorCompletedEventArgs e)
         {
+            // The authenticator is shared: this page's sign-in is over, so a later one is not its.
+            samlAuthenticator.AuthCompleted -= OnAuthCompleted;
             if (e.IsAuthenticated)
             {
                 // Pushed only on success. On failure this page stays where it is.
                 Application.Current.MainPage.Navigation.PushAsync(NextPage);
             }
 
+        }
+
+        /// <summary>
+        /// A page that is left (popped or removed) no longer listens for a sign-in.
+        /// </summary>
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            if (Parent == null && samlAuthenticator != null)
+                samlAuthenticator.AuthCompleted -= OnAuthCompleted;
         }
 
         #endregion
