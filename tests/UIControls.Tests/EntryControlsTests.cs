@@ -232,6 +232,14 @@ namespace UIControls.Tests
             entry.Text = "-.";
             Assert.Equal(0.4, minus.Opacity);
             Assert.Equal(0.4, plus.Opacity);
+
+            stepper.RoundToMaximumDecimals = true;
+            entry.Text = ".";
+            Assert.Equal(".", stepper.ControlEntryText);
+            entry.Text = "-.";
+            Assert.Equal("-.", stepper.ControlEntryText);
+            entry.Text = "1.256";
+            Assert.Equal("1.26", stepper.ControlEntryText);
         }
 
         [Fact]

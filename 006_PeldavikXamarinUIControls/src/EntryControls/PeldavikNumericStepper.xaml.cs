@@ -551,13 +551,15 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
         private void StepperEntry_TextChanged(object sender, TextChangedEventArgs e)
         {
             // A rounded result is written back only while it still has a decimal point. "1.50"
-            // becomes "1.5", but "2.999" with 2 digits rounds to 3 and is not written back.
+            // becomes "1.5", but "2.999" with 2 digits rounds to 3 and is not written back. Text that
+            // is not a number yet, such as "." or "-.", is left as it is.
             if (RoundToMaximumDecimals)
             {
                 var entryValue = (sender as Peldavik.Xamarin.UIControls.BaseControls.PELDAVIKEntry).Text;
-                if (!string.IsNullOrEmpty(entryValue) && ControlEntryText.Contains("."))
+                if (!string.IsNullOrEmpty(entryValue) && ControlEntryText.Contains(".")
+                    && double.TryParse(entryValue, out var value))
                 {
-                    var roundedValue = Math.Round(Convert.ToDouble(entryValue), MaximumDecimalDigits);
+                    var roundedValue = Math.Round(value, MaximumDecimalDigits);
 
                     if (roundedValue.ToString().Contains("."))
                     {
