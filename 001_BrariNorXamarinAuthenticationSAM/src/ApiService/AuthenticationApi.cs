@@ -67,12 +67,16 @@ namespace BrariNor.Xamarin.Authentication.SAML.ApiService
 
 
                     if (IsTokenExpired(samlResponse))
+                    {
                         isRefreshed = await RefreshTokenAsync();
+                        if (isRefreshed)
+                            samlResponse = await platformServices.GetSamlData();
+                    }
 
                     if (!isRefreshed)
                         return string.Empty;
 
-                    return (await platformServices.GetSamlData()).AccessToken;
+                    return samlResponse.AccessToken;
                 }
             }
             catch (Exception)
@@ -178,9 +182,10 @@ namespace BrariNor.Xamarin.Authentication.SAML.ApiService
                 if (responseObject != null && !string.IsNullOrEmpty(responseObject.AccessToken))
                 {
                     responseObject.TokenGenerationTime = DateTime.Now;
-                    // The previous refresh token is carried over and replaces any refresh token in
-                    // the new response.
-                    responseObject.RefreshToken = samlResponse.RefreshToken;
+                    // The previous refresh token is carried over when the new response has no
+                    // refresh token.
+                    if (string.IsNullOrEmpty(responseObject.RefreshToken))
+                        responseObject.RefreshToken = samlResponse.RefreshToken;
                     platformServices.SAMLData = responseObject;
                     var converted = JsonConvert.SerializeObject(responseObject);
                     await SaveDataToPrefs(converted);
