@@ -110,15 +110,17 @@ namespace BrariNor.Xamarin.Authentication.SAML
                 authenticator.Error -= OnAuthError;
             }
 
-            // The account must also carry refresh_token and expires_in. The indexer throws if
-            // either is missing, even when access_token is present.
+            // The account may also carry refresh_token and expires_in. If either is missing,
+            // it is stored as null.
             if (e.IsAuthenticated && e.Account.Properties.ContainsKey("access_token"))
             {
+                e.Account.Properties.TryGetValue("refresh_token", out var refreshToken);
+                e.Account.Properties.TryGetValue("expires_in", out var expiresIn);
                 var request = new SAMLResponse()
                 {
                     AccessToken = e.Account.Properties["access_token"],
-                    RefreshToken = e.Account.Properties["refresh_token"],
-                    ExpiresIn = e.Account.Properties["expires_in"],
+                    RefreshToken = refreshToken,
+                    ExpiresIn = expiresIn,
                     TokenGenerationTime = DateTime.Now
                 };
                 var response = JsonConvert.SerializeObject(request);
