@@ -61,9 +61,20 @@ namespace BrariNor.Xamarin.Authentication.SAML.Views
                 BindingContext = new AuthenticationViewModel(page, platformServices, networkService);
                 //load all the auth configurations 
                 ((AuthenticationViewModel)BindingContext).BuildAuthenticationUrl();
-                // The returned task is not awaited. The navigation is never cancelled, and
-                // exceptions from the exchange do not reach WebView.
-                WebView.Navigating += (sender, e) => { AuthenticationNavigatingAsync(sender, e); };
+                // The navigation is never cancelled. Exceptions from the exchange are shown to
+                // the user, and a later matching navigation may try again.
+                WebView.Navigating += async (sender, e) =>
+                {
+                    try
+                    {
+                        await AuthenticationNavigatingAsync(sender, e);
+                    }
+                    catch (Exception ex)
+                    {
+                        code = null;
+                        await DisplayAlert("Sign-in failed", ex.Message, "OK");
+                    }
+                };
             }
             else
             {
@@ -127,8 +138,16 @@ namespace BrariNor.Xamarin.Authentication.SAML.Views
                     // With no code parameter this is null, so the check above lets the next
                     // matching navigation try again.
                     code = HttpUtility.ParseQueryString(uriResult.Query).Get("code");
-                    await GetAccessToken(code);
-                    // NextPage is pushed whether or not the exchange produced a token.
+                    if (string.IsNullOrEmpty(code))
+                        return;
+                    var accessToken = await GetAccessToken(code);
+                    // NextPage is pushed only when the exchange produced a token. Otherwise the
+                    // code is dropped, so a later matching navigation may try again.
+                    if (string.IsNullOrEmpty(accessToken))
+                    {
+                        code = null;
+                        return;
+                    }
                     await Application.Current.MainPage.Navigation.PushAsync(NextPage);
                 }
                 catch (Exception)
