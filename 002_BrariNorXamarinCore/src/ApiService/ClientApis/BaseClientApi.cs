@@ -56,21 +56,24 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
             HttpResponseMessage response = null;
             try
             {
-                // Default headers belong to the shared client, so they are cleared before each
-                // request and reset from headers.
-                httpClient.DefaultRequestHeaders?.Clear();
+                // Headers are set on this request message only, so calls on the shared client do
+                // not share them.
+                var requestMessage = new HttpRequestMessage(HttpMethod.Post, Constants.BASE_URL + url_end)
+                {
+                    Content = new FormUrlEncodedContent(request)
+                };
 
                 if (headers != null && headers.Count > 0)
                 {
                     foreach (var header in headers)
                     {
-                        httpClient.DefaultRequestHeaders.Add(header.Key, header.Value);
+                        requestMessage.Headers.Add(header.Key, header.Value);
                     }
                 }
 
                 // The status code is not checked here. An error response body is deserialized just
                 // like a success body.
-                response = await httpClient.PostAsync(Constants.BASE_URL + url_end, new FormUrlEncodedContent(request));
+                response = await httpClient.SendAsync(requestMessage);
                 var responseString = await response.Content.ReadAsStringAsync();
 
                 // An empty or whitespace body leaves the default value instead of asking Json.NET
@@ -144,18 +147,18 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
             {
                 var content = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
 
-                httpClient.DefaultRequestHeaders?.Clear();
+                string url = Constants.BASE_URL + url_end;
+                var requestMessage = new HttpRequestMessage(HttpMethod.Post, url) { Content = content };
 
                 if (headers != null && headers.Count > 0)
                 {
                     foreach (var header in headers)
                     {
-                        httpClient.DefaultRequestHeaders.Add(header.Key, header.Value);
+                        requestMessage.Headers.Add(header.Key, header.Value);
                     }
                 }
 
-                string url = Constants.BASE_URL + url_end;
-                response = await httpClient.PostAsync(url, content);
+                response = await httpClient.SendAsync(requestMessage);
 
                 // A non-success status throws HttpRequestException and lands in the handler below.
                 response.EnsureSuccessStatusCode();
@@ -182,7 +185,7 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
                 PlatformCore.LogWriter?.WriteError(ex, false, null, "PostAsync");
 
                 // For exceptions other than HttpRequestException, only an exact BaseResult gets an
-                // Error filled in. Other types return default(TResult).
+                // Error filled in. Other types get Success false and the exception message.
                 if (typeof(TResult) == typeof(BaseResult))
                 {
                     var returnVal = Activator.CreateInstance<TResult>();
@@ -199,6 +202,14 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
                         propertyInfo.SetValue(returnVal, _error);
                     }
                     result = returnVal;
+                }
+                else
+                {
+                    var mResult = Activator.CreateInstance<TResult>();
+                    mResult.Success = false;
+                    mResult.Message = ex.Message;
+                    mResult.HttpStatusCode = HttpStatusCode.InternalServerError;
+                    result = mResult;
                 }
             }
 
@@ -218,17 +229,17 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
             HttpResponseMessage response = null;
             try
             {
-                httpClient.DefaultRequestHeaders?.Clear();
+                var requestMessage = new HttpRequestMessage(HttpMethod.Get, Constants.BASE_URL + url_end);
 
                 if (headers != null && headers.Count > 0)
                 {
                     foreach (var header in headers)
                     {
-                        httpClient.DefaultRequestHeaders.Add(header.Key, header.Value);
+                        requestMessage.Headers.Add(header.Key, header.Value);
                     }
                 }
 
-                response = await httpClient.GetAsync(Constants.BASE_URL + url_end);
+                response = await httpClient.SendAsync(requestMessage);
 
                 // A non-success status throws before the body is read, so the IsSuccessStatusCode
                 // check below always passes.
@@ -255,8 +266,13 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
             }
             catch (Exception ex)
             {
-                // Other failures are only logged, and the method returns default(TResult).
+                // Other failures are logged and returned with Success false and the message.
                 PlatformCore.LogWriter?.WriteError(ex, false, null, "GetAsync");
+                var errorResult = Activator.CreateInstance<TResult>();
+                errorResult.Success = false;
+                errorResult.Message = ex.Message;
+                errorResult.HttpStatusCode = response == null ? HttpStatusCode.InternalServerError : response.StatusCode;
+                return errorResult;
             }
 
             return result;
