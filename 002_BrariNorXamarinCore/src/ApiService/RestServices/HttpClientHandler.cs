@@ -62,9 +62,7 @@ namespace BrariNor.Xamarin.Core.ApiService.RestServices
 
         public virtual async Task<HttpResponseMessage> GetAsync(string url, IDictionary<string, string> headers = null)
         {
-            FormatRequest(headers);
-
-            var response = await HttpClient.GetAsync(url);
+            var response = await HttpClient.SendAsync(CreateRequest(HttpMethod.Get, url, null, headers));
 
             return response;
 
@@ -72,9 +70,7 @@ namespace BrariNor.Xamarin.Core.ApiService.RestServices
 
         public virtual async Task<HttpResponseMessage> PostAsyncFormEncoded(List<KeyValuePair<string, string>> request, string url, IDictionary<string, string> headers = null)
         {
-            FormatRequest(headers);
-
-            var response = await HttpClient.PostAsync(url, new FormUrlEncodedContent(request));
+            var response = await HttpClient.SendAsync(CreateRequest(HttpMethod.Post, url, new FormUrlEncodedContent(request), headers));
 
             return response;
         }
@@ -91,9 +87,7 @@ namespace BrariNor.Xamarin.Core.ApiService.RestServices
                 content = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
             }
 
-            FormatRequest(headers);
-
-            var response = await HttpClient.PostAsync(new Uri(url), content);
+            var response = await HttpClient.SendAsync(CreateRequest(HttpMethod.Post, new Uri(url).OriginalString, content, headers));
 
             return response;
         }
@@ -107,6 +101,19 @@ namespace BrariNor.Xamarin.Core.ApiService.RestServices
             var response = await HttpClient.PostAsync(url, content);
 
             return response;
+        }
+
+        private static HttpRequestMessage CreateRequest(HttpMethod method, string url, HttpContent content, IDictionary<string, string> headers)
+        {
+            var message = new HttpRequestMessage(method, url) { Content = content };
+            if (headers != null)
+            {
+                foreach (var header in headers)
+                {
+                    message.Headers.Add(header.Key, header.Value);
+                }
+            }
+            return message;
         }
 
         public virtual async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request)
