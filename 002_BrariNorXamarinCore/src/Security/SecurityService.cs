@@ -17,8 +17,8 @@ namespace BrariNor.Xamarin.Core.Security
         private const string Salt = "SALT_PLACEHOLDER_VALUE";
 
         /// <summary>
-        /// Stores a new GUID as the device secret. If the store fails, the GUID returned is never
-        /// saved, so data encrypted with it cannot be decrypted later.
+        /// Stores a new GUID as the device secret. If the store fails, null is returned so that no
+        /// unsaved GUID is ever used for encryption.
         /// </summary>
         private async Task<string> GenerateGUID()
         {
@@ -31,7 +31,7 @@ namespace BrariNor.Xamarin.Core.Security
             }
             catch (Exception)
             {
-                return Guid.NewGuid().ToString();
+                return null;
             }
         }
 
