@@ -202,8 +202,10 @@ namespace BrariNor.Xamarin.Core.ViewModel.Registration
                     }
                     catch (Exception e)
                     {
+                        ShowToastView = true;
+                        ToastMessage = PlatformResources.Rx("Some_Problem");
                     }
-                    // This is also reached after an exception, which shows no toast.
+                    // This is also reached after an exception, which shows the same toast.
                     IsBusy = false;
                 }
             }
