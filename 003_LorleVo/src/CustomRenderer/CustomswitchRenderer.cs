@@ -51,7 +51,7 @@ namespace LorleVo.CustomRenderer
         {
             base.OnElementChanged(e);
             var Element = e.NewElement as CustomSwitch;
-            if (Control != null)
+            if (Control != null && Element != null)
             {
                 // Sets the initial track colour; later OnColor changes are handled in
                 // OnElementPropertyChanged.
