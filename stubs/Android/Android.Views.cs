@@ -257,8 +257,8 @@ namespace Android.Views
 
         public static ViewConfiguration Get(Context context) => new ViewConfiguration(context.Resources.DisplayMetrics.Density);
 
-        /// <summary>Android's double-tap slop is 100 dp.</summary>
-        public int ScaledDoubleTapSlop => (int)(100 * density + 0.5f);
+        /// <summary>Android's touch slop is 8 dp.</summary>
+        public int ScaledTouchSlop => (int)(8 * density + 0.5f);
     }
 
     public class GestureDetector : Java.Lang.Object

@@ -42,7 +42,7 @@ namespace AndroidRenderers.Tests
             return renderer;
         }
 
-        /// <summary>Slop 200 px, then half the pull counts; 128 px (64 dp) triggers.</summary>
+        /// <summary>Slop 16 px (8 dp), then half the pull counts; 128 px (64 dp) triggers.</summary>
         [Fact]
         public void PullPastTheThresholdRefreshesOnceAndKeepsIsRefreshingInStep()
         {
@@ -69,7 +69,7 @@ namespace AndroidRenderers.Tests
         {
             int runs = 0;
             var list = new SwipeRefreshCollectionView { PullToRefreshCommand = new Command(() => runs++) };
-            var renderer = Pull(list, 400);   // (400 - 200) / 2 = 100 px, under 128
+            var renderer = Pull(list, 200);   // (200 - 16) / 2 = 92 px, under 128
 
             Assert.Equal(0, runs);
             Assert.False(list.IsRefreshing);

@@ -151,7 +151,7 @@ namespace LorleVo.CustomRenderer
         public SwipeRefreshCollectionViewRenderer(Context context) : base(context)
         {
             mcontext = context;
-            mTouchSlop = ViewConfiguration.Get(context).ScaledDoubleTapSlop;
+            mTouchSlop = ViewConfiguration.Get(context).ScaledTouchSlop;
 
             mMediumAnimationDuration = Resources.GetInteger(Android.Resource.Integer.ConfigMediumAnimTime);
 
@@ -909,8 +909,8 @@ namespace LorleVo.CustomRenderer
                 var circleHeight = mCircleView.MeasuredHeight;
 
                 // The circle is centred horizontally on this view.
-                this.mCircleView.Layout((this.MeasuredWidth / 2 - circleWidth / 2), this.mCurrentTargetOffsetTop-t,
-                    (this.MeasuredWidth / 2 + circleWidth / 2), t + mCurrentTargetOffsetTop + circleHeight);
+                this.mCircleView.Layout((this.MeasuredWidth / 2 - circleWidth / 2), this.mCurrentTargetOffsetTop,
+                    (this.MeasuredWidth / 2 + circleWidth / 2), mCurrentTargetOffsetTop + circleHeight);
             }
         }
 
@@ -1074,14 +1074,17 @@ namespace LorleVo.CustomRenderer
     {
         SwipeRefreshCollectionViewRenderer mSwipeRefreshCollectionViewRenderer;
 
+        float mStartingScale;
+
         public ScaleDownReturnToStartAnimation(SwipeRefreshCollectionViewRenderer swipeRefreshCollectionViewRenderer)
         {
             mSwipeRefreshCollectionViewRenderer = swipeRefreshCollectionViewRenderer;
+            mStartingScale = swipeRefreshCollectionViewRenderer.mCircleView.ScaleX;
         }
         protected override void ApplyTransformation(float interpolatedTime, Android.Views.Animations.Transformation t)
         {
-            var now = mSwipeRefreshCollectionViewRenderer.mCircleView.ScaleX;
-            var endAnimationScale = now + now * interpolatedTime;
+            var now = mStartingScale;
+            var endAnimationScale = now - now * interpolatedTime;
             mSwipeRefreshCollectionViewRenderer.SetAnimationProgress(endAnimationScale);
             mSwipeRefreshCollectionViewRenderer.MoveToStart(interpolatedTime);
         }
