@@ -13,7 +13,7 @@ namespace LorleVo.SolneTra.BadgeControl
         {
             base.OnPropertyChanged(propertyName);
 
-            if (propertyName == "Style")
+            if (propertyName == "Style" && Style != null)
             {
                 SetStylePropertiesForBase();
             }
