@@ -50,6 +50,10 @@ namespace LorleVo.SolneTra
         }
         private void RenderBottomNavigationUi()
         {
+            _colIndex = 0;
+            RootLayout.Children.Clear();
+            RootLayout.RowDefinitions.Clear();
+            RootLayout.ColumnDefinitions.Clear();
             RootLayout.RowDefinitions.Add(new RowDefinition());
             RootLayout.Padding = new Thickness(0, 10, 0, 10);
             AddMenuItems();
