@@ -75,7 +75,7 @@ namespace LorleVo.SolneTra.BottomSheetControl
 
                 // Before the frame has been laid out, its Height is not positive, so the target is
                 // 0. Once laid out at its requested height, Height - positionY is also 0.
-                await frameView.TranslateTo(this.frameView.X, this.frameView.Height > 0 ? this.frameView.Height - positionY : 0);
+                await frameView.TranslateTo(this.frameView.TranslationX, this.frameView.Height > 0 ? this.frameView.Height - positionY : 0);
             }
         }
 
