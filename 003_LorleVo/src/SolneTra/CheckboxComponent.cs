@@ -42,7 +42,7 @@ namespace LorleVo.SolneTra
             typeof(ICommand), typeof(CheckboxComponent), null, BindingMode.OneWay);
 
         public static readonly BindableProperty IsReadOnlyProperty = BindableProperty.Create(nameof(IsReadOnly),
-            typeof(bool), typeof(CheckboxComponent), false, BindingMode.OneWayToSource);
+            typeof(bool), typeof(CheckboxComponent), false, BindingMode.OneWay);
 
         public static readonly BindableProperty TextPositionProperty = BindableProperty.Create(nameof(TextPosition),
             typeof(LabelPosition), typeof(CheckboxComponent), LabelPosition.Trailing,
