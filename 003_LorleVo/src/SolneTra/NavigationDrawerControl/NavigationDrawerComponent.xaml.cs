@@ -199,6 +199,7 @@ namespace LorleVo.SolneTra.NavigationDrawerControl
                 // entries and rows at this point, so set the color properties before MenuItems.
                 case "MenuItems":
                     ApplyColorsToMenuAndSubMenuItems();
+                    MenuList.Children.Clear();
                     SetMenuItems(MenuItems);
                     break;
             }
