@@ -202,7 +202,7 @@ namespace LorleVo.SolneTra
                 // Assigning Text raises the "Text" change again and re-enters this method; the
                 // second ToUpper returns an equal string, so the nested set raises no further
                 // change and the loop stops.
-                Text = Text.ToUpper();
+                Text = Text?.ToUpper();
             }
         }
 
