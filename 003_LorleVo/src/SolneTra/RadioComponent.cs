@@ -114,7 +114,7 @@ namespace LorleVo.SolneTra
             BindableProperty.Create(nameof(GroupName), typeof(string), typeof(RadioComponent), String.Empty, BindingMode.OneWay);
 
         public static readonly BindableProperty IsReadOnlyProperty =
-          BindableProperty.Create(nameof(IsReadOnly), typeof(bool), typeof(RadioComponent), false, BindingMode.OneWayToSource);
+          BindableProperty.Create(nameof(IsReadOnly), typeof(bool), typeof(RadioComponent), false, BindingMode.OneWay);
         public static readonly BindableProperty TextTypeProperty =
         BindableProperty.Create(nameof(TextType), typeof(TextType), typeof(RadioComponent), TextType.Text, BindingMode.OneWay);
 
