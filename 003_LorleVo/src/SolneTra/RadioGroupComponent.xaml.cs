@@ -157,6 +157,14 @@ namespace LorleVo.SolneTra
         /// </summary>
         private void GenerateRadioGroup()
         {
+            for (int i = radioGroupLayout.Children.Count - 1; i >= 0; i--)
+            {
+                if (radioGroupLayout.Children[i] is RadioComponent old)
+                {
+                    old.ElementSelected -= Radio_ElementSelected;
+                    radioGroupLayout.Children.RemoveAt(i);
+                }
+            }
             // A null or empty collection adds nothing to the layout.
             if (Items != null && Items.Count > 0)
             {
