@@ -369,10 +369,13 @@ namespace LorleVo.SolneTra
                 {
                     var absoluteLayout = children[x] as AbsoluteLayout;
 
-                    if (absoluteLayout.Children[1] as Label != labelItem)
+                    if (absoluteLayout.Children[1] != labelItem)
                     {
                         (absoluteLayout.Children[0] as Frame).FadeTo(0, 100);
-                        (absoluteLayout.Children[1] as Label).TextColor = ActiveColor;
+                        if (absoluteLayout.Children[1] is Label otherLabel)
+                            otherLabel.TextColor = ActiveColor;
+                        else if (absoluteLayout.Children[1] is BelreTra otherImage)
+                            otherImage.ImageColor = ActiveColor;
                     }
                     else
                     {
@@ -390,10 +393,13 @@ namespace LorleVo.SolneTra
                 {
                     var absoluteLayout = children[x] as AbsoluteLayout;
 
-                    if (absoluteLayout.Children[1] as BelreTra != svgImage)
+                    if (absoluteLayout.Children[1] != svgImage)
                     {
                         (absoluteLayout.Children[0] as Frame).FadeTo(0, 100);
-                        (absoluteLayout.Children[1] as BelreTra).ImageColor = ActiveColor;
+                        if (absoluteLayout.Children[1] is BelreTra otherImage)
+                            otherImage.ImageColor = ActiveColor;
+                        else if (absoluteLayout.Children[1] is Label otherLabel)
+                            otherLabel.TextColor = ActiveColor;
                     }
                     else
                     {
