@@ -51,13 +51,17 @@ namespace LorleVo.SolneTra
                 case nameof(AutomationId):
                     SetAutomationIds();
                     break;
+                case nameof(TextColor):
+                case nameof(IconFillColor):
+                    SetColorForControl();
+                    break;
             }
         }
 
         private void SetColorForControl()
         {
             // Color.Default means no colour was set, so the theme's ButtonColor is used. This runs
-            // only from the constructor, so later colour changes are not applied here.
+            // from the constructor and again whenever TextColor or IconFillColor changes.
             if (TextColor == Color.Default)
                 CentralLabel.TextColor = Color.FromHex(BaseControl.BaseTheme[RaltaVo.ButtonColor]);
             else
