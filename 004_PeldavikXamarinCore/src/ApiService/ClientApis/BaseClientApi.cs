@@ -40,17 +40,19 @@ namespace Peldavik.Xamarin.Core.ApiService.ClientApis
             HttpResponseMessage httpResponseMessage = null;
             try
             {
-                // Clears headers left by any earlier call on the shared client before adding this
-                // call's headers.
-                httpClient.DefaultRequestHeaders?.Clear();
+                // Headers go on this request only, so calls on the shared client do not affect
+                // each other.
+                var requestMessage = new HttpRequestMessage(HttpMethod.Post, Constants.BASE_URL + url_end)
+                {
+                    Content = new FormUrlEncodedContent(request)
+                };
                 if (headers != null && headers.Count > 0)
                 {
                     foreach (var pair in headers)
-                        httpClient.DefaultRequestHeaders.Add(pair.Key, pair.Value);
+                        requestMessage.Headers.Add(pair.Key, pair.Value);
                 }
 
-                httpResponseMessage =
-                    await httpClient.PostAsync(Constants.BASE_URL + url_end, new FormUrlEncodedContent(request));
+                httpResponseMessage = await httpClient.SendAsync(requestMessage);
                 var resultString = await httpResponseMessage.Content.ReadAsStringAsync();
                 // An empty or whitespace body leaves the result as default(TResult), which is null
                 // for reference types.
@@ -116,16 +118,17 @@ namespace Peldavik.Xamarin.Core.ApiService.ClientApis
                 var stringContent = new StringContent(JsonConvert.SerializeObject(request), System.Text.Encoding.UTF8,
                     "application/json");
 
-                httpClient.DefaultRequestHeaders?.Clear();
+                var requestMessage = new HttpRequestMessage(HttpMethod.Post, Constants.BASE_URL + url_end)
+                {
+                    Content = stringContent
+                };
                 if (headers != null && headers.Count > 0)
                 {
                     foreach (var pair in headers)
-                        httpClient.DefaultRequestHeaders.Add(pair.Key, pair.Value);
+                        requestMessage.Headers.Add(pair.Key, pair.Value);
                 }
 
-                httpResponseMessage =
-                    await httpClient.PostAsync(Constants.BASE_URL + url_end,
-                        stringContent);
+                httpResponseMessage = await httpClient.SendAsync(requestMessage);
 
                 // Turns a non-success status into HttpRequestException, which the first catch
                 // handles.
@@ -154,9 +157,15 @@ namespace Peldavik.Xamarin.Core.ApiService.ClientApis
             catch (Exception ex)
             {
                 PlatformCore.LogWriter?.WriteError(ex, functionalMethod: nameof(PostAsync));
+                result = Activator.CreateInstance<TResult>();
+                result.Success = false;
+                result.Message = ex.Message;
+                result.HttpStatusCode = httpResponseMessage == null
+                    ? System.Net.HttpStatusCode.OK
+                    : httpResponseMessage.StatusCode;
 
                 // TResult is constrained to BaseModel, so this exact-type match against BaseResult
-                // is never true. Other exceptions therefore return null.
+                // is never true.
                 if (typeof(TResult) == typeof(BaseResult))
                 {
                     result = Activator.CreateInstance<TResult>();
@@ -187,15 +196,15 @@ namespace Peldavik.Xamarin.Core.ApiService.ClientApis
             
             try
             {
-                httpClient.DefaultRequestHeaders?.Clear();
-                
+                var requestMessage = new HttpRequestMessage(HttpMethod.Get, Constants.BASE_URL + url_end);
+
                 if (headers != null && headers.Count > 0)
                 {
                     foreach (var pair in headers)
-                        httpClient.DefaultRequestHeaders.Add(pair.Key, pair.Value);
+                        requestMessage.Headers.Add(pair.Key, pair.Value);
                 }
 
-                var responseMessage = await httpClient.GetAsync(Constants.BASE_URL + url_end);
+                var responseMessage = await httpClient.SendAsync(requestMessage);
                 // Throws on a non-success status, so the IsSuccessStatusCode check after it is
                 // always true.
                 responseMessage.EnsureSuccessStatusCode();
