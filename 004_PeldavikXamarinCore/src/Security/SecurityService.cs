@@ -37,9 +37,9 @@ namespace Peldavik.Xamarin.Core.Security
             }
             catch (Exception e)
             {
-                // If storing fails, the GUID returned here is never saved, so data encrypted with
-                // it can't be decrypted later.
-                return Guid.NewGuid().ToString();
+                // If storing fails, the exception propagates so an unsaved GUID is never used as
+                // a key.
+                throw;
             }
         }
         #endregion
