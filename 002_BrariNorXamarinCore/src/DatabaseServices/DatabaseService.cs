@@ -107,13 +107,22 @@ namespace BrariNor.Xamarin.Core.DatabaseServices
 
 
         /// <summary>
-        /// Closing needs a connection, so disposing an unopened service first opens one just to
-        /// close it; as async void, callers cannot await it or see its errors.
+        /// Closes the connection only if one was opened; as async void, callers cannot await it,
+        /// and close errors are swallowed.
         /// </summary>
         public async void Dispose()
         {
-            await (await GetDatabaseConnection()).CloseAsync();
+            var connection = _connection;
+            if (connection == null)
+                return;
             _connection = null;
+            try
+            {
+                await connection.CloseAsync();
+            }
+            catch (Exception)
+            {
+            }
         }
 
         public async Task<int> InsertBulkAsync<TRow>(IList<TRow> rows) where TRow : new()
