@@ -42,6 +42,8 @@ namespace Peldavik.Xamarin.UIControls.BaseControls
             // Requires a PELDAVIKButton; raise and underline are applied only when an element
             // attaches.
             PELDAVIKButton customButton = (PELDAVIKButton)e.NewElement;
+            if (customButton == null)
+                return;
 
             if (customButton.IsRaised)
                 UpdateElevation();
