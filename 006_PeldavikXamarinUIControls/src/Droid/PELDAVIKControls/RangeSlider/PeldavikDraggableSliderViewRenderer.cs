@@ -219,9 +219,8 @@ namespace Peldavik.Xamarin.UIControls.Droid.PELDAVIKControls.RangeSlider
                 }
             }
 
-            // The unhandled path hands the event to the intercept logic of the base class, not to
-            // the base touch handler.
-            return base.OnInterceptTouchEvent(e);
+            // The unhandled path hands the event to the base touch handler.
+            return base.OnTouchEvent(e);
         }
 
         public override bool OnInterceptTouchEvent(MotionEvent ev)
