@@ -106,7 +106,7 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
             // starts at column 0. With no image it spans all 4 columns, and with an image it spans
             // 3.
             var entryColumn = (isLeftAligned == false || !isLeftAligned.HasValue) ? 0 : 1;
-            var imageColumn = isLeftAligned == false ? 2 : 0;
+            var imageColumn = isLeftAligned == false ? 3 : 0;
 
             ControlDescriptionImage.IsVisible = isLeftAligned != null;
             
