@@ -369,7 +369,7 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
                 SearchDataImage.HorizontalOptions = ControlEntryImagePosition == ElementPositionEnum.Start ? LayoutOptions.Start : LayoutOptions.End;
                 SearchDataImage.Margin = ControlEntryImagePosition == ElementPositionEnum.Start ? new Thickness((double)(this.SearchEntry.BorderWidth + 10), 0, 5, 0) : new Thickness(5, 0, (double)(this.SearchEntry.BorderWidth + 10), 0);
             }
-            // Becoming visible rebuilds the suggestions list and recomputes the font size.
+            // Becoming visible ensures the suggestions list exists and recomputes the font size.
             if (propertyName == "IsVisible" && IsVisible)
             {
                 SetSuggestionList();
@@ -451,7 +451,8 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
             {
                 // The font size is derived from the height: for example, a HeightRequest of 50
                 // gives a font size of 20.
-                SearchEntry.FontSize = HeightRequest / 2.5;
+                if (HeightRequest > 0)
+                    SearchEntry.FontSize = HeightRequest / 2.5;
             }
             else
             {
@@ -467,11 +468,13 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
         /// </summary>
         private void SetSuggestionList()
         {
-            // Runs on every rebuild, so the text-changed, tap and focus handlers are attached
-            // again each time this is called after construction.
+            // Builds the list and attaches the text-changed, tap and focus handlers once; later
+            // calls return early.
+            if (SuggestionsList != null)
+                return;
             SearchEntry.TextChanged += UpdateSuggestions;
-            // A new list instance replaces any earlier one, so a list still added to the container
-            // layout is no longer the one later code removes.
+            // The list is created once, so the instance added to the container layout is the one
+            // later code removes.
             SuggestionsList = new PELDAVIKListView();
             SuggestionsList.HasUnevenRows = true;
             // The template reads the item colors and font sizes each time it creates a cell, so
