@@ -63,15 +63,17 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.PELDAVIKListViewControl
             Debug.WriteLine("Init  Time : "+watch.ElapsedMilliseconds);
 
             
-            // The constructor parameters are not stored; the fields are always set to new
-            // instances created here.
-            _dataSource = new ListViewDataSource();
-            _dataBinder = new ListViewDataBinder();
+            // The constructor parameters are stored in the fields.
+            _dataSource = dataSource;
+            _dataBinder = dataBinder;
             _dataSource.ItemList = new System.Collections.Generic.List<string> { "As", "dsd", "zxxz", "Hrtrtrtr" };
             Debug.WriteLine("caching  Time : " + watch.ElapsedMilliseconds);
-            // The command properties are read here during construction, so this call receives
-            // their values at that moment rather than the ones a binding assigns later.
-            _dataBinder.Bind(simpleListView, _dataSource, ListItemTappedCommand, ControlPropertyChangedCommand, null);
+            // The command properties are read when each callback runs, so this call forwards
+            // to the values a binding assigns later.
+            _dataBinder.Bind(simpleListView, _dataSource,
+                new Command(p => ListItemTappedCommand?.Execute(p)),
+                s => ControlPropertyChangedCommand?.Invoke(s),
+                new Command(p => ((ICommand)GetValue(ListItemOptionSelectionCommandProperty))?.Execute(p)));
             // The stopwatch was stopped after InitializeComponent, so the caching figure above
             // repeats the init time and the binding figure below does not include the Bind call.
             watch.Start();
