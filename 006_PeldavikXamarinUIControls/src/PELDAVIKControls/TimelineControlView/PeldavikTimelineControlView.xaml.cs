@@ -21,7 +21,8 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.TimelineControlView
         /// count to the number of appeared cells.
         /// </summary>
         public static readonly BindableProperty ControlItemsSourceProperty =
-            BindableProperty.Create("ControlItemsSource", typeof(IEnumerable<ITimeline>), typeof(PeldavikTimelineControlView), default(IEnumerable<ITimeline>), BindingMode.OneWay);
+            BindableProperty.Create("ControlItemsSource", typeof(IEnumerable<ITimeline>), typeof(PeldavikTimelineControlView), default(IEnumerable<ITimeline>), BindingMode.OneWay,
+                propertyChanged: (bindable, oldValue, newValue) => ((PeldavikTimelineControlView)bindable)._viewCellList?.Clear());
 
         /// <summary>
         /// The assembly full name is escaped so it can sit inside the resource URI query string of
@@ -207,7 +208,8 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.TimelineControlView
         #endregion
 
         /// <summary>
-        /// Cells are added in the order they raise Appearing and are never removed here.
+        /// Cells are added once each, in the order they first raise Appearing, and are cleared
+        /// when ControlItemsSource is replaced.
         /// </summary>
         private readonly List<ViewCell> _viewCellList;
 
@@ -230,7 +232,8 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls.TimelineControlView
             var grid = viewCell.View as Grid;
             ((SvgCachedImage)grid.Children[0]).Source = ControlDefaultStatusIcon;
 
-            _viewCellList.Add(viewCell);
+            if (!_viewCellList.Contains(viewCell))
+                _viewCellList.Add(viewCell);
 
             var listItemCount = 0;
             // The status pass runs only once the number of cells that have appeared equals the
