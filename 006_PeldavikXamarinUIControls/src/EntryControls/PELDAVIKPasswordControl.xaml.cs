@@ -182,9 +182,9 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
             // Start maps to column 0 and so does null; Start maps to column 1, End and null map to
             // column 0. With a side image on the start side the entry shifts right by one column.
             int position = isLeftAligned == false ? 0 : (isLeftAligned == true ? 1 : 0);
-            // The side image goes to column 2 only when aligned End; for Start or null it stays in
-            // column 0.
-            int imageControlPosition = isLeftAligned == null ? 0 : (isLeftAligned == false ? 2 : 0);
+            // The side image goes to column 3, after the entry's three columns, only when aligned
+            // End; for Start or null it stays in column 0.
+            int imageControlPosition = isLeftAligned == null ? 0 : (isLeftAligned == false ? 3 : 0);
 
             ControlDescriptionImage.IsVisible = (isLeftAligned == false ? true : (isLeftAligned == true ? true : false));
 
