@@ -486,7 +486,8 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
             {
                 // Automatic size is 40% of the requested height. For example, a HeightRequest of
                 // 40 gives a font size of 16.
-                this.AutoCompleteEntry.FontSize = this.HeightRequest / 2.5;
+                if (this.HeightRequest > 0)
+                    this.AutoCompleteEntry.FontSize = this.HeightRequest / 2.5;
             }
             else
             {
