@@ -77,6 +77,53 @@ namespace BrariNor.Core.Tests
         }
 
         [Fact]
+        public async Task WebViewSignInRefusedAtTheTokenExchangeStaysOnThePageAndAReloadSignsIn()
+        {
+            var next = new ContentPage { Title = "Home" };
+            var page = new AuthenticationPage(next);
+            // The IdP's operator changes the client's secret: a code is issued but not exchanged.
+            EditClient(auth => auth["clientSecret"] = "rotated");
+            try
+            {
+                var exchanges = server.Requests.Count(r => r == "POST token");
+                await PlatformCore.Navigation.PushAsync(page);
+                await Until(() => server.Requests.Count(r => r == "POST token") > exchanges);
+                await Task.Delay(300);
+                Assert.Same(page, PlatformCore.Navigation.CurrentPage);
+                Assert.Null(Stored());
+            }
+            finally
+            {
+                EditClient(auth => auth["clientSecret"] = "demo-secret");
+            }
+
+            var model = (BrariNor.Xamarin.Authentication.SAML.ViewModel.AuthenticationViewModel)page.BindingContext;
+            model.WebViewSource = new UrlWebViewSource { Url = ((UrlWebViewSource)model.WebViewSource).Url };
+            await Until(() => PlatformCore.Navigation.CurrentPage == next && Stored() != null);
+        }
+
+        [Fact]
+        public void SystemBrowserSignInWithoutRefreshTokenOrExpiryStillSignsIn()
+        {
+            var authenticator = (SamlAuthenticator)IocHelper.Resolve<IAuthenticator>();
+            AuthenticatorCompletedEventArgs completed = null;
+            EventHandler<AuthenticatorCompletedEventArgs> handler = (s, e) => completed = e;
+            authenticator.AuthCompleted += handler;
+            try
+            {
+                authenticator.OnAuthCompleted(null, new AuthenticatorCompletedEventArgs(new Account(new System.Collections.Generic.Dictionary<string, string> { ["access_token"] = "only-access" })));
+            }
+            finally
+            {
+                authenticator.AuthCompleted -= handler;
+            }
+
+            Assert.True(completed.IsAuthenticated);
+            Assert.Equal("only-access", platform.SAMLData.AccessToken);
+            Assert.Null(platform.SAMLData.RefreshToken);
+        }
+
+        [Fact]
         public async Task SystemBrowserSignInCompletesStoresTheTokensAndShowsTheNextPage()
         {
             var (args, _, next) = await SignInInSystemBrowser();
