@@ -76,6 +76,11 @@ namespace LorleVo.Tests
             Assert.Equal(0, Grid.GetColumn(Part<BelreTra>(text, "LeadingImage")));
             Tap(Part<Grid>(text, "ParentGrid"));
             Assert.True(clicked);
+            text.TextColor = Color.Red;
+            Assert.Equal(Color.Red, Part<Label>(text, "CentralLabel").TextColor);
+
+            // A page with an all-caps button bound to a caption not set yet loads.
+            Show(@"<lv:OutlineButtonComponent IsAllCaps=""True"" Text=""{Binding Caption}"" />", new { Caption = (string)null });
         }
 
         [Fact]

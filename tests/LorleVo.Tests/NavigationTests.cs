@@ -116,6 +116,15 @@ namespace LorleVo.Tests
             Assert.Equal(slider.InactiveColor, ((Label)cells[0].Children[1]).TextColor);
             Assert.Equal(slider.ActiveColor, ((Label)cells[1].Children[1]).TextColor);
 
+            // A slider mixing a text and an image segment: either one can be picked.
+            var mixed = new SegmentedControlComponent { DisplayMode = SegmentedControlDiplayMode.Slider, ItemSource = new ObservableCollection<SegmentItem> { new SegmentItem { Text = "A" }, new SegmentItem { ImageSource = "grid.svg" } } };
+            var parts = Part<Grid>(mixed, "parentGrid").Children.Cast<AbsoluteLayout>().Select(c => c.Children[1]).ToList();
+            Tap(parts[1]);
+            Assert.Equal(mixed.InactiveColor, ((BelreTra)parts[1]).ImageColor);
+            Assert.Equal(mixed.ActiveColor, ((Label)parts[0]).TextColor);
+            Tap(parts[0]);
+            Assert.Equal(mixed.ActiveColor, ((BelreTra)parts[1]).ImageColor);
+
             var empty = new SegmentedControlComponent { ItemSource = new ObservableCollection<SegmentItem>() };
             Assert.False(empty.IsVisible);
         }

@@ -50,6 +50,14 @@ namespace LorleVo.Tests
             Assert.False(Part<StackLayout>(group, "RadioGroupStack").IsEnabled);
             female.IsReadOnly = true;
             Assert.Equal(Theme(RaltaVo.DisabledColor), Part<BelreTra>(female, "RadioImage").ImageColor);
+
+            // New options replace the old ones, and only they report to the group.
+            var other = new RadioComponent { Text = "Other", GroupName = "g" };
+            group.Items = new ObservableCollection<RadioComponent> { other };
+            Assert.Equal(new View[] { other }, Part<StackLayout>(group, "radioGroupLayout").Children);
+            selected = null;
+            Tap(Part<BelreTra>(male, "RadioImage"));
+            Assert.Null(selected);
         }
 
         [Fact]
@@ -75,6 +83,11 @@ namespace LorleVo.Tests
             Assert.Equal("terms_cb_checkbox", check.AutomationId);
             Assert.Equal("terms_cb_mandatory_asterisk_text", star.AutomationId);
             Assert.Equal("terms_cb_text", Part<Label>(Part<LabelComponent>(box, "labelComponent"), "CentralLabel").AutomationId);
+
+            // A page binds read-only to its view model.
+            var page = Show(@"<StackLayout><lv:CheckboxComponent x:Name=""bound"" IsReadOnly=""{Binding Locked}"" /><lv:RadioComponent x:Name=""radio"" IsReadOnly=""{Binding Locked}"" /></StackLayout>", new { Locked = true });
+            Assert.False(Part<CheckBox>(page.FindByName<CheckboxComponent>("bound"), "checkbox").IsEnabled);
+            Assert.True(page.FindByName<RadioComponent>("radio").IsReadOnly);
 
             box.Text = new string('x', 80); // longer than a portrait phone line
             Assert.Equal(LayoutOptions.Start, check.VerticalOptions);
