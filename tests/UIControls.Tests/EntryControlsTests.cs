@@ -84,6 +84,9 @@ namespace UIControls.Tests
 
             Tap(Part<View>(control, "ShowPasswordImage"));
             Assert.Equal(1, tapped);
+
+            control.ControlImagePosition = ElementPositionEnum.End;
+            Assert.Equal(3, Grid.GetColumn(Part<View>(control, "ControlDescriptionImage")));
         }
 
         [Fact]
@@ -101,6 +104,9 @@ namespace UIControls.Tests
             Tap(eye);
             Assert.True(entry.IsPassword);
             Assert.Contains("Images.ShowPass.svg?", Icon(eye));
+
+            control.ControlImagePosition = ElementPositionEnum.End;
+            Assert.Equal(3, Grid.GetColumn(Part<View>(control, "ControlDescriptionImage")));
 
             var header = Part<Label>(control, "HeaderLabel");
             Assert.False(header.IsVisible);
@@ -166,6 +172,8 @@ namespace UIControls.Tests
             control.SearchSelectedItemCommand = new Command(e => selected = ((ItemTappedEventArgs)e).Item);
             var layout = OnPage(control);
             var entry = Part<PELDAVIKEntry>(control, "SearchEntry");
+            control.IsVisible = false;
+            control.IsVisible = true;
 
             entry.Text = "ppl";
             Assert.Equal(new[] { "Apple" }, Rows(Shown(layout)));
