@@ -11,7 +11,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Stub;
 using Xamarin.Forms.Xaml;
 using Xunit;
-using static UIControls.Tests.Part2.Gestures;
+using static UIControls.Tests.Gestures;
 
 namespace UIControls.Tests
 {

@@ -3,7 +3,7 @@ using Peldavik.Xamarin.UIControls.PELDAVIKControls;
 using Xamarin.Forms;
 using Xunit;
 
-namespace UIControls.Tests.Part2
+namespace UIControls.Tests
 {
     [Collection("Forms")]
     public class TabButtonTests

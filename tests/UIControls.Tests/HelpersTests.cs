@@ -4,7 +4,7 @@ using Peldavik.Xamarin.UIControls.Helpers;
 using Xamarin.Forms;
 using Xunit;
 
-namespace UIControls.Tests.Part2
+namespace UIControls.Tests
 {
     [Collection("Forms")]
     public class HelpersTests

@@ -3,10 +3,10 @@ using Peldavik.Xamarin.UIControls.Enums.RangeSlider;
 using Peldavik.Xamarin.UIControls.PELDAVIKControls.RangeSliderControl;
 using Xamarin.Forms;
 using Xunit;
-using static UIControls.Tests.Part2.Gestures;
+using static UIControls.Tests.Gestures;
 using Slider = Peldavik.Xamarin.UIControls.PELDAVIKControls.RangeSliderControl.PeldavikDraggableSliderView;
 
-namespace UIControls.Tests.Part2
+namespace UIControls.Tests
 {
     [Collection("Forms")]
     public class RangeSliderTests

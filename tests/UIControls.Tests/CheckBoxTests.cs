@@ -4,9 +4,9 @@ using Peldavik.Xamarin.UIControls.Models;
 using Peldavik.Xamarin.UIControls.PELDAVIKCheckBoxControl;
 using Xamarin.Forms;
 using Xunit;
-using static UIControls.Tests.Part2.Gestures;
+using static UIControls.Tests.Gestures;
 
-namespace UIControls.Tests.Part2
+namespace UIControls.Tests
 {
     [Collection("Forms")]
     public class CheckBoxTests

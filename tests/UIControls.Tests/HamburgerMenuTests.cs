@@ -8,9 +8,9 @@ using Peldavik.Xamarin.UIControls.PELDAVIKControls.HamburgerMenuControl;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xunit;
-using static UIControls.Tests.Part2.Gestures;
+using static UIControls.Tests.Gestures;
 
-namespace UIControls.Tests.Part3
+namespace UIControls.Tests
 {
     [Collection("Forms")]
     public class HamburgerMenuTests

@@ -5,9 +5,9 @@ using Peldavik.Xamarin.UIControls.Interfaces;
 using Peldavik.Xamarin.UIControls.PELDAVIKControls;
 using Xamarin.Forms;
 using Xunit;
-using static UIControls.Tests.Part2.Gestures;
+using static UIControls.Tests.Gestures;
 
-namespace UIControls.Tests.Part3
+namespace UIControls.Tests
 {
     [Collection("Forms")]
     public class TopNavBarTests

@@ -9,7 +9,7 @@ using Peldavik.Xamarin.UIControls.PELDAVIKControls.WebViewListControl;
 using Xamarin.Forms;
 using Xunit;
 
-namespace UIControls.Tests.Part2
+namespace UIControls.Tests
 {
     [Collection("Forms")]
     public class WebViewListTests

@@ -8,9 +8,9 @@ using Peldavik.Xamarin.UIControls.PELDAVIKControls.CardView;
 using Peldavik.Xamarin.UIControls.PELDAVIKControls.TimelineControlView;
 using Xamarin.Forms;
 using Xunit;
-using static UIControls.Tests.Part2.Gestures;
+using static UIControls.Tests.Gestures;
 
-namespace UIControls.Tests.Part2
+namespace UIControls.Tests
 {
     [Collection("Forms")]
     public class CardViewAndTimelineTests

@@ -3,9 +3,9 @@ using Peldavik.Xamarin.UIControls;
 using Peldavik.Xamarin.UIControls.PELDAVIKControls;
 using Xamarin.Forms;
 using Xunit;
-using static UIControls.Tests.Part2.Gestures;
+using static UIControls.Tests.Gestures;
 
-namespace UIControls.Tests.Part2
+namespace UIControls.Tests
 {
     [Collection("Forms")]
     public class RadioAndDraggableButtonTests

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xunit;
 
-namespace UIControls.Tests.Part2
+namespace UIControls.Tests
 {
     /// <summary>What the phone does when a finger taps or swipes a view.</summary>
     static class Gestures
