@@ -14,7 +14,7 @@ namespace LorleVo.Tests
     [Collection("Forms")]
     public class ButtonAndLabelTests
     {
-        static Color Theme(RaltaVo key) => Color.FromHex(BaseControl.BaseTheme[key]);
+        static Color Theme(ThemeColorName key) => Color.FromHex(BaseControl.BaseTheme[key]);
 
         [Fact]
         public void FilledButtonTapDimsRestoresAndClicksCardPlaysAnimation()
@@ -27,7 +27,7 @@ namespace LorleVo.Tests
             var animation = Part<AnimationView>(button, "animationView");
 
             Assert.Equal("SAVE", Part<Label>(button, "CentralLabel").Text);
-            Assert.Equal(Theme(RaltaVo.PrimaryColorBrightness), Part<Label>(button, "CentralLabel").TextColor);
+            Assert.Equal(Theme(ThemeColorName.PrimaryColorBrightness), Part<Label>(button, "CentralLabel").TextColor);
 
             // The restore runs on a timer and the content comes back when the animation finishes,
             // so what the tap showed is recorded as it happens.
@@ -49,7 +49,7 @@ namespace LorleVo.Tests
         {
             var outline = new OutlineButtonComponent { Text = "Go" };
             var icon = Part<BelreTra>(outline, "LeadingImage");
-            Assert.Equal(Theme(RaltaVo.ButtonColor), Part<Label>(outline, "CentralLabel").TextColor);
+            Assert.Equal(Theme(ThemeColorName.ButtonColor), Part<Label>(outline, "CentralLabel").TextColor);
             outline.TextColor = Color.Red;
             Assert.Equal(Color.Red, Part<Label>(outline, "CentralLabel").TextColor);
 

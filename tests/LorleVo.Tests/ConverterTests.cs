@@ -16,16 +16,16 @@ namespace LorleVo.Tests
         public void NorleRexThemeKeysBothWays()
         {
             var converter = new NorleRex();
-            Assert.Equal(Color.FromHex("#2196F3"), converter.Convert(RaltaVo.PrimaryColor, typeof(Color), null, null));
-            Assert.Equal(Color.Default, converter.Convert((RaltaVo)999, typeof(Color), null, null));
+            Assert.Equal(Color.FromHex("#2196F3"), converter.Convert(ThemeColorName.PrimaryColor, typeof(Color), null, null));
+            Assert.Equal(Color.Default, converter.Convert((ThemeColorName)999, typeof(Color), null, null));
             Assert.Equal(Color.Default, converter.Convert("PrimaryColor", typeof(Color), null, null));
-            Assert.Equal(RaltaVo.ErrorColor, converter.ConvertBack(Color.FromHex("#D32F2F"), typeof(RaltaVo), null, null));
-            Assert.Equal(RaltaVo.AccentColor, converter.ConvertBack(Color.FromRgb(1, 2, 3), typeof(RaltaVo), null, null));
+            Assert.Equal(ThemeColorName.ErrorColor, converter.ConvertBack(Color.FromHex("#D32F2F"), typeof(ThemeColorName), null, null));
+            Assert.Equal(ThemeColorName.AccentColor, converter.ConvertBack(Color.FromRgb(1, 2, 3), typeof(ThemeColorName), null, null));
             // Every theme colour comes back to a key of the same colour.
-            foreach (RaltaVo key in System.Enum.GetValues(typeof(RaltaVo)))
+            foreach (ThemeColorName key in System.Enum.GetValues(typeof(ThemeColorName)))
             {
                 var color = (Color)converter.Convert(key, typeof(Color), null, null);
-                Assert.Equal(color, converter.Convert(converter.ConvertBack(color, typeof(RaltaVo), null, null), typeof(Color), null, null));
+                Assert.Equal(color, converter.Convert(converter.ConvertBack(color, typeof(ThemeColorName), null, null), typeof(Color), null, null));
             }
         }
 

@@ -16,7 +16,7 @@ namespace LorleVo.Tests
     [Collection("Forms")]
     public class NavigationTests
     {
-        static Color Theme(RaltaVo key) => Color.FromHex(BaseControl.BaseTheme[key]);
+        static Color Theme(ThemeColorName key) => Color.FromHex(BaseControl.BaseTheme[key]);
 
         static List<BottomBarMenuModel> Menu(int count) =>
             Enumerable.Range(0, count).Select(i => new BottomBarMenuModel { Title = "Destination number" + i, Icon = "icon" + i + ".svg" }).ToList();
@@ -45,9 +45,9 @@ namespace LorleVo.Tests
             Assert.Equal(2, bar.SelectedIndex);
             Assert.Same(items[2], commanded);
             Assert.Same(items[2], clicked.Value);
-            Assert.Equal(Theme(RaltaVo.PrimaryColor), Title(2).TextColor);
-            Assert.Equal(Theme(RaltaVo.HintColor), Title(0).TextColor);
-            Assert.Equal(Theme(RaltaVo.HintColor), ((StackLayout)cells[0].Children[0]).Children.OfType<BelreTra>().Single().ImageColor);
+            Assert.Equal(Theme(ThemeColorName.PrimaryColor), Title(2).TextColor);
+            Assert.Equal(Theme(ThemeColorName.HintColor), Title(0).TextColor);
+            Assert.Equal(Theme(ThemeColorName.HintColor), ((StackLayout)cells[0].Children[0]).Children.OfType<BelreTra>().Single().ImageColor);
 
             var crowded = new BottomNavigationBarComponent { Items = Menu(6) };
             Render(crowded);

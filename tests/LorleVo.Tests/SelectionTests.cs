@@ -13,7 +13,7 @@ namespace LorleVo.Tests
     [Collection("Forms")]
     public class SelectionTests
     {
-        static Color Theme(RaltaVo key) => Color.FromHex(BaseControl.BaseTheme[key]);
+        static Color Theme(ThemeColorName key) => Color.FromHex(BaseControl.BaseTheme[key]);
 
         [Fact]
         public void RadioGroupOneCheckedPerGroupIconsSwapNotifies()
@@ -36,7 +36,7 @@ namespace LorleVo.Tests
             Assert.True(female.IsChecked);
             Assert.False(male.IsChecked);
             Assert.Contains("radio_button_unchecked", male.ImageSource);
-            Assert.Equal(Theme(RaltaVo.HintColor), Part<BelreTra>(male, "RadioImage").ImageColor);
+            Assert.Equal(Theme(ThemeColorName.HintColor), Part<BelreTra>(male, "RadioImage").ImageColor);
             Assert.Equal("Female", selected);
             Assert.Equal("rbg_gender_Male", male.AutomationId);
 
@@ -45,11 +45,11 @@ namespace LorleVo.Tests
             group.ValidationError = true;
             Assert.True(Part<Label>(group, "ErrorLabel").IsVisible);
             Assert.False(Part<Label>(group, "HintLabel").IsVisible);
-            Assert.Equal(Theme(RaltaVo.ErrorColor), Part<Label>(group, "ErrorLabel").TextColor);
+            Assert.Equal(Theme(ThemeColorName.ErrorColor), Part<Label>(group, "ErrorLabel").TextColor);
             group.IsReadOnly = true;
             Assert.False(Part<StackLayout>(group, "RadioGroupStack").IsEnabled);
             female.IsReadOnly = true;
-            Assert.Equal(Theme(RaltaVo.DisabledColor), Part<BelreTra>(female, "RadioImage").ImageColor);
+            Assert.Equal(Theme(ThemeColorName.DisabledColor), Part<BelreTra>(female, "RadioImage").ImageColor);
 
             // New options replace the old ones, and only they report to the group.
             var other = new RadioComponent { Text = "Other", GroupName = "g" };
@@ -66,19 +66,19 @@ namespace LorleVo.Tests
             var box = new CheckboxComponent { Text = "Accept", AutomationId = "terms" };
             var check = Part<CheckBox>(box, "checkbox");
             var star = Part<Label>(box, "MandatoryLabel");
-            Assert.Equal(Theme(RaltaVo.HintColor), check.Color);
+            Assert.Equal(Theme(ThemeColorName.HintColor), check.Color);
 
             check.IsChecked = true; // the user ticks it
             Assert.True(box.IsChecked);
-            Assert.Equal(Theme(RaltaVo.AccentColor), check.Color);
+            Assert.Equal(Theme(ThemeColorName.AccentColor), check.Color);
             box.IsReadOnly = true;
             Assert.False(check.IsEnabled);
-            Assert.Equal(Theme(RaltaVo.DisabledColor), check.Color);
+            Assert.Equal(Theme(ThemeColorName.DisabledColor), check.Color);
 
             Assert.False(star.IsVisible);
             box.IsMandatory = true;
             Assert.True(star.IsVisible);
-            Assert.Equal(Theme(RaltaVo.ErrorColor), star.TextColor);
+            Assert.Equal(Theme(ThemeColorName.ErrorColor), star.TextColor);
 
             Assert.Equal("terms_cb_checkbox", check.AutomationId);
             Assert.Equal("terms_cb_mandatory_asterisk_text", star.AutomationId);

@@ -12,7 +12,7 @@ namespace LorleVo.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value is RaltaVo strkey)
+            if (value is ThemeColorName strkey)
             {
                 if (BaseTheme.ContainsKey(strkey))
                 {
@@ -37,7 +37,7 @@ namespace LorleVo.Converters
             }
             // Colours that are not in BaseTheme, and values that are not colours, map back to
             // AccentColor.
-            return RaltaVo.AccentColor;
+            return ThemeColorName.AccentColor;
         }
     }
 }

@@ -456,7 +456,7 @@ namespace LorleVo.Enums
 	/// <summary>
 	/// Enum of theme color names
 	/// </summary>
-	public enum RaltaVo
+	public enum ThemeColorName
 	{
 		// -------------------------------------------------------------
 		// Primary color names

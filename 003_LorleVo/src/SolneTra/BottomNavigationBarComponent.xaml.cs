@@ -344,9 +344,9 @@ namespace LorleVo.SolneTra
 
         #region Properties
 
-        public RaltaVo BackgroundColor
+        public ThemeColorName BackgroundColor
         {
-            get => (RaltaVo)GetValue(BackgroundColorProperty);
+            get => (ThemeColorName)GetValue(BackgroundColorProperty);
             set => SetValue(BackgroundColorProperty, value);
         }
 
@@ -355,11 +355,11 @@ namespace LorleVo.SolneTra
         /// through NorleRex.
         /// </summary>
         public static readonly BindableProperty BackgroundColorProperty =
-            BindableProperty.Create(nameof(BackgroundColor), typeof(RaltaVo), typeof(BottomNavigationBarComponent), RaltaVo.BottomAppBarColor);
+            BindableProperty.Create(nameof(BackgroundColor), typeof(ThemeColorName), typeof(BottomNavigationBarComponent), ThemeColorName.BottomAppBarColor);
 
-        public RaltaVo InactiveColor
+        public ThemeColorName InactiveColor
         {
-            get => (RaltaVo)GetValue(InactiveColorProperty);
+            get => (ThemeColorName)GetValue(InactiveColorProperty);
             set => SetValue(InactiveColorProperty, value);
         }
 
@@ -368,16 +368,16 @@ namespace LorleVo.SolneTra
         /// parsed as hex.
         /// </summary>
         public static readonly BindableProperty InactiveColorProperty =
-               BindableProperty.Create(nameof(InactiveColor), typeof(RaltaVo), typeof(BottomNavigationBarComponent), RaltaVo.HintColor);
+               BindableProperty.Create(nameof(InactiveColor), typeof(ThemeColorName), typeof(BottomNavigationBarComponent), ThemeColorName.HintColor);
 
-        public RaltaVo ActiveColor
+        public ThemeColorName ActiveColor
         {
-            get => (RaltaVo)GetValue(ActiveColorProperty);
+            get => (ThemeColorName)GetValue(ActiveColorProperty);
             set => SetValue(ActiveColorProperty, value);
         }
 
         public static readonly BindableProperty ActiveColorProperty =
-          BindableProperty.Create(nameof(ActiveColor), typeof(RaltaVo), typeof(BottomNavigationBarComponent), RaltaVo.PrimaryColor);
+          BindableProperty.Create(nameof(ActiveColor), typeof(ThemeColorName), typeof(BottomNavigationBarComponent), ThemeColorName.PrimaryColor);
 
         public double FontSize
         {
@@ -400,23 +400,23 @@ namespace LorleVo.SolneTra
         public static readonly BindableProperty ItemsProperty =
             BindableProperty.Create(nameof(Items), typeof(System.Collections.Generic.IList<BottomBarMenuModel>), typeof(BottomNavigationBarComponent));
 
-        public RaltaVo BadgeIconColor
+        public ThemeColorName BadgeIconColor
         {
-            get => (RaltaVo)GetValue(BadgeIconColorProperty);
+            get => (ThemeColorName)GetValue(BadgeIconColorProperty);
             set => SetValue(BadgeIconColorProperty, value);
         }
 
         public static readonly BindableProperty BadgeIconColorProperty =
-              BindableProperty.Create(nameof(BadgeIconColor), typeof(RaltaVo), typeof(BottomNavigationBarComponent), RaltaVo.PrimaryColor);
+              BindableProperty.Create(nameof(BadgeIconColor), typeof(ThemeColorName), typeof(BottomNavigationBarComponent), ThemeColorName.PrimaryColor);
 
-        public RaltaVo BadgeTextColor
+        public ThemeColorName BadgeTextColor
         {
-            get => (RaltaVo)GetValue(BadgeTextColorProperty);
+            get => (ThemeColorName)GetValue(BadgeTextColorProperty);
             set => SetValue(BadgeTextColorProperty, value);
         }
 
         public static readonly BindableProperty BadgeTextColorProperty =
-               BindableProperty.Create(nameof(BadgeTextColor), typeof(RaltaVo), typeof(BottomNavigationBarComponent), RaltaVo.PrimaryColorLight);
+               BindableProperty.Create(nameof(BadgeTextColor), typeof(ThemeColorName), typeof(BottomNavigationBarComponent), ThemeColorName.PrimaryColorLight);
 
         public int SelectedIndex
         {

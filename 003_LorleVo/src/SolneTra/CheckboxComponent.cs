@@ -28,11 +28,11 @@ namespace LorleVo.SolneTra
         /// changes do not alter these defaults.
         /// </summary>
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor),
-            typeof(Color), typeof(CheckboxComponent), Color.FromHex(BaseControl.BaseTheme[RaltaVo.BackgroundColorBrightness]),
+            typeof(Color), typeof(CheckboxComponent), Color.FromHex(BaseControl.BaseTheme[ThemeColorName.BackgroundColorBrightness]),
             BindingMode.OneWay);
 
         public static readonly BindableProperty ColorProperty = BindableProperty.Create(nameof(Color),
-            typeof(Color), typeof(CheckboxComponent), Color.FromHex(BaseControl.BaseTheme[RaltaVo.AccentColor]),
+            typeof(Color), typeof(CheckboxComponent), Color.FromHex(BaseControl.BaseTheme[ThemeColorName.AccentColor]),
             BindingMode.OneWay);
 
         public static readonly BindableProperty TextTypeProperty = BindableProperty.Create(nameof(TextType),
@@ -79,14 +79,14 @@ namespace LorleVo.SolneTra
             if (IsReadOnly)
             {
                 checkbox.IsEnabled = false;
-                checkbox.Color = Color.FromHex(BaseControl.BaseTheme[RaltaVo.DisabledColor]);
+                checkbox.Color = Color.FromHex(BaseControl.BaseTheme[ThemeColorName.DisabledColor]);
             }
             else
             {
                 checkbox.IsEnabled = true;
                 // A read-only box takes the disabled colour whatever its checked state. An
                 // editable unchecked box uses the hint colour, and a checked one uses Color.
-                checkbox.Color = IsChecked ? Color : Color.FromHex(BaseControl.BaseTheme[RaltaVo.HintColor]);
+                checkbox.Color = IsChecked ? Color : Color.FromHex(BaseControl.BaseTheme[ThemeColorName.HintColor]);
             }
         }
 
@@ -145,7 +145,7 @@ namespace LorleVo.SolneTra
         {
             // The error colour is reapplied on every IsMandatory change. The asterisk is only
             // shown, never recoloured, by visibility.
-            MandatoryLabel.TextColor = Color.FromHex(BaseControl.BaseTheme[RaltaVo.ErrorColor]);
+            MandatoryLabel.TextColor = Color.FromHex(BaseControl.BaseTheme[ThemeColorName.ErrorColor]);
             MandatoryLabel.IsVisible = IsMandatory;
         }
 

@@ -82,7 +82,7 @@ namespace LorleVo.SolneTra
             // used.
             if (TextColor == Color.Default)
             {
-                CentralLabel.TextColor = Color.FromHex(BaseControl.BaseTheme[RaltaVo.PrimaryColorBrightness]);
+                CentralLabel.TextColor = Color.FromHex(BaseControl.BaseTheme[ThemeColorName.PrimaryColorBrightness]);
             }
             else
             {
@@ -91,7 +91,7 @@ namespace LorleVo.SolneTra
 
             if (IconFillColor == Color.Default)
             {
-                LeadingImage.ImageColor = Color.FromHex(BaseControl.BaseTheme[RaltaVo.PrimaryColorBrightness]);
+                LeadingImage.ImageColor = Color.FromHex(BaseControl.BaseTheme[ThemeColorName.PrimaryColorBrightness]);
             }
             else
             {

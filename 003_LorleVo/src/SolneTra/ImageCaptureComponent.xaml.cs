@@ -58,13 +58,13 @@ BindableProperty.Create(nameof(Text),
             200.0D, BindingMode.TwoWay);
 
         /// <summary>
-        /// Stored as RaltaVo; the XAML converter turns it into the button's text color.
+        /// Stored as ThemeColorName; the XAML converter turns it into the button's text color.
         /// </summary>
         public static readonly BindableProperty TextColorProperty =
         BindableProperty.Create(nameof(TextColor),
-            typeof(RaltaVo),
+            typeof(ThemeColorName),
             typeof(ImageCaptureComponent),
-            RaltaVo.CardColorBrightness, BindingMode.TwoWay);
+            ThemeColorName.CardColorBrightness, BindingMode.TwoWay);
 
         public double ImagePreviewWidth
         {
@@ -91,9 +91,9 @@ BindableProperty.Create(nameof(Text),
             set { SetValue(ImagePreviewHeightProperty, value); }
         }
 
-        public RaltaVo TextColor
+        public ThemeColorName TextColor
         {
-            get { return (RaltaVo)GetValue(TextColorProperty); }
+            get { return (ThemeColorName)GetValue(TextColorProperty); }
             set { SetValue(TextColorProperty, value); }
         }
 

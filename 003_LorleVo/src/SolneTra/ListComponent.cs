@@ -20,11 +20,11 @@ namespace LorleVo.SolneTra
         public string Text { get; set; }
         public string TrailingIconSource { get; set; }
         public bool IsSelected { get; set; }
-        public Enums.RaltaVo TextColor { get; set; }
-        public Enums.RaltaVo BackgroundColor { get; set; }
+        public Enums.ThemeColorName TextColor { get; set; }
+        public Enums.ThemeColorName BackgroundColor { get; set; }
 
-        public Enums.RaltaVo SelectedItemTextColor { get; set; }
-        public Enums.RaltaVo SelectedItemBGColor { get; set; }
+        public Enums.ThemeColorName SelectedItemTextColor { get; set; }
+        public Enums.ThemeColorName SelectedItemBGColor { get; set; }
         public bool ShowLeadingContent { get; set; }
         public IEnumerable<ListItem> SubMenuItems { get; set; }
     }

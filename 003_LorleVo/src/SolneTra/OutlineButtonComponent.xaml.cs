@@ -102,7 +102,7 @@ namespace LorleVo.SolneTra
             // instead.
             if(TextColor == Color.Default)
             {
-                CentralLabel.TextColor = Color.FromHex(BaseControl.BaseTheme[RaltaVo.ButtonColor]);
+                CentralLabel.TextColor = Color.FromHex(BaseControl.BaseTheme[ThemeColorName.ButtonColor]);
             } else
             {
                 CentralLabel.TextColor = TextColor;
@@ -110,7 +110,7 @@ namespace LorleVo.SolneTra
 
             if (IconFillColor == Color.Default)
             {
-                LeadingImage.ImageColor = Color.FromHex(BaseControl.BaseTheme[RaltaVo.ButtonColor]);
+                LeadingImage.ImageColor = Color.FromHex(BaseControl.BaseTheme[ThemeColorName.ButtonColor]);
             } else
             {
                 LeadingImage.ImageColor = IconFillColor;

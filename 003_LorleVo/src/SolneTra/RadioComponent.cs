@@ -94,13 +94,13 @@ namespace LorleVo.SolneTra
             BindableProperty.Create(nameof(IsChecked), typeof(bool), typeof(RadioComponent), false, BindingMode.OneWay);
 
         public static readonly BindableProperty TextColorProperty =
-            BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(RadioComponent), Color.FromHex(Theme.BaseControl.BaseTheme[RaltaVo.BackgroundColorBrightness]), BindingMode.OneWay);
+            BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(RadioComponent), Color.FromHex(Theme.BaseControl.BaseTheme[ThemeColorName.BackgroundColorBrightness]), BindingMode.OneWay);
 
         public static readonly BindableProperty FontSizeProperty =
             BindableProperty.Create(nameof(FontSize), typeof(double), typeof(RadioComponent), 16d, BindingMode.OneWay);
 
         public static readonly BindableProperty ColorProperty =
-            BindableProperty.Create(nameof(Color), typeof(Color), typeof(RadioComponent), Color.FromHex(Theme.BaseControl.BaseTheme[RaltaVo.AccentColor]), BindingMode.OneWay);
+            BindableProperty.Create(nameof(Color), typeof(Color), typeof(RadioComponent), Color.FromHex(Theme.BaseControl.BaseTheme[ThemeColorName.AccentColor]), BindingMode.OneWay);
         public static readonly BindableProperty CheckedChangedCommandProperty =
         BindableProperty.Create(nameof(CheckedChangedCommand), typeof(ICommand), typeof(RadioComponent), default(ICommand), BindingMode.OneWay);
 
@@ -160,12 +160,12 @@ namespace LorleVo.SolneTra
             if (this.IsReadOnly)
             {
                 RadioImage.IsEnabled = false;
-                RadioImage.ImageColor = Color.FromHex(Theme.BaseControl.BaseTheme[RaltaVo.DisabledColor]);
+                RadioImage.ImageColor = Color.FromHex(Theme.BaseControl.BaseTheme[ThemeColorName.DisabledColor]);
             }
             else
             {
                 RadioImage.IsEnabled = true;
-                RadioImage.ImageColor = IsChecked ? Color : Color.FromHex(Theme.BaseControl.BaseTheme[RaltaVo.HintColor]);
+                RadioImage.ImageColor = IsChecked ? Color : Color.FromHex(Theme.BaseControl.BaseTheme[ThemeColorName.HintColor]);
             }
         }
         #endregion

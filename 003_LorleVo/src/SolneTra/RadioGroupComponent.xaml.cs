@@ -143,13 +143,13 @@ namespace LorleVo.SolneTra
         private void SetColorTheme()
         {
             //Hint Label
-            HintLabel.TextColor = Xamarin.Forms.Color.FromHex(BaseControl.BaseTheme[RaltaVo.HintColor]);
+            HintLabel.TextColor = Xamarin.Forms.Color.FromHex(BaseControl.BaseTheme[ThemeColorName.HintColor]);
 
             //Mandatory Asterisk Label
-            IsMandatoryLabel.TextColor = Xamarin.Forms.Color.FromHex(BaseControl.BaseTheme[RaltaVo.ErrorColor]);
+            IsMandatoryLabel.TextColor = Xamarin.Forms.Color.FromHex(BaseControl.BaseTheme[ThemeColorName.ErrorColor]);
 
             //Error Label
-            ErrorLabel.TextColor = Xamarin.Forms.Color.FromHex(BaseControl.BaseTheme[RaltaVo.ErrorColor]);
+            ErrorLabel.TextColor = Xamarin.Forms.Color.FromHex(BaseControl.BaseTheme[ThemeColorName.ErrorColor]);
         }
 
         /// <summary>

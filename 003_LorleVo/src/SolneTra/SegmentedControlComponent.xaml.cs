@@ -19,8 +19,8 @@ namespace LorleVo.SolneTra
         private static double defaultFontSize = 12;
         private static double defaultIconSize = 24;
         private static LorleVo.Enums.SegmentedControlDiplayMode defaultDiplayMode = LorleVo.Enums.SegmentedControlDiplayMode.Button;
-        private static LorleVo.Enums.RaltaVo defaultActiveColor = LorleVo.Enums.RaltaVo.PrimaryColor;
-        private static LorleVo.Enums.RaltaVo defaultInactiveColor = Enums.RaltaVo.BackgroundColor;
+        private static LorleVo.Enums.ThemeColorName defaultActiveColor = LorleVo.Enums.ThemeColorName.PrimaryColor;
+        private static LorleVo.Enums.ThemeColorName defaultInactiveColor = Enums.ThemeColorName.BackgroundColor;
 
         //Bindable Properties
         public static readonly BindableProperty IconSizeProperty = BindableProperty.Create(nameof(IconSize), typeof(double), typeof(SegmentedControlComponent), defaultIconSize, BindingMode.TwoWay, propertyChanged: null);

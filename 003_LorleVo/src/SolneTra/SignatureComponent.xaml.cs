@@ -15,24 +15,24 @@ namespace LorleVo.SolneTra
     public partial class SignatureComponent : RensaVex
     {
 
-        public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Create(nameof(BackgroundColor), typeof(RaltaVo), typeof(SignatureComponent), defaultValue: RaltaVo.CardColor, defaultBindingMode: BindingMode.TwoWay);
-        public RaltaVo BackgroundColor
+        public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Create(nameof(BackgroundColor), typeof(ThemeColorName), typeof(SignatureComponent), defaultValue: ThemeColorName.CardColor, defaultBindingMode: BindingMode.TwoWay);
+        public ThemeColorName BackgroundColor
         {
-            get => (RaltaVo)GetValue(BackgroundColorProperty);
+            get => (ThemeColorName)GetValue(BackgroundColorProperty);
             set => SetValue(BackgroundColorProperty, value);
         }
 
-        public static readonly BindableProperty StrokeColorProperty = BindableProperty.Create(nameof(StrokeColor), typeof(RaltaVo), typeof(SignatureComponent), defaultValue: RaltaVo.PrimaryColorDark, defaultBindingMode: BindingMode.TwoWay);
-        public RaltaVo StrokeColor
+        public static readonly BindableProperty StrokeColorProperty = BindableProperty.Create(nameof(StrokeColor), typeof(ThemeColorName), typeof(SignatureComponent), defaultValue: ThemeColorName.PrimaryColorDark, defaultBindingMode: BindingMode.TwoWay);
+        public ThemeColorName StrokeColor
         {
-            get => (RaltaVo)GetValue(StrokeColorProperty);
+            get => (ThemeColorName)GetValue(StrokeColorProperty);
             set => SetValue(StrokeColorProperty, value);
         }
 
-        public static readonly BindableProperty SignatureLineColorProperty = BindableProperty.Create(nameof(SignatureLineColor), typeof(RaltaVo), typeof(SignatureComponent), defaultValue: RaltaVo.CardColor, defaultBindingMode: BindingMode.TwoWay);
-        public RaltaVo SignatureLineColor
+        public static readonly BindableProperty SignatureLineColorProperty = BindableProperty.Create(nameof(SignatureLineColor), typeof(ThemeColorName), typeof(SignatureComponent), defaultValue: ThemeColorName.CardColor, defaultBindingMode: BindingMode.TwoWay);
+        public ThemeColorName SignatureLineColor
         {
-            get => (RaltaVo)GetValue(SignatureLineColorProperty);
+            get => (ThemeColorName)GetValue(SignatureLineColorProperty);
             set => SetValue(SignatureLineColorProperty, value);
         }
 

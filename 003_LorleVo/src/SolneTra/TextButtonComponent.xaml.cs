@@ -63,12 +63,12 @@ namespace LorleVo.SolneTra
             // Color.Default means no colour was set, so the theme's ButtonColor is used. This runs
             // from the constructor and again whenever TextColor or IconFillColor changes.
             if (TextColor == Color.Default)
-                CentralLabel.TextColor = Color.FromHex(BaseControl.BaseTheme[RaltaVo.ButtonColor]);
+                CentralLabel.TextColor = Color.FromHex(BaseControl.BaseTheme[ThemeColorName.ButtonColor]);
             else
                 CentralLabel.TextColor = this.TextColor;
 
             if (IconFillColor == Color.Default)
-                LeadingImage.ImageColor = Color.FromHex(BaseControl.BaseTheme[RaltaVo.ButtonColor]);
+                LeadingImage.ImageColor = Color.FromHex(BaseControl.BaseTheme[ThemeColorName.ButtonColor]);
             else
                 LeadingImage.ImageColor = this.IconFillColor;
         }

@@ -17,7 +17,7 @@ namespace LorleVo.SolneTra.BottomSheetControl
             typeof(BottomSheetComponent), defaultValue: null, BindingMode.TwoWay);
 
         public static readonly BindableProperty ColorProperty = BindableProperty.Create("Color", typeof(Color),
-            typeof(BottomSheetComponent), defaultValue: Color.FromHex(Theme.BaseControl.BaseTheme[Enums.RaltaVo.CardColor]), BindingMode.TwoWay);
+            typeof(BottomSheetComponent), defaultValue: Color.FromHex(Theme.BaseControl.BaseTheme[Enums.ThemeColorName.CardColor]), BindingMode.TwoWay);
 
         public View Content
         {

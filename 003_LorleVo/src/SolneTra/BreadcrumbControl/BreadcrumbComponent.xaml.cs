@@ -19,10 +19,10 @@ namespace LorleVo.SolneTra.BreadcrumbControl
             "IsScrollbarVisible", typeof(bool), typeof(BreadcrumbComponent), false, BindingMode.TwoWay);
 
         public static readonly BindableProperty ColorProperty = BindableProperty.Create("Color",
-            typeof(Color), typeof(BreadcrumbComponent), Color.FromHex(BaseControl.BaseTheme[RaltaVo.PrimaryColor]), BindingMode.TwoWay);
+            typeof(Color), typeof(BreadcrumbComponent), Color.FromHex(BaseControl.BaseTheme[ThemeColorName.PrimaryColor]), BindingMode.TwoWay);
 
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create("TextColor",
-            typeof(Color), typeof(BreadcrumbComponent), Color.FromHex(BaseControl.BaseTheme[RaltaVo.PrimaryColorBrightness]), BindingMode.TwoWay);
+            typeof(Color), typeof(BreadcrumbComponent), Color.FromHex(BaseControl.BaseTheme[ThemeColorName.PrimaryColorBrightness]), BindingMode.TwoWay);
 
         public static readonly BindableProperty SelectedIndexProperty = BindableProperty.Create("SelectedIndex",
             typeof(int), typeof(BreadcrumbComponent), 0, BindingMode.TwoWay);

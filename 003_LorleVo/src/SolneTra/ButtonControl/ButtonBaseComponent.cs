@@ -20,7 +20,7 @@ namespace LorleVo.SolneTra.ButtonControl
         public static readonly BindableProperty FillOptionsProperty = BindableProperty.Create(nameof(FillOptions), typeof(FillOptions), typeof(ButtonBaseComponent), FillOptions.WrapContent);
         public static readonly BindableProperty IconPositionProperty = BindableProperty.Create(nameof(IconPosition), typeof(Position), typeof(ButtonBaseComponent), Position.None);
         public static readonly BindableProperty IsCardProperty = BindableProperty.Create(nameof(IsCard), typeof(bool), typeof(ButtonBaseComponent), false);
-        public static readonly BindableProperty ColorProperty = BindableProperty.Create(nameof(Color), typeof(Color), typeof(ButtonBaseComponent), Color.FromHex(BaseControl.BaseTheme[RaltaVo.ButtonColor]));
+        public static readonly BindableProperty ColorProperty = BindableProperty.Create(nameof(Color), typeof(Color), typeof(ButtonBaseComponent), Color.FromHex(BaseControl.BaseTheme[ThemeColorName.ButtonColor]));
 
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
         public double FontSize { get => (double)GetValue(FontSizeProperty); set => SetValue(FontSizeProperty, value); }

@@ -24,11 +24,11 @@ namespace LorleVo.SolneTra.CircleAvatarControl
         /// </summary>
         public static readonly BindableProperty ColorProperty
             = BindableProperty.Create(nameof(Color), typeof(Color), typeof(CircleAvatarComponent),
-                Color.FromHex(LorleVo.Theme.BaseControl.BaseTheme[LorleVo.Enums.RaltaVo.PrimaryColorLight]));
+                Color.FromHex(LorleVo.Theme.BaseControl.BaseTheme[LorleVo.Enums.ThemeColorName.PrimaryColorLight]));
 
         public static readonly BindableProperty BorderColorProperty
           = BindableProperty.Create(nameof(BorderColor), typeof(Color), typeof(CircleAvatarComponent),
-              Color.FromHex(LorleVo.Theme.BaseControl.BaseTheme[LorleVo.Enums.RaltaVo.PrimaryColorDark]));
+              Color.FromHex(LorleVo.Theme.BaseControl.BaseTheme[LorleVo.Enums.ThemeColorName.PrimaryColorDark]));
 
         public static readonly BindableProperty ImageSourceProperty
            = BindableProperty.Create(nameof(ImageSource), typeof(ImageSource),
@@ -39,7 +39,7 @@ namespace LorleVo.SolneTra.CircleAvatarControl
 
         public static readonly BindableProperty TextColorProperty
            = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(CircleAvatarComponent),
-               Color.FromHex(LorleVo.Theme.BaseControl.BaseTheme[LorleVo.Enums.RaltaVo.CardColorBrightness]));
+               Color.FromHex(LorleVo.Theme.BaseControl.BaseTheme[LorleVo.Enums.ThemeColorName.CardColorBrightness]));
 
         public static readonly BindableProperty FontSizeProperty
         = BindableProperty.Create(nameof(FontSize), typeof(double), typeof(CircleAvatarComponent), 20d);

@@ -19,20 +19,20 @@ namespace LorleVo.SolneTra.ListItemControl
         public static readonly BindableProperty LeadingIconImageSourceProperty = BindableProperty.Create(nameof(LeadingIconImageSource), typeof(string), typeof(ExpandableListItemComponent), null);
         public static readonly BindableProperty TrailingIconImageSourceProperty = BindableProperty.Create(nameof(TrailingIconImageSource), typeof(string), typeof(ExpandableListItemComponent), null);
         public static readonly BindableProperty IsSelectedProperty = BindableProperty.Create(nameof(IsSelected), typeof(bool), typeof(ExpandableListItemComponent), false);
-        public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(RaltaVo), typeof(ExpandableListItemComponent), RaltaVo.AccentColor);
-        public static new readonly BindableProperty BackgroundColorProperty = BindableProperty.Create(nameof(BackgroundColor), typeof(RaltaVo), typeof(ExpandableListItemComponent), RaltaVo.CardColor);
-        public static readonly BindableProperty SelectedItemTextColorProperty = BindableProperty.Create(nameof(SelectedItemTextColor), typeof(RaltaVo), typeof(ExpandableListItemComponent), RaltaVo.AccentColorBrightness);
-        public static readonly BindableProperty SelectedItemBackgroundColorProperty = BindableProperty.Create(nameof(SelectedItemBackgroundColor), typeof(RaltaVo), typeof(ExpandableListItemComponent), RaltaVo.AccentColor);
+        public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(ThemeColorName), typeof(ExpandableListItemComponent), ThemeColorName.AccentColor);
+        public static new readonly BindableProperty BackgroundColorProperty = BindableProperty.Create(nameof(BackgroundColor), typeof(ThemeColorName), typeof(ExpandableListItemComponent), ThemeColorName.CardColor);
+        public static readonly BindableProperty SelectedItemTextColorProperty = BindableProperty.Create(nameof(SelectedItemTextColor), typeof(ThemeColorName), typeof(ExpandableListItemComponent), ThemeColorName.AccentColorBrightness);
+        public static readonly BindableProperty SelectedItemBackgroundColorProperty = BindableProperty.Create(nameof(SelectedItemBackgroundColor), typeof(ThemeColorName), typeof(ExpandableListItemComponent), ThemeColorName.AccentColor);
         public static readonly BindableProperty SubMenuItemsProperty = BindableProperty.Create(nameof(SubMenuItems), typeof(IEnumerable<ListItem>), typeof(ExpandableListItemComponent), null);
 
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
         public string LeadingIconImageSource { get => (string)GetValue(LeadingIconImageSourceProperty); set => SetValue(LeadingIconImageSourceProperty, value); }
         public string TrailingIconImageSource { get => (string)GetValue(TrailingIconImageSourceProperty); set => SetValue(TrailingIconImageSourceProperty, value); }
         public bool IsSelected { get => (bool)GetValue(IsSelectedProperty); set => SetValue(IsSelectedProperty, value); }
-        public RaltaVo TextColor { get => (RaltaVo)GetValue(TextColorProperty); set => SetValue(TextColorProperty, value); }
-        public new RaltaVo BackgroundColor { get => (RaltaVo)GetValue(BackgroundColorProperty); set => SetValue(BackgroundColorProperty, value); }
-        public RaltaVo SelectedItemTextColor { get => (RaltaVo)GetValue(SelectedItemTextColorProperty); set => SetValue(SelectedItemTextColorProperty, value); }
-        public RaltaVo SelectedItemBackgroundColor { get => (RaltaVo)GetValue(SelectedItemBackgroundColorProperty); set => SetValue(SelectedItemBackgroundColorProperty, value); }
+        public ThemeColorName TextColor { get => (ThemeColorName)GetValue(TextColorProperty); set => SetValue(TextColorProperty, value); }
+        public new ThemeColorName BackgroundColor { get => (ThemeColorName)GetValue(BackgroundColorProperty); set => SetValue(BackgroundColorProperty, value); }
+        public ThemeColorName SelectedItemTextColor { get => (ThemeColorName)GetValue(SelectedItemTextColorProperty); set => SetValue(SelectedItemTextColorProperty, value); }
+        public ThemeColorName SelectedItemBackgroundColor { get => (ThemeColorName)GetValue(SelectedItemBackgroundColorProperty); set => SetValue(SelectedItemBackgroundColorProperty, value); }
         public IEnumerable<ListItem> SubMenuItems { get => (IEnumerable<ListItem>)GetValue(SubMenuItemsProperty); set => SetValue(SubMenuItemsProperty, value); }
 
         public event EventHandler<ItemSelectionEventArgs> ItemClicked;
@@ -60,7 +60,7 @@ namespace LorleVo.SolneTra.ListItemControl
                 Update();
         }
 
-        static Color ThemeColor(RaltaVo key) => Color.FromHex(BaseControl.BaseTheme[key]);
+        static Color ThemeColor(ThemeColorName key) => Color.FromHex(BaseControl.BaseTheme[key]);
 
         void Update()
         {

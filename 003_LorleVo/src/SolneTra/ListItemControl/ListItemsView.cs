@@ -48,7 +48,7 @@ namespace LorleVo.SolneTra.ListItemControl
             foreach (var item in itemSource)
             {
                 if (ShowGridLines && rows.Children.Count > 0)
-                    rows.Children.Add(new DividerComponent { Color = Color.FromHex(Theme.BaseControl.BaseTheme[Enums.RaltaVo.DividerColor]) });
+                    rows.Children.Add(new DividerComponent { Color = Color.FromHex(Theme.BaseControl.BaseTheme[Enums.ThemeColorName.DividerColor]) });
                 var row = new ListItemComponent
                 {
                     PrimaryText = item.Text,

@@ -25,7 +25,7 @@ namespace LorleVo.SolneTra.ListViewControl
         void ApplyType()
         {
             HasShadow = Type == CardType.Elevated;
-            BorderColor = Type == CardType.Outlined ? Color.FromHex(Theme.BaseControl.BaseTheme[RaltaVo.DividerColor]) : Color.Default;
+            BorderColor = Type == CardType.Outlined ? Color.FromHex(Theme.BaseControl.BaseTheme[ThemeColorName.DividerColor]) : Color.Default;
         }
     }
 }

@@ -38,25 +38,25 @@ namespace LorleVo.SolneTra.NavigationDrawerControl
             typeof(bool), typeof(NavigationDrawerComponent), true);
 
         public static readonly BindableProperty DividerColorProperty = BindableProperty.Create("DividerColor",
-            typeof(RaltaVo), typeof(NavigationDrawerComponent), RaltaVo.DividerColor);
+            typeof(ThemeColorName), typeof(NavigationDrawerComponent), ThemeColorName.DividerColor);
 
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create("TextColor",
-            typeof(RaltaVo), typeof(NavigationDrawerComponent), RaltaVo.AccentColor);
+            typeof(ThemeColorName), typeof(NavigationDrawerComponent), ThemeColorName.AccentColor);
 
         public static readonly BindableProperty ActiveItemTextColorProperty = BindableProperty.Create(
-            "ActiveItemTextColor", typeof(RaltaVo), typeof(NavigationDrawerComponent),
-            RaltaVo.AccentColorBrightness);
+            "ActiveItemTextColor", typeof(ThemeColorName), typeof(NavigationDrawerComponent),
+            ThemeColorName.AccentColorBrightness);
 
         public static readonly BindableProperty ActiveItemBackgroundColorProperty = BindableProperty.Create(
-            "ActiveItemBackgroundColor", typeof(RaltaVo), typeof(NavigationDrawerComponent),
-            RaltaVo.AccentColor);
+            "ActiveItemBackgroundColor", typeof(ThemeColorName), typeof(NavigationDrawerComponent),
+            ThemeColorName.AccentColor);
 
         /// <summary>
         /// This is a theme color key, not a Color. The root grid turns it into a real color through
         /// the converter in the XAML.
         /// </summary>
         public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Create("BackgroundColor",
-            typeof(RaltaVo), typeof(NavigationDrawerComponent), RaltaVo.CardColor);
+            typeof(ThemeColorName), typeof(NavigationDrawerComponent), ThemeColorName.CardColor);
 
         public static readonly BindableProperty MenuItemsProperty =
             BindableProperty.Create("MenuItems", typeof(ObservableCollection<object>), typeof(NavigationDrawerComponent));
@@ -105,45 +105,45 @@ namespace LorleVo.SolneTra.NavigationDrawerControl
         /// <summary>
         ///     Background color of menu container
         /// </summary>
-        public RaltaVo BackgroundColor
+        public ThemeColorName BackgroundColor
         {
-            get => (RaltaVo) GetValue(BackgroundColorProperty);
+            get => (ThemeColorName) GetValue(BackgroundColorProperty);
             set => SetValue(BackgroundColorProperty, value);
         }
 
         /// <summary>
         ///     Text color of active/current navigation item
         /// </summary>
-        public RaltaVo ActiveItemTextColor
+        public ThemeColorName ActiveItemTextColor
         {
-            get => (RaltaVo) GetValue(ActiveItemTextColorProperty);
+            get => (ThemeColorName) GetValue(ActiveItemTextColorProperty);
             set => SetValue(ActiveItemTextColorProperty, value);
         }
 
         /// <summary>
         ///     Background color of active/current navigation item
         /// </summary>
-        public RaltaVo ActiveItemBackgroundColor
+        public ThemeColorName ActiveItemBackgroundColor
         {
-            get => (RaltaVo) GetValue(ActiveItemBackgroundColorProperty);
+            get => (ThemeColorName) GetValue(ActiveItemBackgroundColorProperty);
             set => SetValue(ActiveItemBackgroundColorProperty, value);
         }
 
         /// <summary>
         /// Color of navigation item text
         /// </summary>
-        public RaltaVo TextColor
+        public ThemeColorName TextColor
         {
-            get => (RaltaVo) GetValue(TextColorProperty);
+            get => (ThemeColorName) GetValue(TextColorProperty);
             set => SetValue(TextColorProperty, value);
         }
 
         /// <summary>
         /// Color of divider between navigation items
         /// </summary>
-        public RaltaVo DividerColor
+        public ThemeColorName DividerColor
         {
-            get => (RaltaVo) GetValue(DividerColorProperty);
+            get => (ThemeColorName) GetValue(DividerColorProperty);
             set => SetValue(DividerColorProperty, value);
         }
 
@@ -251,9 +251,9 @@ namespace LorleVo.SolneTra.NavigationDrawerControl
 
             // The header uses fixed theme colors and does not follow the BackgroundColor or
             // TextColor properties.
-            slHeader.BackgroundColor = Color.FromHex(BaseControl.BaseTheme[RaltaVo.CardColor]);
-            lblTitle.TextColor = Color.FromHex(BaseControl.BaseTheme[RaltaVo.PrimaryColor]);
-            lblSubTitle.TextColor = Color.FromHex(BaseControl.BaseTheme[RaltaVo.PrimaryColor]);
+            slHeader.BackgroundColor = Color.FromHex(BaseControl.BaseTheme[ThemeColorName.CardColor]);
+            lblTitle.TextColor = Color.FromHex(BaseControl.BaseTheme[ThemeColorName.PrimaryColor]);
+            lblSubTitle.TextColor = Color.FromHex(BaseControl.BaseTheme[ThemeColorName.PrimaryColor]);
         }
 
         private void ExpandableList_ItemClicked(object sender, ItemSelectionEventArgs e)
@@ -337,7 +337,7 @@ namespace LorleVo.SolneTra.NavigationDrawerControl
                     else if (val is LabelComponent lbl)
                     {
                         // Labels always take the theme's primary color and ignore TextColor.
-                        lbl.TextColor = Color.FromHex(BaseControl.BaseTheme[RaltaVo.PrimaryColor]);
+                        lbl.TextColor = Color.FromHex(BaseControl.BaseTheme[ThemeColorName.PrimaryColor]);
                         lbl.FontSize = 18;
                         lbl.Margin = new Thickness(16, 8);
                         lbl.HorizontalOptions = LayoutOptions.StartAndExpand;
