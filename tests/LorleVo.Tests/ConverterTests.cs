@@ -13,9 +13,9 @@ namespace LorleVo.Tests
     public class ConverterTests
     {
         [Fact]
-        public void NorleRexThemeKeysBothWays()
+        public void ThemeColorConverterThemeKeysBothWays()
         {
-            var converter = new NorleRex();
+            var converter = new ThemeColorConverter();
             Assert.Equal(Color.FromHex("#2196F3"), converter.Convert(ThemeColorName.PrimaryColor, typeof(Color), null, null));
             Assert.Equal(Color.Default, converter.Convert((ThemeColorName)999, typeof(Color), null, null));
             Assert.Equal(Color.Default, converter.Convert("PrimaryColor", typeof(Color), null, null));

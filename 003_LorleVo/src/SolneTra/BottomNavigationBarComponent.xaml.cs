@@ -352,7 +352,7 @@ namespace LorleVo.SolneTra
 
         /// <summary>
         /// This holds a theme colour key. The XAML binding turns it into a Color for RootLayout
-        /// through NorleRex.
+        /// through ThemeColorConverter.
         /// </summary>
         public static readonly BindableProperty BackgroundColorProperty =
             BindableProperty.Create(nameof(BackgroundColor), typeof(ThemeColorName), typeof(BottomNavigationBarComponent), ThemeColorName.BottomAppBarColor);

@@ -8,7 +8,7 @@ using Xamarin.Forms;
 
 namespace LorleVo.Converters
 {
-    public class NorleRex : IValueConverter
+    public class ThemeColorConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
