@@ -48,7 +48,7 @@ namespace LorleVo.Tests
         public void ButtonsIconPositionFillOptionsColoursAndIds()
         {
             var outline = new OutlineButtonComponent { Text = "Go" };
-            var icon = Part<BelreTra>(outline, "LeadingImage");
+            var icon = Part<ColoredSvgCachedImage>(outline, "LeadingImage");
             Assert.Equal(Theme(ThemeColorName.ButtonColor), Part<Label>(outline, "CentralLabel").TextColor);
             outline.TextColor = Color.Red;
             Assert.Equal(Color.Red, Part<Label>(outline, "CentralLabel").TextColor);
@@ -73,7 +73,7 @@ namespace LorleVo.Tests
             var clicked = false;
             text.ButtonClicked += (s, e) => clicked = true;
             Assert.Equal("skip_btn_content_wrap_view", Part<Grid>(text, "ParentGrid").AutomationId);
-            Assert.Equal(0, Grid.GetColumn(Part<BelreTra>(text, "LeadingImage")));
+            Assert.Equal(0, Grid.GetColumn(Part<ColoredSvgCachedImage>(text, "LeadingImage")));
             Tap(Part<Grid>(text, "ParentGrid"));
             Assert.True(clicked);
             text.TextColor = Color.Red;

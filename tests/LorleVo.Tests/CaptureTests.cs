@@ -32,7 +32,7 @@ namespace LorleVo.Tests
             signature.StrokeCompletedEvent += (s, e) => fromEvent = e.Data;
             var pad = Part<SignaturePadView>(signature, "signaturePad");
             Assert.Equal("sign_sgc_signature_pad", pad.AutomationId);
-            Assert.Equal("sign_sgc_clear_image", Part<BelreTra>(signature, "ClearImage").AutomationId);
+            Assert.Equal("sign_sgc_clear_image", Part<ColoredSvgCachedImage>(signature, "ClearImage").AutomationId);
 
             pad.AddStroke(new[] { new Point(10, 10), new Point(60, 40) });
 
@@ -44,7 +44,7 @@ namespace LorleVo.Tests
                 var middle = bitmap.GetPixel(bitmap.Width / 2, bitmap.Height / 2);
                 Assert.Equal(new SKColor(0x19, 0x76, 0xD2), middle.WithAlpha(255)); // theme PrimaryColorDark
             }
-            Tap(Part<BelreTra>(signature, "ClearImage"));
+            Tap(Part<ColoredSvgCachedImage>(signature, "ClearImage"));
             Assert.True(pad.IsBlank);
         }
 

@@ -30,10 +30,10 @@ namespace LorleVo.Tests
             Assert.Equal(62, Part<Frame>(avatar, "outerFrame").WidthRequest);
             Assert.Equal(31, Part<Frame>(avatar, "outerFrame").CornerRadius);
             avatar.ImageSource = "face.png";
-            Assert.True(Part<BelreTra>(avatar, "imgBackground").IsVisible);
+            Assert.True(Part<ColoredSvgCachedImage>(avatar, "imgBackground").IsVisible);
             avatar.ImageSource = null;
             avatar.Text = "";
-            Assert.False(Part<BelreTra>(avatar, "imgBackground").IsVisible);
+            Assert.False(Part<ColoredSvgCachedImage>(avatar, "imgBackground").IsVisible);
             Assert.False(Part<Label>(avatar, "lblText").IsVisible);
 
             var badge = new BadgeView { BadgeType = BadgeType.Text };
@@ -44,7 +44,7 @@ namespace LorleVo.Tests
             badge.BadgeImagePath = "custom.svg";
             badge.BadgeIcon = BadgeIconImageType.Custom;
             badge.BadgeType = BadgeType.Image;
-            var icon = (BelreTra)((ContentView)((Frame)badge).Content).Content;
+            var icon = (ColoredSvgCachedImage)((ContentView)((Frame)badge).Content).Content;
             Assert.Equal("custom.svg", ((FileImageSource)icon.Source).File);
         }
 

@@ -47,7 +47,7 @@ namespace LorleVo.Tests
             Assert.Same(items[2], clicked.Value);
             Assert.Equal(Theme(ThemeColorName.PrimaryColor), Title(2).TextColor);
             Assert.Equal(Theme(ThemeColorName.HintColor), Title(0).TextColor);
-            Assert.Equal(Theme(ThemeColorName.HintColor), ((StackLayout)cells[0].Children[0]).Children.OfType<BelreTra>().Single().ImageColor);
+            Assert.Equal(Theme(ThemeColorName.HintColor), ((StackLayout)cells[0].Children[0]).Children.OfType<ColoredSvgCachedImage>().Single().ImageColor);
 
             var crowded = new BottomNavigationBarComponent { Items = Menu(6) };
             Render(crowded);
@@ -69,7 +69,7 @@ namespace LorleVo.Tests
             var steps = Part<StackLayout>(crumbs, "BreadCrumbContainer").Children.Cast<StackLayout>().ToList();
             Assert.Equal(3, steps.Count);
             Assert.Equal(2, crumbs.SelectedIndex);
-            var ticks = steps.Take(2).Select(s => s.Children.OfType<Grid>().Single().Children.OfType<BelreTra>().Single()).ToList();
+            var ticks = steps.Take(2).Select(s => s.Children.OfType<Grid>().Single().Children.OfType<ColoredSvgCachedImage>().Single()).ToList();
             Assert.All(ticks, t => Assert.True(t.IsVisible));
             crumbs.SelectedIndex = 1;
             Assert.True(ticks[0].IsVisible);
@@ -120,10 +120,10 @@ namespace LorleVo.Tests
             var mixed = new SegmentedControlComponent { DisplayMode = SegmentedControlDiplayMode.Slider, ItemSource = new ObservableCollection<SegmentItem> { new SegmentItem { Text = "A" }, new SegmentItem { ImageSource = "grid.svg" } } };
             var parts = Part<Grid>(mixed, "parentGrid").Children.Cast<AbsoluteLayout>().Select(c => c.Children[1]).ToList();
             Tap(parts[1]);
-            Assert.Equal(mixed.InactiveColor, ((BelreTra)parts[1]).ImageColor);
+            Assert.Equal(mixed.InactiveColor, ((ColoredSvgCachedImage)parts[1]).ImageColor);
             Assert.Equal(mixed.ActiveColor, ((Label)parts[0]).TextColor);
             Tap(parts[0]);
-            Assert.Equal(mixed.ActiveColor, ((BelreTra)parts[1]).ImageColor);
+            Assert.Equal(mixed.ActiveColor, ((ColoredSvgCachedImage)parts[1]).ImageColor);
 
             var empty = new SegmentedControlComponent { ItemSource = new ObservableCollection<SegmentItem>() };
             Assert.False(empty.IsVisible);

@@ -25,18 +25,18 @@ namespace LorleVo.Tests
             var group = new RadioGroupComponent { AutomationId = "gender", Items = new ObservableCollection<RadioComponent> { male, female } };
             group.ElementSelected += (s, e) => selected = e.SelectedItem;
 
-            Tap(Part<BelreTra>(male, "RadioImage"));
+            Tap(Part<ColoredSvgCachedImage>(male, "RadioImage"));
             Assert.True(male.IsChecked);
             Assert.Contains("radio_button_checked", male.ImageSource);
-            Assert.Equal(male.Color, Part<BelreTra>(male, "RadioImage").ImageColor);
+            Assert.Equal(male.Color, Part<ColoredSvgCachedImage>(male, "RadioImage").ImageColor);
             Assert.Equal(1, commands);
             Assert.Equal("Male", selected);
 
-            Tap(Part<BelreTra>(female, "RadioImage"));
+            Tap(Part<ColoredSvgCachedImage>(female, "RadioImage"));
             Assert.True(female.IsChecked);
             Assert.False(male.IsChecked);
             Assert.Contains("radio_button_unchecked", male.ImageSource);
-            Assert.Equal(Theme(ThemeColorName.HintColor), Part<BelreTra>(male, "RadioImage").ImageColor);
+            Assert.Equal(Theme(ThemeColorName.HintColor), Part<ColoredSvgCachedImage>(male, "RadioImage").ImageColor);
             Assert.Equal("Female", selected);
             Assert.Equal("rbg_gender_Male", male.AutomationId);
 
@@ -49,14 +49,14 @@ namespace LorleVo.Tests
             group.IsReadOnly = true;
             Assert.False(Part<StackLayout>(group, "RadioGroupStack").IsEnabled);
             female.IsReadOnly = true;
-            Assert.Equal(Theme(ThemeColorName.DisabledColor), Part<BelreTra>(female, "RadioImage").ImageColor);
+            Assert.Equal(Theme(ThemeColorName.DisabledColor), Part<ColoredSvgCachedImage>(female, "RadioImage").ImageColor);
 
             // New options replace the old ones, and only they report to the group.
             var other = new RadioComponent { Text = "Other", GroupName = "g" };
             group.Items = new ObservableCollection<RadioComponent> { other };
             Assert.Equal(new View[] { other }, Part<StackLayout>(group, "radioGroupLayout").Children);
             selected = null;
-            Tap(Part<BelreTra>(male, "RadioImage"));
+            Tap(Part<ColoredSvgCachedImage>(male, "RadioImage"));
             Assert.Null(selected);
         }
 

@@ -144,8 +144,8 @@ namespace LorleVo.SolneTra
             {
                 // A new child is created on every update, so no earlier settings carry over. Each
                 // setting below must be reapplied on every call.
-                Content.Content = new BaseControls.BelreTra();
-                BaseControls.BelreTra svgImage = this.Content.Content as BaseControls.BelreTra;
+                Content.Content = new BaseControls.ColoredSvgCachedImage();
+                BaseControls.ColoredSvgCachedImage svgImage = this.Content.Content as BaseControls.ColoredSvgCachedImage;
                 // Zero padding and a transparent background remove the pill look, so the icon
                 // alone is sized by its 20x20 request.
                 Padding = new Thickness(0);

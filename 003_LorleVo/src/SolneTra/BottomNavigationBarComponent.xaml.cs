@@ -232,7 +232,7 @@ namespace LorleVo.SolneTra
         {
             if (!string.IsNullOrWhiteSpace(item.Icon))
             {
-                var icon = new BelreTra
+                var icon = new ColoredSvgCachedImage
                 {
                     Source = item.Icon,
                     ImageColor = _colIndex == 0 ? Color.FromHex(BaseControl.BaseTheme[ActiveColor]) : Color.FromHex(BaseControl.BaseTheme[InactiveColor]),
@@ -303,7 +303,7 @@ namespace LorleVo.SolneTra
 
                 foreach (var view in viewChildren)
                 {
-                    if (view is BelreTra byImage)
+                    if (view is ColoredSvgCachedImage byImage)
                     {
                         byImage.ImageColor = tapStackLayout.TabIndex == stackLayout.TabIndex
                             ? Color.FromHex(BaseControl.BaseTheme[ActiveColor])

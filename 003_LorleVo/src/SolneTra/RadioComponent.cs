@@ -216,10 +216,10 @@ namespace LorleVo.SolneTra
         private void CheckedChanged_Tapped(object sender, EventArgs e)
         {
             TouchEffect(RadioImage);
-            // The tap is expected from a BelreTra two levels below a RadioComponent. The level
+            // The tap is expected from a ColoredSvgCachedImage two levels below a RadioComponent. The level
             // above that is the container searched for group members.
-            var stackLayoutElement = ((BelreTra)sender).Parent.Parent;
-            var rootStackLayoutView = ((BelreTra)sender).Parent.Parent.Parent;
+            var stackLayoutElement = ((ColoredSvgCachedImage)sender).Parent.Parent;
+            var rootStackLayoutView = ((ColoredSvgCachedImage)sender).Parent.Parent.Parent;
             // With no container yet, nothing changes, and neither the command nor the event fires.
             if (rootStackLayoutView != null && stackLayoutElement != null)
             {
@@ -290,7 +290,7 @@ namespace LorleVo.SolneTra
         /// the UI thread, so restoring opacity is posted back to the main thread. Rapid taps each
         /// schedule their own restore.
         /// </summary>
-        private void TouchEffect(BelreTra tappedImage)
+        private void TouchEffect(ColoredSvgCachedImage tappedImage)
         {
             tappedImage.Opacity = .7;
             async Task TouchEffectHandler()

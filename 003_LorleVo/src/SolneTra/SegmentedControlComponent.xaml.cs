@@ -174,7 +174,7 @@ namespace LorleVo.SolneTra
                 }
                 else if (!string.IsNullOrEmpty(ItemSource[x].ImageSource))
                 {
-                    BelreTra image = GetSvgImage(ItemSource[x].ImageSource, x);
+                    ColoredSvgCachedImage image = GetSvgImage(ItemSource[x].ImageSource, x);
                     AddItemToLayout(image, x);
                 }
             }
@@ -201,9 +201,9 @@ namespace LorleVo.SolneTra
                 // centred over the frame.
                 absoluteLayout.Children.Add((item as Label), new Rectangle(0.5, 0.5, 1, 1), AbsoluteLayoutFlags.All);
             }
-            else if (item is BelreTra)
+            else if (item is ColoredSvgCachedImage)
             {
-                absoluteLayout.Children.Add((item as BelreTra), new Rectangle(0.5, 0.5, 1, 1), AbsoluteLayoutFlags.All);
+                absoluteLayout.Children.Add((item as ColoredSvgCachedImage), new Rectangle(0.5, 0.5, 1, 1), AbsoluteLayoutFlags.All);
             }
 
             parentGrid.Children.Add(absoluteLayout);
@@ -240,7 +240,7 @@ namespace LorleVo.SolneTra
                 }
                 else if (!string.IsNullOrEmpty(ItemSource[x].ImageSource))
                 {
-                    BelreTra image = GetSvgImage(ItemSource[x].ImageSource, x);
+                    ColoredSvgCachedImage image = GetSvgImage(ItemSource[x].ImageSource, x);
                     parentGrid.Children.Add(image);
                     Grid.SetColumn(image, x);
                 }
@@ -307,7 +307,7 @@ namespace LorleVo.SolneTra
                         }
                         else
                         {
-                            var svgImage = children[x] as BelreTra;
+                            var svgImage = children[x] as ColoredSvgCachedImage;
 
                             if (svgImage != null)
                             {
@@ -324,9 +324,9 @@ namespace LorleVo.SolneTra
                 labelItem.TextColor = InactiveColor;
                 labelItem.FontAttributes = FontAttribute;
             }
-            else if (item is BelreTra)
+            else if (item is ColoredSvgCachedImage)
             {
-                var svgImage = item as BelreTra;
+                var svgImage = item as ColoredSvgCachedImage;
 
                 for (int x = 0; x < children.Count; x++)
                 {
@@ -341,7 +341,7 @@ namespace LorleVo.SolneTra
                         }
                         else
                         {
-                            var svgImage2 = children[x] as BelreTra;
+                            var svgImage2 = children[x] as ColoredSvgCachedImage;
 
                             if (svgImage2 != null)
                             {
@@ -374,7 +374,7 @@ namespace LorleVo.SolneTra
                         (absoluteLayout.Children[0] as Frame).FadeTo(0, 100);
                         if (absoluteLayout.Children[1] is Label otherLabel)
                             otherLabel.TextColor = ActiveColor;
-                        else if (absoluteLayout.Children[1] is BelreTra otherImage)
+                        else if (absoluteLayout.Children[1] is ColoredSvgCachedImage otherImage)
                             otherImage.ImageColor = ActiveColor;
                     }
                     else
@@ -385,9 +385,9 @@ namespace LorleVo.SolneTra
 
                 (((labelItem.Parent as AbsoluteLayout).Children[0]) as Frame).FadeTo(1, 100);
             }
-            else if (item is BelreTra)
+            else if (item is ColoredSvgCachedImage)
             {
-                var svgImage = item as BelreTra;
+                var svgImage = item as ColoredSvgCachedImage;
 
                 for (int x = 0; x < children.Count; x++)
                 {
@@ -396,14 +396,14 @@ namespace LorleVo.SolneTra
                     if (absoluteLayout.Children[1] != svgImage)
                     {
                         (absoluteLayout.Children[0] as Frame).FadeTo(0, 100);
-                        if (absoluteLayout.Children[1] is BelreTra otherImage)
+                        if (absoluteLayout.Children[1] is ColoredSvgCachedImage otherImage)
                             otherImage.ImageColor = ActiveColor;
                         else if (absoluteLayout.Children[1] is Label otherLabel)
                             otherLabel.TextColor = ActiveColor;
                     }
                     else
                     {
-                        (absoluteLayout.Children[1] as BelreTra).ImageColor = InactiveColor;
+                        (absoluteLayout.Children[1] as ColoredSvgCachedImage).ImageColor = InactiveColor;
                     }
                 }
 
@@ -453,9 +453,9 @@ namespace LorleVo.SolneTra
             }
         }
 
-        private BelreTra GetSvgImage(string imageSource, int index)
+        private ColoredSvgCachedImage GetSvgImage(string imageSource, int index)
         {
-            BelreTra tempImage = new BelreTra
+            ColoredSvgCachedImage tempImage = new ColoredSvgCachedImage
             {
                 Source = imageSource,
                 HorizontalOptions = LayoutOptions.FillAndExpand,

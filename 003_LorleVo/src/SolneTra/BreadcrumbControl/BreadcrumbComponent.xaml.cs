@@ -76,7 +76,7 @@ namespace LorleVo.SolneTra.BreadcrumbControl
         List<Label> labels = new List<Label>();
         List<Polygon> leadingShapes = new List<Polygon>();
         List<Polygon> trailingShapes = new List<Polygon>();
-        List<BelreTra> tickIcons = new List<BelreTra>();
+        List<ColoredSvgCachedImage> tickIcons = new List<ColoredSvgCachedImage>();
         
         public BreadcrumbComponent()
         {
@@ -224,7 +224,7 @@ namespace LorleVo.SolneTra.BreadcrumbControl
             };
 
             // The negative left margin pulls the tick over the trailing arrow.
-            BelreTra tickIcon = new BelreTra
+            ColoredSvgCachedImage tickIcon = new ColoredSvgCachedImage
             {
                 Source = ImageConstants.IconTick,
                 HeightRequest = 10,

@@ -23,9 +23,9 @@ namespace LorleVo.SolneTra.ListItemControl
 
         public ListItemComponent()
         {
-            var leading = new BelreTra { WidthRequest = 24, HeightRequest = 24, Margin = new Thickness(0, 0, 16, 0) };
+            var leading = new ColoredSvgCachedImage { WidthRequest = 24, HeightRequest = 24, Margin = new Thickness(0, 0, 16, 0) };
             var label = new Label { VerticalTextAlignment = TextAlignment.Center, FontSize = 16 };
-            var trailing = new BelreTra { WidthRequest = 24, HeightRequest = 24 };
+            var trailing = new ColoredSvgCachedImage { WidthRequest = 24, HeightRequest = 24 };
             leading.SetBinding(Image.SourceProperty, new Binding(nameof(LeadingIconSource), source: this));
             leading.SetBinding(IsVisibleProperty, new Binding(nameof(LeadingIconSource), source: this, converter: HasText));
             label.SetBinding(Label.TextProperty, new Binding(nameof(PrimaryText), source: this));

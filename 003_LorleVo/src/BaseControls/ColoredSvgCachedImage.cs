@@ -9,7 +9,7 @@ namespace LorleVo.BaseControls
     /// This class is needed in place of SVGCachedImage so as to override the hardcoded color
     /// Also concerned deveoper can use instance(ImageColorProperty) to change icon colors from xaml file.
     /// </summary>
-    public class BelreTra : SvgCachedImage
+    public class ColoredSvgCachedImage : SvgCachedImage
     {
         /// <summary>
         /// Only fills written exactly as fill="#000000" are replaced; other spellings of black and
@@ -18,7 +18,7 @@ namespace LorleVo.BaseControls
         public const string DefaultFillColor = "fill=\"#000000\"";
         public const string FillColor = "fill=\"{0}\"";
 
-        public BelreTra()
+        public ColoredSvgCachedImage()
         {
             // Runs at construction so that icons are recoloured with the default black even when
             // ImageColor is never set.
