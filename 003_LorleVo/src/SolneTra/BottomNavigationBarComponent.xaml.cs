@@ -13,7 +13,7 @@ using Xamarin.Forms.Xaml;
 namespace LorleVo.SolneTra
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class BottomNavigationBarComponent : RensaVex
+    public partial class BottomNavigationBarComponent : BaseView
     {
         #region Private Variables
 

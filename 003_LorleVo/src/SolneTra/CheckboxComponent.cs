@@ -11,7 +11,7 @@ using TextType = LorleVo.Enums.TextType;
 
 namespace LorleVo.SolneTra
 {
-    public partial class CheckboxComponent : RensaVex
+    public partial class CheckboxComponent : BaseView
     {
         /// <summary>
         /// TwoWay lets a tap on the box update the bound source.

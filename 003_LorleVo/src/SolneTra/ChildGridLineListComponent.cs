@@ -10,7 +10,7 @@ using Xamarin.Forms.Xaml;
 namespace LorleVo.SolneTra
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ChildGridLineListComponent : RensaVex
+    public partial class ChildGridLineListComponent : BaseView
     {
         public ICommand SelectionChangedCommand
         {

@@ -8,7 +8,7 @@ using Xamarin.Forms;
 
 namespace LorleVo.SolneTra
 {
-    public partial class FloatingActionButtonComponent : RensaVex
+    public partial class FloatingActionButtonComponent : BaseView
     {
         /// <summary>
         /// InitializeComponent must run before SetAutomationIds, because floatingButton only exists

@@ -13,7 +13,7 @@ using Xamarin.Forms.Xaml;
 namespace LorleVo.SolneTra
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ImageCaptureComponent : RensaVex
+    public partial class ImageCaptureComponent : BaseView
     {
         public ImageCaptureComponent()
         {

@@ -8,7 +8,7 @@ namespace LorleVo.SolneTra
     /// <summary>
     /// The library's text: a Label (CentralLabel) whose overflow is given as TextOverflow.
     /// </summary>
-    public partial class LabelComponent : RensaVex
+    public partial class LabelComponent : BaseView
     {
         public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(LabelComponent), string.Empty);
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(LabelComponent), Color.Default);

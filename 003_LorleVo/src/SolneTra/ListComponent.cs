@@ -40,7 +40,7 @@ namespace LorleVo.SolneTra
     }
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ListComponent : RensaVex
+    public partial class ListComponent : BaseView
     {
         #region BINDABLE PROPERTIES
         public ICommand SelectionChangedCommand

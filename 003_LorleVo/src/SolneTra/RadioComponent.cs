@@ -14,7 +14,7 @@ using TextType = LorleVo.Enums.TextType;
 
 namespace LorleVo.SolneTra
 {
-    public partial class RadioComponent : RensaVex
+    public partial class RadioComponent : BaseView
     {
         #region Properties
         /// <summary>

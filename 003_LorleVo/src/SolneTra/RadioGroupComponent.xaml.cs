@@ -10,7 +10,7 @@ using Xamarin.Forms.Xaml;
 namespace LorleVo.SolneTra
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class RadioGroupComponent : RensaVex
+    public partial class RadioGroupComponent : BaseView
     {
         /// <summary>
         /// The header text property

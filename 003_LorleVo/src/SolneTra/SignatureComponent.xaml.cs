@@ -12,7 +12,7 @@ using Xamarin.Forms.Xaml;
 namespace LorleVo.SolneTra
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class SignatureComponent : RensaVex
+    public partial class SignatureComponent : BaseView
     {
 
         public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Create(nameof(BackgroundColor), typeof(ThemeColorName), typeof(SignatureComponent), defaultValue: ThemeColorName.CardColor, defaultBindingMode: BindingMode.TwoWay);

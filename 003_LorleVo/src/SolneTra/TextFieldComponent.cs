@@ -3,7 +3,7 @@ namespace LorleVo.SolneTra
     /// <summary>
     /// The library's text field; the other controls name it to find this assembly's images.
     /// </summary>
-    public class TextFieldComponent : RensaVex
+    public class TextFieldComponent : BaseView
     {
     }
 }

@@ -12,7 +12,7 @@ using Xamarin.Forms.Shapes;
 
 namespace LorleVo.SolneTra.BreadcrumbControl
 {
-    public partial class BreadcrumbComponent : RensaVex
+    public partial class BreadcrumbComponent : BaseView
     {
         //Colors
         public static readonly BindableProperty IsScrollbarVisibleProperty = BindableProperty.Create(

@@ -10,7 +10,7 @@ namespace LorleVo.SolneTra.ButtonControl
     /// What the Filled, Outline and Text buttons share. Each reacts to these properties by name in
     /// its own OnPropertyChanged; TextColor and IconFillColor left at Color.Default take the theme's.
     /// </summary>
-    public class ButtonBaseComponent : RensaVex
+    public class ButtonBaseComponent : BaseView
     {
         public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(ButtonBaseComponent), string.Empty, BindingMode.TwoWay);
         public static readonly BindableProperty FontSizeProperty = BindableProperty.Create(nameof(FontSize), typeof(double), typeof(ButtonBaseComponent), 14d);

@@ -8,7 +8,7 @@ using Xamarin.Forms.Xaml;
 namespace LorleVo.SolneTra.CircleAvatarControl
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class CircleAvatarComponent : RensaVex
+    public partial class CircleAvatarComponent : BaseView
     {
         #region Bindable Properties
 

@@ -7,7 +7,7 @@ namespace LorleVo.SolneTra.ImageComponent
     /// <summary>
     /// An image shown from a file path, fitted as ImageFit says.
     /// </summary>
-    public class ImageComponent : RensaVex
+    public class ImageComponent : BaseView
     {
         public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(string), typeof(ImageComponent), null);
         public static readonly BindableProperty ImageFitProperty = BindableProperty.Create(nameof(ImageFit), typeof(Aspect), typeof(ImageComponent), Aspect.AspectFit);

@@ -13,7 +13,7 @@ namespace LorleVo.SolneTra.ListItemControl
     /// row without, or a sub-row, raises ItemClicked. Colours are theme keys, the selected ones used
     /// while IsSelected.
     /// </summary>
-    public class ExpandableListItemComponent : RensaVex
+    public class ExpandableListItemComponent : BaseView
     {
         public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(ExpandableListItemComponent), string.Empty);
         public static readonly BindableProperty LeadingIconImageSourceProperty = BindableProperty.Create(nameof(LeadingIconImageSource), typeof(string), typeof(ExpandableListItemComponent), null);

@@ -7,7 +7,7 @@ namespace LorleVo.SolneTra.ListItemControl
     /// <summary>
     /// One row: leading icon, text, trailing icon. A tap raises ItemClicked with this row.
     /// </summary>
-    public class ListItemComponent : RensaVex
+    public class ListItemComponent : BaseView
     {
         public static readonly BindableProperty PrimaryTextProperty = BindableProperty.Create(nameof(PrimaryText), typeof(string), typeof(ListItemComponent), string.Empty);
         public static readonly BindableProperty LeadingIconSourceProperty = BindableProperty.Create(nameof(LeadingIconSource), typeof(string), typeof(ListItemComponent), null);

@@ -10,7 +10,7 @@ namespace LorleVo.SolneTra.ListItemControl
     /// The rows of a list, one per ListItem of ItemSource, redrawn when the collection changes; a row
     /// tap raises ItemSelected. ShowGridLines puts a divider between rows.
     /// </summary>
-    public class ListItemsView : RensaVex
+    public class ListItemsView : BaseView
     {
         IEnumerable<ListItem> itemSource;
         readonly StackLayout rows = new StackLayout { Spacing = 0 };

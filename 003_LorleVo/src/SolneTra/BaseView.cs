@@ -7,7 +7,7 @@ namespace LorleVo.SolneTra
     /// <summary>
     /// Base for library views. Context holds any object, with no type constraint.
     /// </summary>
-    public class RensaVex : ContentView, IBaseView
+    public class BaseView : ContentView, IBaseView
     {
         public Object Context {get; set;}
     }
