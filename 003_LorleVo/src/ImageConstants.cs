@@ -1,4 +1,4 @@
-using LorleVo.SolneTra;
+using LorleVo.Components;
 namespace LorleVo
 {
     public static class ImageConstants

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using LorleVo.BaseControls;
 using LorleVo.Enums;
-using LorleVo.SolneTra;
+using LorleVo.Components;
 using LorleVo.Theme;
 using Lottie.Forms;
 using Xamarin.Forms;

@@ -2,8 +2,8 @@ using System.Threading.Tasks;
 using LorleVo.BaseControls;
 using LorleVo.Models;
 using LorleVo.Services;
-using LorleVo.SolneTra;
-using LorleVo.SolneTra.ImageCaptureControl;
+using LorleVo.Components;
+using LorleVo.Components.ImageCaptureControl;
 using SignaturePad.Forms;
 using SkiaSharp;
 using Xamarin.Forms;
@@ -56,7 +56,7 @@ namespace LorleVo.Tests
             ImageCapturedEventArgs captured = null;
             var control = new ImageCaptureComponent { Text = "Take photo" };
             control.ImageCaptured += (s, e) => captured = e;
-            var image = Part<LorleVo.SolneTra.ImageComponent.ImageComponent>(control, "image");
+            var image = Part<LorleVo.Components.ImageComponent.ImageComponent>(control, "image");
             var buttonFrame = Part<Frame>(Part<FilledButtonComponent>(control, "filledButton"), "ButtonOutlineFrame");
 
             Tap(buttonFrame);

@@ -31,7 +31,7 @@ namespace LorleVo.Tests
         {
             var page = new ContentPage().LoadFromXaml(
                 "<ContentPage xmlns=\"http://xamarin.com/schemas/2014/forms\" xmlns:x=\"http://schemas.microsoft.com/winfx/2009/xaml\" " +
-                "xmlns:lv=\"clr-namespace:LorleVo.SolneTra;assembly=LorleVo\">" + body + "</ContentPage>");
+                "xmlns:lv=\"clr-namespace:LorleVo.Components;assembly=LorleVo\">" + body + "</ContentPage>");
             page.BindingContext = viewModel;
             PlatformStub.LoadApplication(new Application { MainPage = page });
             return page;

@@ -1,11 +1,11 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using LorleVo.Enums;
-using LorleVo.SolneTra;
-using LorleVo.SolneTra.DividerControl;
-using LorleVo.SolneTra.ListItemControl;
-using LorleVo.SolneTra.ListViewControl;
-using LorleVo.SolneTra.NavigationDrawerControl;
+using LorleVo.Components;
+using LorleVo.Components.DividerControl;
+using LorleVo.Components.ListItemControl;
+using LorleVo.Components.ListViewControl;
+using LorleVo.Components.NavigationDrawerControl;
 using LorleVo.Theme;
 using Xamarin.Forms;
 using Xunit;

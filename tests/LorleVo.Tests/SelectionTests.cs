@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using LorleVo.BaseControls;
 using LorleVo.Enums;
-using LorleVo.SolneTra;
+using LorleVo.Components;
 using LorleVo.Theme;
 using Xamarin.Forms;
 using Xunit;

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using LorleVo.SolneTra.Extensions;
+using LorleVo.Components.Extensions;
 using LorleVo.Enums;
 using static LorleVo.Theme.BaseControl;
 using Xamarin.Forms;

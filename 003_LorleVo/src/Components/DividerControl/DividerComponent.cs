@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+
+namespace LorleVo.Components.DividerControl
+{
+    /// <summary>
+    /// A thin line between items, drawn in Color.
+    /// </summary>
+    public class DividerComponent : BoxView
+    {
+        public DividerComponent()
+        {
+            HeightRequest = 1;
+        }
+    }
+}

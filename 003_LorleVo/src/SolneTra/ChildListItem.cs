@@ -1,9 +1,0 @@
-namespace LorleVo.SolneTra
-{
-    /// <summary>
-    /// A row of ChildGridLineListComponent.
-    /// </summary>
-    public class ChildListItem : ListItem
-    {
-    }
-}
