@@ -607,28 +607,28 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
 
         private void SetListViewPosition(object sender)
         {
-            PELDAVIKSearchControl searchControlAshes;
+            PELDAVIKSearchControl searchControl;
             if (sender is PELDAVIKEntry)
             {
                 // Both possible senders sit in the control's Grid, whose parent is this control,
                 // so the Grid's parent is the control being positioned.
-                searchControlAshes = (PELDAVIKSearchControl)((Grid)((PELDAVIKEntry)sender).Parent).Parent;
+                searchControl = (PELDAVIKSearchControl)((Grid)((PELDAVIKEntry)sender).Parent).Parent;
             }
             else 
             {
-                searchControlAshes = (PELDAVIKSearchControl)((Grid)((FFImageLoading.Svg.Forms.SvgCachedImage)sender).Parent).Parent;
+                searchControl = (PELDAVIKSearchControl)((Grid)((FFImageLoading.Svg.Forms.SvgCachedImage)sender).Parent).Parent;
             }
             coordinatesHelper = new ScreenCoordinatesHelper();
             // Coordinates are relative to the container layout, because the list is translated
             // inside that layout.
-            var abc = coordinatesHelper.GetScreenCoordinates(searchControlAshes,ContainerParent);
-            System.Console.WriteLine(abc.Item1.ToString(),abc.Item2.ToString());
+            var coordinates = coordinatesHelper.GetScreenCoordinates(searchControl,ContainerParent);
+            System.Console.WriteLine(coordinates.Item1.ToString(),coordinates.Item2.ToString());
             SuggestionsList.HeightRequest = SearchSuggestionsHeightRequest;
             // The list takes the control's width and is placed directly below it. For example, a
             // control at y 100 that is 40 high puts the list at y 140.
-            SuggestionsList.WidthRequest = searchControlAshes.Width;
-            SuggestionsList.TranslationX = abc.Item1;
-            SuggestionsList.TranslationY = abc.Item2 + searchControlAshes.Height;
+            SuggestionsList.WidthRequest = searchControl.Width;
+            SuggestionsList.TranslationX = coordinates.Item1;
+            SuggestionsList.TranslationY = coordinates.Item2 + searchControl.Height;
         }
 
         /// <summary>
