@@ -1083,8 +1083,7 @@ namespace LorleVo.CustomRenderer
         }
         protected override void ApplyTransformation(float interpolatedTime, Android.Views.Animations.Transformation t)
         {
-            var now = mStartingScale;
-            var endAnimationScale = now - now * interpolatedTime;
+            var endAnimationScale = mStartingScale - mStartingScale * interpolatedTime;
             mSwipeRefreshCollectionViewRenderer.SetAnimationProgress(endAnimationScale);
             mSwipeRefreshCollectionViewRenderer.MoveToStart(interpolatedTime);
         }
