@@ -58,18 +58,7 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
             {
                 // Headers are set on this request message only, so calls on the shared client do
                 // not share them.
-                var requestMessage = new HttpRequestMessage(HttpMethod.Post, Constants.BASE_URL + url_end)
-                {
-                    Content = new FormUrlEncodedContent(request)
-                };
-
-                if (headers != null && headers.Count > 0)
-                {
-                    foreach (var header in headers)
-                    {
-                        requestMessage.Headers.Add(header.Key, header.Value);
-                    }
-                }
+                var requestMessage = RestServices.HttpClientHandler.CreateRequest(HttpMethod.Post, Constants.BASE_URL + url_end, new FormUrlEncodedContent(request), headers);
 
                 // The status code is not checked here. An error response body is deserialized just
                 // like a success body.
@@ -148,15 +137,7 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
                 var content = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
 
                 string url = Constants.BASE_URL + url_end;
-                var requestMessage = new HttpRequestMessage(HttpMethod.Post, url) { Content = content };
-
-                if (headers != null && headers.Count > 0)
-                {
-                    foreach (var header in headers)
-                    {
-                        requestMessage.Headers.Add(header.Key, header.Value);
-                    }
-                }
+                var requestMessage = RestServices.HttpClientHandler.CreateRequest(HttpMethod.Post, url, content, headers);
 
                 response = await httpClient.SendAsync(requestMessage);
 
@@ -174,11 +155,7 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
                 // The caller gets an instance with Success false and the exception message.
                 // HttpStatusCode is OK when no response was received, so OK does not by itself
                 // mean the request succeeded.
-                var mResult = Activator.CreateInstance<TResult>();
-                mResult.Success = false;
-                mResult.Message = httpEx.Message;
-                mResult.HttpStatusCode = response != null ? response.StatusCode : HttpStatusCode.OK;
-                return mResult;
+                return FailedResult<TResult>(httpEx.Message, response != null ? response.StatusCode : HttpStatusCode.OK);
             }
             catch (Exception ex)
             {
@@ -205,11 +182,7 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
                 }
                 else
                 {
-                    var mResult = Activator.CreateInstance<TResult>();
-                    mResult.Success = false;
-                    mResult.Message = ex.Message;
-                    mResult.HttpStatusCode = HttpStatusCode.InternalServerError;
-                    result = mResult;
+                    result = FailedResult<TResult>(ex.Message, HttpStatusCode.InternalServerError);
                 }
             }
 
@@ -229,15 +202,7 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
             HttpResponseMessage response = null;
             try
             {
-                var requestMessage = new HttpRequestMessage(HttpMethod.Get, Constants.BASE_URL + url_end);
-
-                if (headers != null && headers.Count > 0)
-                {
-                    foreach (var header in headers)
-                    {
-                        requestMessage.Headers.Add(header.Key, header.Value);
-                    }
-                }
+                var requestMessage = RestServices.HttpClientHandler.CreateRequest(HttpMethod.Get, Constants.BASE_URL + url_end, null, headers);
 
                 response = await httpClient.SendAsync(requestMessage);
 
@@ -258,23 +223,28 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
                 PlatformCore.LogWriter?.WriteError(httpEx, false, null, "GetAsync");
                 // Same fallback as PostAsync: Success false, the message, and the response status,
                 // or OK when there was no response.
-                var baseResult = Activator.CreateInstance<TResult>();
-                baseResult.Success = false;
-                baseResult.Message = httpEx.Message;
-                baseResult.HttpStatusCode = response == null ? HttpStatusCode.OK : response.StatusCode;
-                return baseResult;
+                return FailedResult<TResult>(httpEx.Message, response == null ? HttpStatusCode.OK : response.StatusCode);
             }
             catch (Exception ex)
             {
                 // Other failures are logged and returned with Success false and the message.
                 PlatformCore.LogWriter?.WriteError(ex, false, null, "GetAsync");
-                var errorResult = Activator.CreateInstance<TResult>();
-                errorResult.Success = false;
-                errorResult.Message = ex.Message;
-                errorResult.HttpStatusCode = response == null ? HttpStatusCode.InternalServerError : response.StatusCode;
-                return errorResult;
+                return FailedResult<TResult>(ex.Message, response == null ? HttpStatusCode.InternalServerError : response.StatusCode);
             }
 
+            return result;
+        }
+
+        /// <summary>
+        /// The result callers get for a failed request: Success false, the message and the status
+        /// code.
+        /// </summary>
+        static TResult FailedResult<TResult>(string message, HttpStatusCode statusCode) where TResult : BaseModel
+        {
+            var result = Activator.CreateInstance<TResult>();
+            result.Success = false;
+            result.Message = message;
+            result.HttpStatusCode = statusCode;
             return result;
         }
     }

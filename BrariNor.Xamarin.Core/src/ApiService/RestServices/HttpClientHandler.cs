@@ -103,7 +103,10 @@ namespace BrariNor.Xamarin.Core.ApiService.RestServices
             return response;
         }
 
-        private static HttpRequestMessage CreateRequest(HttpMethod method, string url, HttpContent content, IDictionary<string, string> headers)
+        /// <summary>
+        /// A request carrying the given headers on itself, not on the shared client.
+        /// </summary>
+        internal static HttpRequestMessage CreateRequest(HttpMethod method, string url, HttpContent content, IDictionary<string, string> headers)
         {
             var message = new HttpRequestMessage(method, url) { Content = content };
             if (headers != null)
