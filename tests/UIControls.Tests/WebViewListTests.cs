@@ -25,7 +25,7 @@ namespace UIControls.Tests
             object tapped = null;
             var list = new PeldavikWebViewList
             {
-                ControlItemsSource = new ObservableCollection<IWebViewPage> { page },
+                ControlItemsSource = new ObservableCollection<IWebViewPage> { page, new NewsPage { PageId = "news", PageLink = "https://news.example/" } },
                 ControlItemTappedCommand = new Command(p => tapped = p)
             };
             var host = new ContentPage { Content = list };
@@ -38,6 +38,20 @@ namespace UIControls.Tests
             var web = Assert.IsType<CookieWebView>(((ContentPage)navigation.CurrentPage).Content);
             Assert.Equal("https://help.example/faq", ((UrlWebViewSource)web.Source).Url);
             Assert.Equal("42", web.Cookies.GetCookies(new System.Uri("https://help.example/")).Cast<System.Net.Cookie>().Single().Value);
+
+            // Another implementation of the page interface opens its page too.
+            list.FindByName<ListView>("menuList").NotifyRowTapped(1, null);
+            Assert.Equal(3, navigation.Navigation.NavigationStack.Count);
+            Assert.Equal("https://news.example/", ((UrlWebViewSource)((CookieWebView)((ContentPage)navigation.CurrentPage).Content).Source).Url);
+        }
+
+        class NewsPage : IWebViewPage
+        {
+            public string PageId { get; set; }
+            public string PageName { get; set; }
+            public string PageLink { get; set; }
+            public string ReturnPage { get; set; }
+            public List<PeldavikCookie> HeaderCookies { get; set; }
         }
 
         [Fact]

@@ -202,9 +202,8 @@ namespace Peldavik.Xamarin.UIControls.PELDAVIKControls
         /// </summary>
         protected virtual void MenuList_ItemTapped(object sender, ItemTappedEventArgs e)
         {
-            // Tapped items are expected to be WebViewPage instances, since the cookies and id are
-            // read from this cast.
-            var selectedItem = e.Item as WebViewPage;
+            // Any IWebViewPage of the source can be tapped; its cookies and id are read here.
+            var selectedItem = e.Item as IWebViewPage;
             // The link is taken from the first source entry whose PageId matches the tapped item,
             // not from the tapped item itself. With duplicate ids, the first entry's link wins. If
             // ControlItemsSource is null, the link stays null.
