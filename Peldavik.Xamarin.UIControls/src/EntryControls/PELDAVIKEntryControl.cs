@@ -963,8 +963,7 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
         private void SetUpNumericStepper()
         {
             // This null check makes each SetUp method build its variant and bindings at most once
-            // per instance. Repeat calls for the same type do nothing, including the Content
-            // assignment below.
+            // per instance. A later call for the same type shows the variant built before.
             if (NumericStepperControl is null)
             {
                 // Setting BindingContext to this control overrides the page's inherited context
@@ -979,11 +978,11 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
                 // source, so neither depends on BindingContext.
                 SetBaseProperties(this.NumericStepperControl);
                 SetUpStepperSpecificProperties(this.NumericStepperControl);
-
-                // Content is assigned last, after every binding exists. The variant therefore
-                // enters the visual tree with the host's current values already applied.
-                this.Content = this.NumericStepperControl;
             }
+
+            // Content is assigned last, after every binding exists. The variant therefore
+            // enters the visual tree with the host's current values already applied.
+            this.Content = this.NumericStepperControl;
         }
 
         private void SetUpSearchControl()
@@ -997,10 +996,9 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
 
                 SetBaseProperties(this.SearchControl);
                 SetSearchSpecificProperties(this.SearchControl);
-
-                // Content is set only inside the branch that builds the search variant.
-                this.Content = this.SearchControl;
             }
+
+            this.Content = this.SearchControl;
         }
 
         private void SetUpAutoCompleteControl()
@@ -1014,10 +1012,9 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
 
                 SetBaseProperties(this.AutoCompleteControl);
                 SetAutoCompleteSpecificProperties(this.AutoCompleteControl);
-
-                // Content is set only inside the branch that builds the autocomplete variant.
-                this.Content = this.AutoCompleteControl;
             }
+
+            this.Content = this.AutoCompleteControl;
         }
 
         private void SetUpDefaultControl()
@@ -1036,9 +1033,9 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
                 // control.
                 SetExtendedBaseProperties(this.DefaultControl);
                 SetDefaultSpecificProperties(this.DefaultControl);
-
-                this.Content = this.DefaultControl;
             }
+
+            this.Content = this.DefaultControl;
         }
 
         private void SetUpPasswordControl()
@@ -1056,9 +1053,9 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
                 SetExtendedBaseProperties(this.PasswordEntryControl);
 
                 SetPasswordSpecificProperties(this.PasswordEntryControl);
-
-                this.Content = this.PasswordEntryControl;
             }
+
+            this.Content = this.PasswordEntryControl;
         }
 
         /// <summary>
