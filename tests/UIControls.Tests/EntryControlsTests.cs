@@ -90,6 +90,28 @@ namespace UIControls.Tests
         }
 
         [Fact]
+        public void PrefilledEntriesKeepTheirHeaderAndAPositiveFontSizeWhenAttached()
+        {
+            var plain = new DefaultEntryControl { ControlHeaderText = "Name", ControlEntryText = "Ann" };
+            PlatformStub.Attach(plain);
+            Assert.True(Part<Label>(plain, "HeaderLabel").IsVisible);
+            Assert.True(Part<PELDAVIKEntry>(plain, "BaseEntry").FontSize > 0);
+            plain.ControlErrorText = "Required";
+            plain.DefaultEntryIsError = true;
+            Assert.True(Part<Label>(plain, "ErrorLabel").IsVisible);
+
+            var password = new PELDAVIKPasswordControl { ControlHeaderText = "Password", ControlEntryText = "secret" };
+            var header = Part<Label>(password, "HeaderLabel");
+            Focus(Part<PELDAVIKEntry>(password, "BaseEntry"));
+            PlatformStub.Attach(password);
+            Assert.True(header.IsVisible);
+            Assert.True(Part<PELDAVIKEntry>(password, "BaseEntry").FontSize > 0);
+            password.ControlErrorText = "Too short";
+            password.PasswordIsError = true;
+            Assert.True(Part<Label>(password, "ErrorLabel").IsVisible);
+        }
+
+        [Fact]
         public async Task PasswordEyeTogglesMaskAndIconFocusFloatsHeader()
         {
             var control = new PELDAVIKPasswordControl { ControlHeaderText = "Password", ControlPlaceholder = "Password" };
@@ -288,6 +310,18 @@ namespace UIControls.Tests
             var stepper = Assert.IsType<PeldavikNumericStepper>(control.Content);
             Assert.Equal(9, stepper.MaximumValue);
             Assert.Equal("5", stepper.ControlEntryText);
+
+            // Each type shown again brings back the variant built for it.
+            control.ControlType = EntryControlTypeEnum.Default;
+            Assert.Same(plain, control.Content);
+            control.ControlType = EntryControlTypeEnum.Password;
+            Assert.Same(password, control.Content);
+            control.ControlType = EntryControlTypeEnum.Search;
+            Assert.IsType<PELDAVIKSearchControl>(control.Content);
+            control.ControlType = EntryControlTypeEnum.AutoComplete;
+            Assert.IsType<PELDAVIKAutoCompleteControl>(control.Content);
+            control.ControlType = EntryControlTypeEnum.QuantityStepper;
+            Assert.Same(stepper, control.Content);
         }
     }
 }

@@ -206,15 +206,15 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
                     HeaderLabel.TranslateTo(HeaderLabel.TranslationX - 25, BaseEntry.Y - BaseEntry.Height, 200, Easing.BounceIn);
                 }
 
-                // When both footer and error text are blank, the header is hidden as well, even if
-                // the block above just showed it.
+                // When both footer and error text are blank, the footer is hidden, and so is the
+                // header of an empty entry. The error label keeps its binding to DefaultEntryIsError.
                 if (string.IsNullOrWhiteSpace(ErrorLabel.Text) && string.IsNullOrWhiteSpace(FooterLabel.Text))
                 {
                     FooterLabel.IsVisible = false;
-                    HeaderLabel.IsVisible = false;
+                    if (string.IsNullOrEmpty(BaseEntry.Text)) HeaderLabel.IsVisible = false;
                 }
 
-                // This must follow the ControlEntryFontSize check above. Because SetEntryFontSize
+                // This must follow the ControlEntryFontSize check above. Once SetEntryFontSize
                 // assigns that property, the line switches updateFontSize off, so the size is
                 // worked out from the height only once.
                 if(updateFontSize) SetEntryFontSize();
@@ -260,8 +260,9 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
         private void SetEntryFontSize()
         {
             // Example: a HeightRequest of 45 gives a font size of 10. If HeightRequest was never
-            // set it stays at -1, which makes the size negative.
-            ControlEntryFontSize = HeightRequest / 4.5;
+            // set it stays at -1, and the size is left as it is.
+            if (HeightRequest > 0)
+                ControlEntryFontSize = HeightRequest / 4.5;
         }
 
       

@@ -265,11 +265,12 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
                     HeaderLabel.TranslateTo(HeaderLabel.TranslationX - 25, (BaseEntry.Y - BaseEntry.Height), 200, Easing.BounceIn);
                 }
 
-                // With no footer or error text both labels are hidden so they take no space.
+                // With no footer or error text the footer is hidden so it takes no space, and so is
+                // the header of an empty field. The error label keeps its binding to PasswordIsError.
                 if(string.IsNullOrWhiteSpace(ErrorLabel.Text) && string.IsNullOrWhiteSpace(FooterLabel.Text))
                 {
                     this.FooterLabel.IsVisible = false;
-                    this.HeaderLabel.IsVisible = false;
+                    if (string.IsNullOrEmpty(BaseEntry.Text)) this.HeaderLabel.IsVisible = false;
                 }
 
                 if(updateFontSize)
@@ -323,8 +324,9 @@ namespace Peldavik.Xamarin.UIControls.EntryControls
         void SetEntryFontSize()
         {
             // The font size follows the requested height, e.g. a HeightRequest of 45 gives 10. If
-            // HeightRequest is unset (-1), this gives a negative size.
-            this.ControlEntryFontSize = this.HeightRequest / 4.5;
+            // HeightRequest is unset (-1), the size is left as it is.
+            if (this.HeightRequest > 0)
+                this.ControlEntryFontSize = this.HeightRequest / 4.5;
         }
     }
 }
