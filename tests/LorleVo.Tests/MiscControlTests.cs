@@ -46,7 +46,13 @@ namespace LorleVo.Tests
             badge.BadgeType = BadgeType.Image;
             var icon = (ColoredSvgCachedImage)((ContentView)((Frame)badge).Content).Content;
             Assert.Equal("custom.svg", ((FileImageSource)icon.Source).File);
+            badge.BadgeIcon = BadgeIconImageType.Busy;
+            Assert.Contains("correct_icon.png", Source((Frame)badge));
+            badge.BadgeIcon = BadgeIconImageType.Available;
+            Assert.Contains("available_icon.png", Source((Frame)badge));
         }
+
+        static string Source(Frame badge) => ((UriImageSource)((ColoredSvgCachedImage)((ContentView)badge.Content).Content).Source).Uri.OriginalString;
 
         [Fact]
         public void BottomSheetSlidesUpHalfScreenCloseTapHides()

@@ -155,10 +155,10 @@ namespace LorleVo.Components
                 BackgroundColor = svgImage.BackgroundColor = Color.Transparent;
                 switch (BadgeIcon)
                 {
-                    case BadgeIconImageType.Add:
+                    case BadgeIconImageType.Busy:
                         svgImage.Source = BusyIcon;
                         break;
-                    case BadgeIconImageType.Busy:
+                    case BadgeIconImageType.Available:
                         svgImage.Source = AvailableIcon;
                         break;
                     case BadgeIconImageType.Custom:
