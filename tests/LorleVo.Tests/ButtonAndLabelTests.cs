@@ -79,6 +79,14 @@ namespace LorleVo.Tests
             text.TextColor = Color.Red;
             Assert.Equal(Color.Red, Part<Label>(text, "CentralLabel").TextColor);
 
+            // The shape sets the corners once the frame has its height.
+            var square = Part<Frame>(new OutlineButtonComponent { Shape = ButtonShape.Rectangle }, "OutlineFrame");
+            square.Layout(new Rectangle(0, 0, 100, 30));
+            Assert.Equal(0, square.CornerRadius);
+            var pill = Part<Frame>(new FilledButtonComponent { Shape = ButtonShape.Stadium }, "ButtonOutlineFrame");
+            pill.Layout(new Rectangle(0, 0, 100, 30));
+            Assert.Equal(15, pill.CornerRadius);
+
             // A page with an all-caps button bound to a caption not set yet loads.
             Show(@"<lv:OutlineButtonComponent IsAllCaps=""True"" Text=""{Binding Caption}"" />", new { Caption = (string)null });
         }
