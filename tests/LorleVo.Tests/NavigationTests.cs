@@ -111,6 +111,15 @@ namespace LorleVo.Tests
             Assert.Null(commanded);
             Assert.Same(items[0], clicked.SegmentItem);
 
+            // An item added later is drawn and can be selected.
+            items.Add(new SegmentItem { Text = "Month" });
+            control.SelectedItem = items[2];
+            labels = Part<Grid>(control, "parentGrid").Children.Cast<Label>().ToList();
+            Assert.Equal(3, labels.Count);
+            Assert.Equal(control.ActiveColor, labels[2].BackgroundColor);
+            items.Add(new SegmentItem());
+            Assert.Equal(3, Part<Grid>(control, "parentGrid").Children.Count);
+
             var slider = new SegmentedControlComponent { DisplayMode = SegmentedControlDiplayMode.Slider, ItemSource = new ObservableCollection<SegmentItem> { new SegmentItem { Text = "A" }, new SegmentItem { Text = "B" } } };
             var cells = Part<Grid>(slider, "parentGrid").Children.Cast<AbsoluteLayout>().ToList();
             Assert.Equal(slider.InactiveColor, ((Label)cells[0].Children[1]).TextColor);
@@ -127,6 +136,8 @@ namespace LorleVo.Tests
 
             var empty = new SegmentedControlComponent { ItemSource = new ObservableCollection<SegmentItem>() };
             Assert.False(empty.IsVisible);
+            empty.ItemSource.Add(new SegmentItem { Text = "A" });
+            Assert.True(empty.IsVisible);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
@@ -27,7 +28,13 @@ namespace LorleVo.Components
         public static readonly BindableProperty FontSizeProperty = BindableProperty.Create(nameof(FontSize), typeof(double), typeof(SegmentedControlComponent), defaultFontSize, BindingMode.TwoWay, propertyChanged: null);
         public static readonly BindableProperty ItemClickedCommandProperty = BindableProperty.Create(nameof(ItemClickedCommand), typeof(ICommand), typeof(SegmentedControlComponent), null, BindingMode.TwoWay, propertyChanged: null);
         public static readonly BindableProperty DisplayModeProperty = BindableProperty.Create(nameof(DisplayMode), typeof(LorleVo.Enums.SegmentedControlDiplayMode), typeof(SegmentedControlComponent), defaultDiplayMode, BindingMode.TwoWay, propertyChanged: null);
-        public static readonly BindableProperty ItemSourceProperty = BindableProperty.Create(nameof(ItemSource), typeof(ObservableCollection<SegmentItem>), typeof(SegmentedControlComponent), null, BindingMode.TwoWay, propertyChanged: null);
+        public static readonly BindableProperty ItemSourceProperty = BindableProperty.Create(nameof(ItemSource), typeof(ObservableCollection<SegmentItem>), typeof(SegmentedControlComponent), null, BindingMode.TwoWay, propertyChanged: (bindable, oldVal, newval) =>
+        {
+            // The segments are drawn again whenever the bound collection changes.
+            SegmentedControlComponent mySelf = (SegmentedControlComponent)bindable;
+            if (oldVal is ObservableCollection<SegmentItem> oldItems) oldItems.CollectionChanged -= mySelf.ItemSource_CollectionChanged;
+            if (newval is ObservableCollection<SegmentItem> newItems) newItems.CollectionChanged += mySelf.ItemSource_CollectionChanged;
+        });
         public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(SegmentItem), typeof(SegmentedControlComponent), null, BindingMode.TwoWay, propertyChanged: (bindable, oldVal, newval) =>
         {
             SegmentedControlComponent mySelf = (SegmentedControlComponent)bindable;
@@ -71,6 +78,11 @@ namespace LorleVo.Components
         /// This is the prefix passed to ToAutomationID for every id this control assigns.
         /// </summary>
         private string abbreviation = "scc";
+
+        /// <summary>
+        /// True while FilterItemSource removes items, so its own removals do not redraw.
+        /// </summary>
+        private bool isFiltering;
 
         //Initalizations
 
@@ -142,13 +154,22 @@ namespace LorleVo.Components
                 return;
             }
 
+            // A control that hid itself for an empty collection shows again once it has items.
+            if (!frameContainer.IsVisible) IsVisible = frameContainer.IsVisible = true;
+
             // This must run before the grid is built. An item with neither text nor image would
             // add a column but no child, and every later child index would then stop matching its
             // ItemSource index.
+            isFiltering = true;
             FilterItemSource();
-
+            isFiltering = false;
 
             ShowControlBasedOnDisplayMode();
+        }
+
+        private void ItemSource_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (!isFiltering) SetItemSource();
         }
 
         private void ShowSliderSegmentedControl()
