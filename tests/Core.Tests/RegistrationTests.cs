@@ -111,6 +111,28 @@ namespace BrariNor.Core.Tests
             Assert.Equal(server.BaseUrl + "authorize", services.AuthConfiguration.AuthorizeUri);
         }
 
+        /// <summary>A phone whose secure storage answers a moment after it is asked.</summary>
+        class SlowSecurity : ISecurityService
+        {
+            readonly ISecurityService real = Get<ISecurityService>();
+            public async Task<string> Decrypt(string data) { await Task.Delay(20); return await real.Decrypt(data); }
+            public Task<string> Encrypt(string data) => real.Encrypt(data);
+            public Task<string> PerformAesEncryption(string clearText) => real.PerformAesEncryption(clearText);
+            public Task<string> PerformAesDecryption(string cipherText) => real.PerformAesDecryption(cipherText);
+        }
+
+        [Fact]
+        public async Task StoredConfigurationAndSignInAreReadOnTheFirstGetWhenStorageAnswersLater()
+        {
+            await RegisterDemo();
+            Get<IPrefrencesService>().Set("AuthenticationData", await Get<ISecurityService>().Encrypt("{\"access_token\":\"stored\"}"));
+
+            var services = Microsoft.Extensions.DependencyInjection.ActivatorUtilities.CreateInstance<BYPlatformServices>(Get<IServiceProvider>(), new SlowSecurity());
+
+            Assert.Equal(server.BaseUrl + "demo/api/", services.ApiBaseUrl);
+            Assert.Equal("stored", services.SAMLData.AccessToken);
+        }
+
         [Fact]
         public async Task EmptyKeyShowsTheMandatoryLabelAndSendsNothing()
         {

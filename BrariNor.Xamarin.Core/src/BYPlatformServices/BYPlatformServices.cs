@@ -152,9 +152,8 @@ namespace BrariNor.Xamarin.Core.BYPlatformServices
                 {
                     if (registrationResponseData == null)
                     {
-                        // KeepDataInMemory is async void, so it can return before the decrypt
-                        // finishes. registrationResponseData may then still be null on the next
-                        // line, and reading BaseURI would throw NullReferenceException.
+                        // KeepDataInMemory returns once the decrypt has finished, so the data is
+                        // in memory on the next line whenever it is stored.
                         KeepDataInMemory();
                     }
                     _BaseAPIUrl = registrationResponseData.BaseURI;
@@ -576,9 +575,9 @@ namespace BrariNor.Xamarin.Core.BYPlatformServices
             {
                 if (_SAMLData == null)
                 {
-                    // The returned task is not awaited. The first read can return null while the
-                    // load is still running, and a later read sees the result.
-                    GetSamlData();
+                    // The load runs on the thread pool and is waited for, so the first read after
+                    // a start already sees the stored data.
+                    Task.Run(() => GetSamlData()).Wait();
                 }
                 return _SAMLData;
             }
@@ -710,10 +709,12 @@ namespace BrariNor.Xamarin.Core.BYPlatformServices
         /// <summary>
         /// hold the registration response data in memory
         /// </summary>
-        public async void KeepDataInMemory()
+        public void KeepDataInMemory()
         {
             var dataFromPre = _prefrencesService.Get("REGISTRATION_DATA", string.Empty);
-            var data = await _securityService.Decrypt(dataFromPre);
+            // The decrypt runs on the thread pool and is waited for, as the getters read the
+            // data right after this call.
+            var data = Task.Run(() => _securityService.Decrypt(dataFromPre)).Result;
             if (!string.IsNullOrEmpty(data))
             {
                 registrationResponseData = Newtonsoft.Json.JsonConvert.DeserializeObject<RegistrationResponseModel>(data);
