@@ -6,6 +6,9 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using BrariNor.Xamarin.Core;
+using BrariNor.Xamarin.Core.ApiService.ClientApis;
+using BrariNor.Xamarin.Core.ApiService.ClientApis.Paylods;
 using BrariNor.Xamarin.Core.ApiService.RestServices;
 using BrariNor.Xamarin.Core.Model;
 using Newtonsoft.Json;
@@ -16,7 +19,7 @@ namespace BrariNor.Core.Tests
 {
     /// <summary>
     /// A loopback server that answers every request with what it got (method, path, content type, body, X-Test header);
-    /// a "status" query parameter sets the reply's status.
+    /// a "status" query parameter sets the reply's status, and a "raw" one replies its text instead.
     /// </summary>
     public sealed class EchoServer : IDisposable
     {
@@ -53,7 +56,7 @@ namespace BrariNor.Core.Tests
                     Body = new StreamReader(request.InputStream).ReadToEnd(),
                     Header = request.Headers["X-Test"]
                 };
-                var bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(echo));
+                var bytes = Encoding.UTF8.GetBytes(request.QueryString["raw"] ?? JsonConvert.SerializeObject(echo));
                 context.Response.StatusCode = int.Parse(request.QueryString["status"] ?? "200");
                 context.Response.ContentType = "application/json";
                 await context.Response.OutputStream.WriteAsync(bytes, 0, bytes.Length);
@@ -126,6 +129,29 @@ namespace BrariNor.Core.Tests
             Assert.Equal("text", raw.Body);
             var sent = await Read(await http.SendAsync(new HttpRequestMessage(HttpMethod.Delete, server.BaseUrl + "items/3")));
             Assert.Equal(("DELETE", "/items/3"), (sent.Method, sent.Path));
+        }
+
+        class FormApi : BaseClientApi
+        {
+            public Task<BaseResult> Post(string url_end) => PostAsyncFormEncoded<BaseResult>(new List<KeyValuePair<string, string>>(), url_end);
+        }
+
+        [Fact]
+        public async Task FormPostWithAnUnreadableReplyGivesAnError()
+        {
+            Started.App();
+            var baseUrl = Constants.BASE_URL;
+            Constants.BASE_URL = server.BaseUrl;
+            try
+            {
+                var result = await new FormApi().Post("login?raw=busy");
+                Assert.Equal(HttpStatusCode.OK, result.Error.HttpStatusCode);
+                Assert.False(string.IsNullOrEmpty(result.Error.ErrorMessage));
+            }
+            finally
+            {
+                Constants.BASE_URL = baseUrl;
+            }
         }
     }
 }

@@ -71,7 +71,8 @@ namespace BrariNor.Xamarin.Core.ApiService.ClientApis
                     result = JsonConvert.DeserializeObject<TResult>(responseString);
 
             }
-            catch (HttpRequestException httpEx)
+            // A BaseResult gets its error for any failure, a time-out or an unreadable body too.
+            catch (Exception httpEx) when (httpEx is HttpRequestException || typeof(TResult) == typeof(BaseResult))
             {
                 PlatformCore.LogWriter?.WriteError(httpEx, false, null, "PostAsyncFormEncoded");
 

@@ -61,7 +61,8 @@ namespace Peldavik.Xamarin.Core.ApiService.ClientApis
                     result = JsonConvert.DeserializeObject<TResult>(resultString);
                 }
             }
-            catch (HttpRequestException httpEx)
+            // A BaseResult gets its error for any failure, a time-out or an unreadable body too.
+            catch (Exception httpEx) when (httpEx is HttpRequestException || typeof(TResult) == typeof(BaseResult))
             {
                 PlatformCore.LogWriter?.WriteError(httpEx, functionalMethod: nameof(PostAsyncFormEncoded));
 
