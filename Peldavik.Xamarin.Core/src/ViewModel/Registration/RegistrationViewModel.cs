@@ -239,7 +239,8 @@ namespace Peldavik.Xamarin.Core.ViewModel.Registration
                     }
                     catch (System.Exception ex)
                     {
-
+                        ShowToastView = true;
+                        ToastMessage = PlatformResources.Rx("strSomeProblem");
                     }
                     IsBusy = false;
                 }
