@@ -209,8 +209,7 @@ namespace LorleVo.Components
                     ButtonOutlineFrame.HeightRequest = height + 18;
                 }
 
-                // Rectangle has square corners, Stadium and Circle round ends, the others 8.
-                ButtonOutlineFrame.CornerRadius = Shape == ButtonShape.Rectangle ? 0 : (Shape == ButtonShape.Stadium || Shape == ButtonShape.Circle ? (float)(height / 2) : 8);
+                ButtonOutlineFrame.CornerRadius = CornerRadiusFor(Shape, height);
             }
         }
 

@@ -218,8 +218,7 @@ namespace LorleVo.Components
                     // height of 30 gives 48, and later size changes leave it alone.
                     OutlineFrame.HeightRequest = height + 18;
                 }
-                // Rectangle has square corners, Stadium and Circle round ends, the others 8.
-                OutlineFrame.CornerRadius = Shape == ButtonShape.Rectangle ? 0 : (Shape == ButtonShape.Stadium || Shape == ButtonShape.Circle ? (float)(height / 2) : 8);
+                OutlineFrame.CornerRadius = CornerRadiusFor(Shape, height);
             }
         }
 

@@ -40,5 +40,12 @@ namespace LorleVo.Components.ButtonControl
             var name = string.Format(AnimationValueConstants.BaseFileNameFormat, AnimationValueConstants.FallbackAnimation);
             return typeof(ButtonBaseComponent).Assembly.GetManifestResourceStream(name);
         }
+
+        /// <summary>
+        /// The corner radius of a button frame of this height: Rectangle has square corners,
+        /// Stadium and Circle round ends, the others 8.
+        /// </summary>
+        protected static float CornerRadiusFor(ButtonShape shape, double height) =>
+            shape == ButtonShape.Rectangle ? 0 : (shape == ButtonShape.Stadium || shape == ButtonShape.Circle ? (float)(height / 2) : 8);
     }
 }
